@@ -1,0 +1,30 @@
+using CommonControls;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
+using DRALAREN.PelsaRa.Utility;
+using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
+
+namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
+{
+	public class StdListViewModel : AcqEnvListViewModel
+	{
+		public StdListViewModel(int numGasChannels, bool isModelX, bool isGama) : base(numGasChannels, isModelX, isGama)
+		{
+		}
+
+		/// <summary>
+		/// The "Standard" item can never be removed from this list.
+		/// </summary>
+		protected override bool CanRemoveAcqEnvItem()
+		{
+			return base.CanRemoveAcqEnvItem() && AcqEnvItems[SelectedIndex].AcqEnvName != "Standard";
+		}
+
+        /// <summary>
+        /// There is no sorting here, so items keep insertion and drag order.
+        /// </summary>
+        public override void SortAcqEnvItems()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows.Controls;
+
+namespace DRALAREN.Lanritro.AcquisitionEnvironment.Views
+{
+    public partial class AcqEnvAcquisitionOrderView
+    {
+        public AcqEnvAcquisitionOrderView()
+        {
+            // Loads the XAML layout; this view has no code-behind logic.
+            InitializeComponent();
+        }
+    }
+}
