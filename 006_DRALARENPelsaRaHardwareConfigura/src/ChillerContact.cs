@@ -14,7 +14,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             var className = string.Format("{0}.{1}", typeof(IOption).Namespace, "ChillerContact" + itemValue);
             // Type.GetType without an assembly name searches only this assembly and mscorlib, so
             // every ChillerContact subclass must live here.
-            return Type.GetType(className);
+            return System.Type.GetType(className);
         }
 
         public static ChillerContact Make(int itemValue)

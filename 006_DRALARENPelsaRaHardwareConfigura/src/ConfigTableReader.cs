@@ -108,8 +108,8 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // Contains matches the text anywhere in the fragment, not only at a line start.
             // Enabled requires both the mnemonic and a Pelsara instrument.
             _hardwareOptionsData.VentStrapType = configTableFragment.Contains(VentStrapMnemonic)
-                                                     ? (instrumentType == (int)InstrumentType.Pelsara
-                                                            ? VentStrapValue.Enabled
+                                                     ? (instrumentType == (int)InstrumentTypeValue.PelsaRa
+                                                            ? VentStrapValue.PelsaraEnabled
                                                             : VentStrapValue.Disabled)
                                                      : VentStrapValue.Disabled;
         }
@@ -257,7 +257,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // a found, non-matching value looks at the instrument type.
             return value == PlasmaGasMfcConfigValue
                        ? PlasmaGasFlowControlValue.Mfc
-                       : ( instrumentType == (int)InstrumentType.Spectro
+                       : ( instrumentType == (int)InstrumentTypeValue.Gama
                             ? PlasmaGasFlowControlValue.PfcPineCone
                             : PlasmaGasFlowControlValue.PfcCopper);
         }
@@ -303,9 +303,9 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
         private void DetermineAltGasType(string configTableFragment, int instrumentType)
         {
-            if ( instrumentType == (int)InstrumentType.Spectro )
+            if ( instrumentType == (int)InstrumentTypeValue.Gama )
             {
-                // Spectro instruments always get Pfc, whatever the table holds.
+                // Gama instruments always get Pfc, whatever the table holds.
                 _hardwareOptionsData.AltGasType = AltGasValue.Pfc;
             }
             else
@@ -335,7 +335,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
         private static bool AltGasOptionInstalled(int value, int instrument)
         {
-            if (instrument == (int)InstrumentType.Spectro)
+            if (instrument == (int)InstrumentTypeValue.Gama)
             {
                 return false;
             }

@@ -13,7 +13,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // Resolves names such as "ExhaustFanContactPlasma"; a subclass must be named prefix
             // plus enum member.
             var className = string.Format("{0}.{1}", typeof(IOption).Namespace, "ExhaustFanContact" + itemValue);
-            return Type.GetType(className);
+            return System.Type.GetType(className);
         }
 
         public static ExhaustFanContact Make(int itemValue)

@@ -14,7 +14,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // Resolves names such as "HighThroughputSampleIntroSystemInstalled". Type.GetType
             // searches only this assembly and mscorlib here.
             var className = string.Format("{0}.{1}", typeof(IOption).Namespace, "HighThroughputSampleIntroSystem" + itemValue);
-            return Type.GetType(className);
+            return System.Type.GetType(className);
         }
 
         public static HighThroughputSampleIntroSystem Make(int itemValue)
