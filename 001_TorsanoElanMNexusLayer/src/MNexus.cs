@@ -174,6 +174,8 @@ namespace Torsano.Elan.MNexusLayer
                 mNexusDiag = new MNexusDiagnostic();
                 mNexusDiag.CommandSchema = "NexusCommands.xsd";
                 mNexusDiag.ResponseSchema = "NexusResponses.xsd";
+                mNexusDiag.DataSchema = "NexusData.xsd";
+                mNexusDiag.StatusSchema = "NexusStatus.xsd";
                 mNexusDiag.Init(this);
                 mNexusDiag.Show();
             }
@@ -218,7 +220,7 @@ namespace Torsano.Elan.MNexusLayer
         {
             Torsano.Elan.INexusLayer.INexusToTerrapin localServerObject;
             localServerObject = 
-                (Torsano.Elan.INexusLayer.INexusToTerrapin)Activator.GetObject(typeof(Torsano.Elan.INexusLayer.INexusToTerrapin), "http://localhost:1234/TerrapinConnectionHelper.soap");
+                (Torsano.Elan.INexusLayer.INexusToTerrapin)Activator.GetObject(typeof(Torsano.Elan.INexusLayer.INexusToTerrapin), "http://127.0.0.1:1234/TerrapinConnectionHelper.soap");
 
             if (localServerObject == null)
                 Trace.Write("Server object down.");
@@ -295,7 +297,6 @@ namespace Torsano.Elan.MNexusLayer
                         {
                             string s = CreateCommand(EnumCommandType.cmdRemoteClientGone);
                             ElanCommand(s);
-                            bContinue = false;
                         }
                     }
 				}

@@ -117,7 +117,7 @@ namespace Torsano.Elan.MNexusLayer
             responseDataSet = new DataSet();
             responseDataSet.ReadXmlSchema(responseSchema);
 
-            responseTable = responseDataSet.Tables["Mass_Data"];
+            responseTable = responseDataSet.Tables["MassPoint"];
 		}
         /// <summary>
         /// Clean up any resources being used.
@@ -307,7 +307,7 @@ namespace Torsano.Elan.MNexusLayer
 				mostRecentResponse = sXML;
 				StringReader reader = new StringReader(mostRecentResponse);
 				responseDataSet.ReadXml(reader);
-				int nType = Convert.ToInt32(responseDataSet.Tables["Response"].Rows[0]["Type"]);
+				int nType = Convert.ToInt32(responseDataSet.Tables["ResponseHeader"].Rows[0]["Type"]);
 
 				if (inputXML.InvokeRequired)
 					//the second part is the delegate signature for the callbacks

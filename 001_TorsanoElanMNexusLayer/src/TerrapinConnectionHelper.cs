@@ -67,9 +67,23 @@ namespace Torsano.Elan.MNexusLayer
 
         public void SendData(string data)
         {
+            System.Net.WebException gone = null;
             if(ElanAsynchResponse != null)
                 foreach(Torsano.Elan.INexusLayer.ElanResponseHandler erh in ElanAsynchResponse.GetInvocationList())
-                    erh(data);
+                {
+                    try
+                    {
+                        erh(data);
+                    }
+                    catch(System.Net.WebException e)
+                    {
+                        // a client that can no longer be reached is gone: drop it, serve the others
+                        ElanAsynchResponse -= erh;
+                        gone = e;
+                    }
+                }
+            if(gone != null)
+                throw gone;
         }
 
         /// <summary>

@@ -33,9 +33,9 @@ namespace Torsano.Elan.INexusLayer
 			// the service can call back into this object.
 			props["port"] = 0;
 			props["bindTo"] = IPAddress.Loopback.ToString();
-			// Object references handed to the service name localhost, which matches the loopback
+			// Object references handed to the service name the loopback address, which matches the
 			// binding above.
-			props["machineName"] = "localhost";
+			props["machineName"] = IPAddress.Loopback.ToString();
 			myChannel = new HttpChannel(props, null, null);
 			ChannelServices.RegisterChannel(myChannel, false);
 		}
@@ -46,7 +46,7 @@ namespace Torsano.Elan.INexusLayer
 			// first remote call, in ClientSubscribe.
 			return (INexusToTerrapin)Activator.GetObject(
 				typeof(Torsano.Elan.INexusLayer.INexusToTerrapin), 
-				"http://localhost:1234/TerrapinConnectionHelper.soap");
+				"http://127.0.0.1:1234/TerrapinConnectionHelper.soap");
 		}
 
 		private void ClientSubscribe()
@@ -61,26 +61,12 @@ namespace Torsano.Elan.INexusLayer
 		}
 
 		/// <summary>
-		/// Construct the interface to the Network layer and connect to the
+		/// Construct the interface to the Network layer. StartIO connects to the
 		/// connection helper running on the same machine.
 		/// </summary>
 		/// 
 		public INexus()
 		{
-			try
-			{
-				ClientRegister();
-			
-				nexusToTerrapin = ClientConnect();
-
-				ClientSubscribe();
-			}
-			catch (Exception e)
-			{
-				// Failures are only traced here, and nexusToTerrapin can stay null, so later
-				// commands then throw.
-				Trace.Write("INexus::INexus " + e.Message);
-			}
 		}
 
 		~INexus()
