@@ -45,9 +45,9 @@ namespace FileOperations
 
         static public string GetFileName(string sFullPathName)
         {
-            // With no backslash, LastIndexOf gives -1, so the whole string is returned. For
-            // example, "C:\fw\orb0101" gives "orb0101".
-            return sFullPathName.Substring(sFullPathName.LastIndexOf('\\') + 1);
+            // With no backslash or slash, LastIndexOfAny gives -1, so the whole string is returned.
+            // For example, "C:\fw\orb0101" and "/fw/orb0101" give "orb0101".
+            return sFullPathName.Substring(sFullPathName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
         }
 
         static public bool FileExistence(string sFullPathName)

@@ -139,6 +139,15 @@ namespace Torsano.Elan.CommandClient
         /// <summary>
         /// The EF response raises its own fatal-error event rather than this value.
         /// </summary>
-        FirmwareFatalError
+        FirmwareFatalError,
+
+        /// <summary>
+        /// FWDownload's result before any action or check has set one.
+        /// </summary>
+        Unknown,
+
+        PingFailed,
+
+        FilesMissing
     }
 }

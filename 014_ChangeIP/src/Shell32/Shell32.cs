@@ -36,6 +36,20 @@ namespace Shell32
 	}
 
 	[TypeIdentifier]
+    [ComImport]
+    [Guid("744129E0-CBE5-11CE-8350-444553540000")]
+	public interface FolderItems : IEnumerable
+	{
+		/// <summary>
+		/// Like FolderItemVerbs, the enumerator member lets callers use foreach and Cast.
+		/// </summary>
+		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalTypeRef=typeof(EnumeratorToEnumVariantMarshaler))]
+		[DispId(-4)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		new IEnumerator GetEnumerator();
+	}
+
+	[TypeIdentifier]
 	[DefaultMember("Name")]
     [ComImport]
     [Guid("FAC32C80-CBE4-11CE-8350-444553540000")]
