@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Security.AccessControl;
@@ -37,6 +38,12 @@ namespace FirmwareUtilityHelper
             GenerateDiagnosticsXml
         }
         private const string DefaultIpAddress = "192.168.0.2";
+
+        // The appSettings key InstrumentIpAddress points the commands at another instrument address.
+        private static string InstrumentIpAddress
+        {
+            get { return ConfigurationManager.AppSettings["InstrumentIpAddress"] ?? DefaultIpAddress; }
+        }
 
         [DllImport("ConfigurationFileu", CharSet = CharSet.Unicode)]
         internal static extern int GenerateDiagnosticsXml(string sConfigFile, bool bPlasmaAuxGas);
@@ -433,7 +440,7 @@ namespace FirmwareUtilityHelper
                 return 0;
             }
             var pelsaRaFirmwareCommandHelper = new FirmwareHelper();
-            pelsaRaFirmwareCommandHelper.Connect(DefaultIpAddress);
+            pelsaRaFirmwareCommandHelper.Connect(InstrumentIpAddress);
             // Connection is asynchronous; the fixed 2 s wait is the only chance for
             // ConnectionCompleted to set IsConnected.
             Thread.Sleep(2000);
@@ -459,7 +466,7 @@ namespace FirmwareUtilityHelper
         private static int IsConnected()
         {
             var pelsaRaFirmwareCommandHelper = new FirmwareHelper();
-            pelsaRaFirmwareCommandHelper.Connect(DefaultIpAddress);
+            pelsaRaFirmwareCommandHelper.Connect(InstrumentIpAddress);
             Thread.Sleep(2000);
 
             if (pelsaRaFirmwareCommandHelper.IsConnected)

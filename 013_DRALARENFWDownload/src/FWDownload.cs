@@ -182,7 +182,7 @@ namespace DRALAREN.FWDownload
 
             // The newest downloader is chosen by the number after its name, so the fragment
             // handlers and this lookup are ready before connecting.
-            _downloaderFullPathname = GrabLatestDownloader(FileUtility.FindFiles(_pelsaraInstalledDirectory + DownloaderDirectory, FileType.downloader + "??"));
+            _downloaderFullPathname = GrabLatestDownloader(FileUtility.FindFiles(_pelsaraInstalledDirectory + DownloaderDirectory, FileType.OREDL + "??"));
 
             toolStripStatusConnection.Text = Strings.InstrumentAttemptingToConnect;
             EnableLogic.DisconnectedFromServer();
@@ -214,8 +214,8 @@ namespace DRALAREN.FWDownload
         }
 
         /// <summary>
-        /// The text after "downloader" in each name must parse as an integer, or Convert.ToInt32
-        /// throws; for example "downloader07" gives 7. On a tie, the first file found wins. With no
+        /// The text after "OREDL" in each name must parse as an integer, or Convert.ToInt32
+        /// throws; for example "OREDL07" gives 7. On a tie, the first file found wins. With no
         /// files the result is "", which keeps the downloader unavailable for the download button.
         /// </summary>
         private static string GrabLatestDownloader(FileInfo[] findFiles)
@@ -224,7 +224,7 @@ namespace DRALAREN.FWDownload
             int maxVersionNumberSoFar = -1;
             foreach (FileInfo info in findFiles)
             {
-                int currentVersion = Convert.ToInt32(info.Name.Substring(FileType.downloader.ToString().Length));
+                int currentVersion = Convert.ToInt32(info.Name.Substring(FileType.OREDL.ToString().Length));
                 if (maxVersionNumberSoFar < currentVersion)
                 {
                     downloader = info.FullName;
@@ -612,8 +612,8 @@ namespace DRALAREN.FWDownload
         /// </summary>
         private bool MustUseDownloader()
         {
-            return CurrentInstMainFileName.Text.StartsWith(FileType.freedominstmain.ToString()) &&
-                !CurrentInstMainFileName.Text.StartsWith(FileType.downloader.ToString())
+            return CurrentInstMainFileName.Text.StartsWith(FileType.FRE.ToString()) &&
+                !CurrentInstMainFileName.Text.StartsWith(FileType.OREDL.ToString())
                 && IsFreedomFirmware();
         }
 
@@ -834,7 +834,7 @@ namespace DRALAREN.FWDownload
             string sInitialDirectory = _pelsaraInstalledDirectory + ConfigurationDirectory;
 
             // The selection is ignored if the instrument disconnected while the dialog was open.
-            string customConfigurationFileName = BrowseForFile(sFilter, sInitialDirectory, FileType.configuration.ToString(), BrowseFileOk);
+            string customConfigurationFileName = BrowseForFile(sFilter, sInitialDirectory, FileType.FW.ToString(), BrowseFileOk);
             if (customConfigurationFileName.Length != 0 && _firmwareCommunication.Connected)
             {
                 _customConfigurationFileName = customConfigurationFileName;
@@ -853,7 +853,7 @@ namespace DRALAREN.FWDownload
         {
             string sFilter = Strings.InstMainFilterFile;
             string sInitialDirectory = _pelsaraInstalledDirectory + InstMainDirectory;
-            string fileType = FileType.freedominstmain + "|" + FileType.instmain;
+            string fileType = FileType.FRE + "|" + FileType.ORE;
 
             string instMainFullPathname = BrowseForFile(sFilter, sInitialDirectory, fileType, BrowseFileOk);
             if (instMainFullPathname.Length != 0 && _firmwareCommunication.Connected)
@@ -893,7 +893,7 @@ namespace DRALAREN.FWDownload
 
         private void BrowseBootCodeClick(object sender, EventArgs e)
         {
-            string fileType = FileType.freedombootcode + "|" + FileType.bootcode;
+            string fileType = FileType.FRB + "|" + FileType.ORB;
             string sFilter = Strings.BootCodeFilterFile; 
             string sInitialDirectory = _pelsaraInstalledDirectory + BootCodeDirectory;
 
@@ -1090,7 +1090,7 @@ namespace DRALAREN.FWDownload
 
             var selectedOptionMap = new OptionMap();
 
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.InstrumentType,
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.Model,
                                                            (int)DetermineInstrumentModel(PelsaraRegistry.GetInstrumentType(), _gamaSwInstall)));
 
             //Gama SW permits re-configuration NEX_PLASMA_AUX_OPTION and leaves GAMA_PLASMA_AUX_OPTION defaulted
@@ -1109,27 +1109,27 @@ namespace DRALAREN.FWDownload
             }
 
             // Option value 2 for a motorized manifold, 1 otherwise.
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.MotorizedVacuumManifold, isMotorizedVacuumManifold ? 2 : 1));
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.VacuumManifold, isMotorizedVacuumManifold ? 2 : 1));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.RoughingPump, (int)_currentHardwareOptionsData.RoughingPump));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.TurboPump, (int)_currentHardwareOptionsData.TurboPump));
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.GenericSpeedContact, (int)_currentHardwareOptionsData.GenericSpeedContact));
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.RoughingPumpSpeedContact, (int)_currentHardwareOptionsData.GenericSpeedContact));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.ExhaustFanContact, (int)_currentHardwareOptionsData.ExhaustFanContact));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.ChillerContact, (int)_currentHardwareOptionsData.ChillerContact));
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.PlasmaStopSwitch, (int)_currentHardwareOptionsData.PlasmaStopSwitch));
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.PlasmaStop, (int)_currentHardwareOptionsData.PlasmaStopSwitch));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.MakeupGas, (int)_currentHardwareOptionsData.MakeupGasType));
             selectedOptionMap.SetOption(OptionFactory.Make(OptionType.AltGas, (int)_currentHardwareOptionsData.AltGasType));
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.HighThroughputSampleIntroSystemType, (int)_currentHardwareOptionsData.HighThroughputSampleIntroSystemType));
-            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.VentStrapType, (int)_currentHardwareOptionsData.VentStrapType));
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.HighThroughputSampleIntroSystem, (int)_currentHardwareOptionsData.HighThroughputSampleIntroSystemType));
+            selectedOptionMap.SetOption(OptionFactory.Make(OptionType.VentStrap, (int)_currentHardwareOptionsData.VentStrapType));
             // This reads the model from the registry again rather than using _instrumentModel.
-            if (PelsaraRegistry.GetInstrumentModel() == InstrumentType.ELAN5500)
+            if (PelsaraRegistry.GetInstrumentModel() == InstrumentType.PelsaraX)
             {
                 selectedOptionMap.SetOption(OptionFactory.Make(OptionType.CellGasMFC, (int)_currentHardwareOptionsData.CellGasMFC));
             }
 
-            // A gama install counts as Freedom firmware even when the inst main version is Error.
-            // Whenever the version is Error, all Freedom-only options are still stripped.
-            bool isFreedomFirmware = _gamaSwInstall || instMainFwInstrMainVersion != FirmwareFileLogic.FwFileVersion.Error;
-            if (instMainFwInstrMainVersion == FirmwareFileLogic.FwFileVersion.Error /*invalid version response from InstMain*/)
+            // A gama install counts as Freedom firmware even when the inst main version is Orion.
+            // Whenever the version is Orion, all Freedom-only options are still stripped.
+            bool isFreedomFirmware = _gamaSwInstall || instMainFwInstrMainVersion != FirmwareFileLogic.FwFileVersion.OrionPelsaRa;
+            if (instMainFwInstrMainVersion == FirmwareFileLogic.FwFileVersion.OrionPelsaRa /*invalid version response from InstMain*/)
             {
                 OptionMap.RemoveAllFreedomFirmwareSupportedOptions(selectedOptionMap);
             }
@@ -1145,7 +1145,7 @@ namespace DRALAREN.FWDownload
 
         /// <summary>
         /// Enum.Parse is case-sensitive and throws ArgumentException if the registry type is not a
-        /// ModelValue name. Gama maps three models to their TruePlasmaOption forms and leaves the
+        /// ModelValue name. Gama maps three models to their Gama forms and leaves the
         /// rest unchanged.
         /// </summary>
         private static ModelValue DetermineInstrumentModel(string instrumentType, bool gamaSwInstall)
@@ -1155,14 +1155,14 @@ namespace DRALAREN.FWDownload
                 return instrumentModel;
             switch (instrumentModel)
             {
-                case ModelValue.ELAN9000:
-                    instrumentModel = ModelValue.TruePlasmaOption_ELAN9000;
+                case ModelValue.X:
+                    instrumentModel = ModelValue.GamaX;
                     break;
-                case ModelValue.ELAN6100:
-                    instrumentModel = ModelValue.TruePlasmaOption_ELAN6100;
+                case ModelValue.D:
+                    instrumentModel = ModelValue.GamaD;
                     break;
-                case ModelValue.ELAN6000:
-                    instrumentModel = ModelValue.TruePlasmaOption_ELAN6000;
+                case ModelValue.S:
+                    instrumentModel = ModelValue.GamaS;
                     break;
             }
             return instrumentModel;
@@ -1170,7 +1170,7 @@ namespace DRALAREN.FWDownload
         
         private static bool ValidGamaInstrumentFw(FirmwareFileLogic.FwFileVersion instMainInInstrumentOrUserSelected)
         {
-            return instMainInInstrumentOrUserSelected == FirmwareFileLogic.FwFileVersion.Freedom;
+            return instMainInInstrumentOrUserSelected == FirmwareFileLogic.FwFileVersion.FreedomGama;
         }
 
         private bool IsGamaInstrument(string installedInstrumentFamily)
@@ -1182,7 +1182,7 @@ namespace DRALAREN.FWDownload
 
         private static PlasmaAuxValue  DeterminePelsaRaInstrumentPlasmaAux(bool isPlasmaAuxGas)
         {
-            return isPlasmaAuxGas ? PlasmaAuxValue.TruePresent : PlasmaAuxValue.FalseNotPresent;
+            return isPlasmaAuxGas ? PlasmaAuxValue.Mfc : PlasmaAuxValue.Pfc;
         }
 
         private bool SetupFirmwareFilesToDownloadForSilentMode()
@@ -1331,12 +1331,12 @@ namespace DRALAREN.FWDownload
             {
                 string path;
                 FirmwareFileLogic.IcmVersion version = FirmwareFileLogic.GetBoardVersion01(currentFpgaFilename, out path);
-                if (version == FirmwareFileLogic.IcmVersion.Version00)
+                if (version == FirmwareFileLogic.IcmVersion.Icm1)
                 {
                     return FirmwareFileLogic.PadFilterName("frp02".ToLower());
                 }
 
-                if (version == FirmwareFileLogic.IcmVersion.Version01)
+                if (version == FirmwareFileLogic.IcmVersion.Icm2)
                 {
                     return FirmwareFileLogic.PadFilterName("frf02".ToLower());
                 }
@@ -1500,11 +1500,11 @@ namespace DRALAREN.FWDownload
 
         private void ReadMakeupGas()
         {
-            bool cellGasOption, altGasOption;
-            int calibrationGasOption;
-            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, out cellGasOption, out altGasOption, out calibrationGasOption))
+            bool cellGasOption = false, altGasOption = false;
+            int calibrationGasOption = 0;
+            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, ref cellGasOption, ref altGasOption, ref calibrationGasOption))
             {
-                _currentHardwareOptionsData.MakeupGasType = cellGasOption ? MakeupGasValue.TruePresent : MakeupGasValue.FalseNotPresent;
+                _currentHardwareOptionsData.MakeupGasType = cellGasOption ? MakeupGasValue.Mfc : MakeupGasValue.Default;
             }
         }
 

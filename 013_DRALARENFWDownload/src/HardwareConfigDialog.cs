@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using DRALAREN.PelsaRa.HardwareConfiguration;
+using ITypes = DRALAREN.PelsaRa.HardwareConfiguration.InstrumentTypeValue;
 
 namespace DRALAREN.FWDownload
 {
@@ -95,7 +96,7 @@ namespace DRALAREN.FWDownload
         /// </summary>
         private void UpdateHardwareOptions(HardwareOptionsData hardwareOptions, bool channelBAvail)
         {
-            // TurboPump is overwritten with NotInstalled whatever the incoming data holds.
+            // TurboPump is overwritten with L350 whatever the incoming data holds.
             UpdateHwOptionTurboPump();
 
             // Speed contact must be set after the roughing pump: setting
@@ -129,34 +130,34 @@ namespace DRALAREN.FWDownload
 
         private void UpdateVentStrap(VentStrapValue ventStrapTypeValue)
         {
-            var controlEnabled = _instrumentModel == CommonControls.InstrumentType.Pelsara350X;
+            var controlEnabled = _instrumentModel == CommonControls.InstrumentType.PelsaraX;
 
             SetStateOfControl(controlEnabled, _useVentStrapCheckbox);
 
             // The checked state follows the data even when the box is disabled, and it is still
             // saved on Apply.
-            _useVentStrapCheckbox.Checked = (ventStrapTypeValue != VentStrapValue.NotInstalled);
+            _useVentStrapCheckbox.Checked = (ventStrapTypeValue != VentStrapValue.Disabled);
         }
 
         private void UpdateCellGasMFC(CellGasMFCValue cellGasMfcValue)
         {
-            var controlEnabled = _instrumentModel == CommonControls.InstrumentType.Pelsara350X;
+            var controlEnabled = _instrumentModel == CommonControls.InstrumentType.PelsaraX;
 
             SetStateOfControl(controlEnabled, _cellGasMFCGroupBox);
 
             _cellGasMFCCheckBox.Enabled = controlEnabled;
 
-            // On models other than Pelsara350X the box keeps its designer state, which is
-            // unchecked, so CellGasMFC becomes InstalledButNotEnabled on Apply.
+            // On models other than PelsaraX the box keeps its designer state, which is
+            // unchecked, so CellGasMFC becomes Disabled on Apply.
             if (controlEnabled)
             {
-                _cellGasMFCCheckBox.Checked = (cellGasMfcValue == CellGasMFCValue.InstalledAndEnabled);
+                _cellGasMFCCheckBox.Checked = (cellGasMfcValue == CellGasMFCValue.Enabled);
             }
         }
 
         private void UpdateHwOptionHighThroughputSampleIntroSystem(HighThroughputSampleIntroSystemValue highThroughputSampleIntroSystemType)
         {
-            htsisInstalledCheckBox.Checked = (highThroughputSampleIntroSystemType == HighThroughputSampleIntroSystemValue.InstalledAndEnabled);
+            htsisInstalledCheckBox.Checked = (highThroughputSampleIntroSystemType == HighThroughputSampleIntroSystemValue.Installed);
         }
 
         private void UpdateChannelBGas(bool optionSelectable)
@@ -189,17 +190,17 @@ namespace DRALAREN.FWDownload
         }
         private void UpdateAltGas(AltGasValue altGasType)
         {
-            bool enableUiOption = (AltGasValue.NotInstalled != altGasType);
+            bool enableUiOption = (AltGasValue.Default != altGasType);
 
-            // Any stored value other than NotInstalled counts as installed.
+            // Any stored value other than Default counts as installed.
             EnableAltGasOptions(enableUiOption);
             UpdateHwOptionAltGasControl();
         }
 
         private void UpdateMakeupGas(MakeupGasValue makeupGasType)
         {
-            makeupGas_MfcInstalled.Checked = makeupGasType == MakeupGasValue.InstalledAndEnabled;
-            UpdateMakeupGasFlowUi(makeupGasType == MakeupGasValue.InstalledAndEnabled);
+            makeupGas_MfcInstalled.Checked = makeupGasType == MakeupGasValue.Mfc;
+            UpdateMakeupGasFlowUi(makeupGasType == MakeupGasValue.Mfc);
             UpdateHwOptionMakeupGasFlowControl();
         }
 
@@ -267,7 +268,7 @@ namespace DRALAREN.FWDownload
                 return;
             }
 
-            if (auxGasFlowControlType == AuxGasFlowControlValue.MfcBasedFlowControl)
+            if (auxGasFlowControlType == AuxGasFlowControlValue.Mfc)
             {
                 auxGas_Mfc.Checked = true;
             }
@@ -304,7 +305,7 @@ namespace DRALAREN.FWDownload
             {
                 return;
             }
-            if (plasmaGasFlowControlType == PlasmaGasFlowControlValue.MfcBasedFlowControl)
+            if (plasmaGasFlowControlType == PlasmaGasFlowControlValue.Mfc)
             {
                 plasmaGas_MFC.Checked = true;
             }
@@ -343,7 +344,7 @@ namespace DRALAREN.FWDownload
                 return;
             }
 
-            if (plasmaGasFlowControlType == PlasmaGasFlowControlValue.MfcBasedFlowControl)
+            if (plasmaGasFlowControlType == PlasmaGasFlowControlValue.Mfc)
             {
                 PelsaraPlasmaAuxGas_Mfc.Checked = true;
             }
@@ -355,7 +356,7 @@ namespace DRALAREN.FWDownload
 
         private void UpdatePlasmaStopSwitch(PlasmaStopValue plasmaStopType)
         {
-            plasmaStopSwitch.Checked = (plasmaStopType == PlasmaStopValue.InstalledAndEnabled);
+            plasmaStopSwitch.Checked = (plasmaStopType == PlasmaStopValue.ContactClosure);
             UpdateHwOptionPlasmaStopSwitchContact();
         }
 
@@ -367,7 +368,7 @@ namespace DRALAREN.FWDownload
 
         private void UpdateExhaustFanContact(ExhaustFanContactValue exhaustFanContact)
         {
-            if (exhaustFanContact == ExhaustFanContactValue.EnabledInRoughingMode)
+            if (exhaustFanContact == ExhaustFanContactValue.RoughPump)
             {
                 exhaustFan_RoughPumpOn.Checked = true;
             }
@@ -382,7 +383,7 @@ namespace DRALAREN.FWDownload
         private void UpdateGenericSpeedContact(RoughingPumpSpeedContactValue genericRoughingPumpSpeedContact)
         {
             roughPump_genericSpeedContact.Checked =
-                                    (genericRoughingPumpSpeedContact == RoughingPumpSpeedContactValue.NormallyClosed);
+                                    (genericRoughingPumpSpeedContact == RoughingPumpSpeedContactValue.Enabled);
             UpdateHwOptionSpeedContact();
         }
 
@@ -418,100 +419,99 @@ namespace DRALAREN.FWDownload
             if(_useVentStrapCheckbox.Checked)
             {
                 // The stored value depends on _instrumentType, not on the model that enables the
-                // box: a checked box gives InstalledAndEnabled on PelsaRa and
-                // InstalledButNotEnabled on Gama.
+                // box: a checked box gives PelsaraEnabled on PelsaRa and
+                // GamaEnabled on Gama.
                 _hardwareOptionsData.VentStrapType = (_instrumentType == (int) ITypes.PelsaRa)
-                                                         ? VentStrapValue.InstalledAndEnabled
-                                                         : VentStrapValue.InstalledButNotEnabled;
+                                                         ? VentStrapValue.PelsaraEnabled
+                                                         : VentStrapValue.GamaEnabled;
             }
             else
             {
-                _hardwareOptionsData.VentStrapType = VentStrapValue.NotInstalled;
+                _hardwareOptionsData.VentStrapType = VentStrapValue.Disabled;
             }
         }
 
         private void UpdateHwOptionCellGasMFC()
         {
-            // An unchecked or disabled box stores InstalledButNotEnabled, never NotInstalled.
+            // An unchecked or disabled box stores Disabled.
             _hardwareOptionsData.CellGasMFC = _cellGasMFCCheckBox.Checked
-                                                  ? CellGasMFCValue.InstalledAndEnabled
-                                                  : CellGasMFCValue.InstalledButNotEnabled;
+                                                  ? CellGasMFCValue.Enabled
+                                                  : CellGasMFCValue.Disabled;
         }
 
         private void UpdateHwOptionHighThroughputSampleIntroSystem()
         {
             _hardwareOptionsData.HighThroughputSampleIntroSystemType = htsisInstalledCheckBox.Checked 
-                                                  ? HighThroughputSampleIntroSystemValue.InstalledAndEnabled
+                                                  ? HighThroughputSampleIntroSystemValue.Installed
                                                   : HighThroughputSampleIntroSystemValue.NotInstalled;
         }
 
         private void UpdateHwOptionAltGasControl()
         {
-            // Gama always stores InstalledAndEnabled. PelsaRa stores only OxygenGasMfcInstalled or
-            // NotInstalled, so a stored InstalledAndEnabled on PelsaRa is written back as
-            // OxygenGasMfcInstalled.
+            // Gama always stores Pfc. PelsaRa stores only Mfc or Default, so a stored Pfc on PelsaRa
+            // is written back as Mfc.
             if(_instrumentType == (int)ITypes.Gama)
             {
-                _hardwareOptionsData.AltGasType = AltGasValue.InstalledAndEnabled;
+                _hardwareOptionsData.AltGasType = AltGasValue.Pfc;
             }
             else
             {
                 _hardwareOptionsData.AltGasType = altGas_InstalledCheckBox.Checked
-                                                      ? AltGasValue.OxygenGasMfcInstalled
-                                                      : AltGasValue.NotInstalled;
+                                                      ? AltGasValue.Mfc
+                                                      : AltGasValue.Default;
             }
         }
 
         private void UpdateHwOptionMakeupGasFlowControl()
         {
             _hardwareOptionsData.MakeupGasType = makeupGas_MfcInstalled.Checked 
-                                                     ? MakeupGasValue.InstalledAndEnabled
-                                                     : MakeupGasValue.NotInstalled;
+                                                     ? MakeupGasValue.Mfc
+                                                     : MakeupGasValue.Default;
         }
 
         private void UpdateHwOptionAuxGasFlowControl()
         {
             // On PelsaRa one radio pair drives both plasma and aux gas, so choosing MFC sets both
-            // types to MfcBasedFlowControl.
+            // types to Mfc.
             if (_instrumentType == (int)ITypes.PelsaRa)
             {
                 _hardwareOptionsData.AuxGasFlowControlType = PelsaraPlasmaAuxGas_Mfc.Checked
-                                                                 ? AuxGasFlowControlValue.MfcBasedFlowControl
-                                                                 : AuxGasFlowControlValue.PfcBasedFlowControl;
+                                                                 ? AuxGasFlowControlValue.Mfc
+                                                                 : AuxGasFlowControlValue.Pfc;
             }
             else
             {
                 _hardwareOptionsData.AuxGasFlowControlType = auxGas_Mfc.Checked 
-                                                                 ? AuxGasFlowControlValue.MfcBasedFlowControl
-                                                                 : AuxGasFlowControlValue.PfcBasedFlowControl;
+                                                                 ? AuxGasFlowControlValue.Mfc
+                                                                 : AuxGasFlowControlValue.Pfc;
             }
         }
 
         private void UpdateHwOptionPlasmaGasFlowControl()
         {
-            // Example: on PelsaRa a stored PineConeControl loads as the Pfc radio and is written
-            // back as PinchValveBasedFlowControl.
+            // Example: on PelsaRa a stored PfcPineCone loads as the Pfc radio and is written
+            // back as PfcCopper.
             if (_instrumentType == (int)ITypes.PelsaRa)
             {
                 _hardwareOptionsData.PlasmaGasFlowControlType = PelsaraPlasmaAuxGas_Mfc.Checked
-                                                                    ? PlasmaGasFlowControlValue.MfcBasedFlowControl
-                                                                    : PlasmaGasFlowControlValue.PinchValveBasedFlowControl;
+                                                                    ? PlasmaGasFlowControlValue.Mfc
+                                                                    : PlasmaGasFlowControlValue.PfcCopper;
             }
             else
             {
-                // Example: on Gama a stored PinchValveBasedFlowControl loads as the pine cone
-                // radio and is written back as PineConeControl.
+                // Example: on Gama a stored PfcCopper loads as the pine cone
+                // radio and is written back as PfcPineCone.
                 _hardwareOptionsData.PlasmaGasFlowControlType = plasmaGas_MFC.Checked 
-                                                                    ? PlasmaGasFlowControlValue.MfcBasedFlowControl
-                                                                    : PlasmaGasFlowControlValue.PineConeControl;
+                                                                    ? PlasmaGasFlowControlValue.Mfc
+                                                                    : PlasmaGasFlowControlValue.PfcPineCone;
             }            
         }
 
         private void UpdateHwOptionPlasmaStopSwitchContact()
         {
             _hardwareOptionsData.PlasmaStopSwitch = plasmaStopSwitch.Checked 
-                                                        ? PlasmaStopValue.InstalledAndEnabled
-                                                        : PlasmaStopValue.NotInstalled;
+                                                        ? PlasmaStopValue.ContactClosure
+                                                        : PlasmaStopValue.IcmJumper;
         }
 
         private void UpdateHwOptionChillerContact()
@@ -524,8 +524,8 @@ namespace DRALAREN.FWDownload
         private void UpdateHwOptionSpeedContact()
         {
             _hardwareOptionsData.GenericSpeedContact = roughPump_genericSpeedContact.Checked 
-                                                        ? RoughingPumpSpeedContactValue.NormallyClosed
-                                                        : RoughingPumpSpeedContactValue.NormallyOpen;
+                                                        ? RoughingPumpSpeedContactValue.Enabled
+                                                        : RoughingPumpSpeedContactValue.Disabled;
         }
 
         private void UpdateHwOptionRoughingPump()
@@ -542,23 +542,23 @@ namespace DRALAREN.FWDownload
 
         private void SetCurrentRoughPump(RoughingPumpValue roughingPumpType)
         {
-            roughPump_leybold.Checked = (roughingPumpType == RoughingPumpValue.LeyboldSv40);
-            roughPump_leyboldDelta.Checked = (roughingPumpType == RoughingPumpValue.LeyboldSv40Delta);
-            roughPump_leyboldEcodry65.Checked = (roughingPumpType == RoughingPumpValue.LeyboldEcoDryP65);
+            roughPump_leybold.Checked = (roughingPumpType == RoughingPumpValue.L40);
+            roughPump_leyboldDelta.Checked = (roughingPumpType == RoughingPumpValue.L40Delta);
+            roughPump_leyboldEcodry65.Checked = (roughingPumpType == RoughingPumpValue.Ecodry65);
             roughPump_bushRu50.Checked = (roughingPumpType == RoughingPumpValue.BushRu50);
-            roughPump_generic.Checked = (roughingPumpType == RoughingPumpValue.GenericRoughingPump);
+            roughPump_generic.Checked = (roughingPumpType == RoughingPumpValue.Generic);
         }
 
         private RoughingPumpValue GetRoughPumpSelected()
         {
             if (roughPump_leyboldDelta.Checked)
             {
-                return RoughingPumpValue.LeyboldSv40Delta;
+                return RoughingPumpValue.L40Delta;
             }
 
             if (roughPump_leyboldEcodry65.Checked)
             {
-                return RoughingPumpValue.LeyboldEcoDryP65;
+                return RoughingPumpValue.Ecodry65;
             }
 
             if (roughPump_bushRu50.Checked)
@@ -568,25 +568,25 @@ namespace DRALAREN.FWDownload
 
             if (roughPump_generic.Checked)
             {
-                return RoughingPumpValue.GenericRoughingPump;
+                return RoughingPumpValue.Generic;
             }
 
             // This is the fallback when no other radio is checked, including a stored pump value
             // that matches none of the radios.
-            return RoughingPumpValue.LeyboldSv40;
+            return RoughingPumpValue.L40;
         }
         
         //Fixed value
         private void UpdateHwOptionTurboPump()
         {
-            _hardwareOptionsData.TurboPump = TurboPumpValue.NotInstalled;
+            _hardwareOptionsData.TurboPump = TurboPumpValue.L350;
         }
        
         private void UpdateHwOptionExhaustFanContact()
         {
             _hardwareOptionsData.ExhaustFanContact = exhaustFan_RoughPumpOn.Checked 
-                                                         ? ExhaustFanContactValue.EnabledInRoughingMode 
-                                                         : ExhaustFanContactValue.EnabledInPlasmaMode;
+                                                         ? ExhaustFanContactValue.RoughPump 
+                                                         : ExhaustFanContactValue.Plasma;
         }
 
         private void HardwareConfigCancelBtn(object sender, EventArgs e)
@@ -710,7 +710,7 @@ namespace DRALAREN.FWDownload
 
         private void DisableGenericSpeedContact()
         {
-            // Clearing the box makes a non-generic pump save NormallyOpen for GenericSpeedContact.
+            // Clearing the box makes a non-generic pump save Disabled for GenericSpeedContact.
             roughPump_genericSpeedContact.Enabled = false;
             roughPump_genericSpeedContact.Checked = false;
         }

@@ -50,7 +50,7 @@ namespace DRALAREN.FWDownload
                 return false;
             }
             ModelValue installedModel;
-            return Enum.TryParse(installedType.Trim(), out installedModel) && (installedModel == ModelValue.TripleQuadrupole) && IsPelsaRaInstrument(installedFamily);
+            return Enum.TryParse(installedType.Trim(), out installedModel) && (installedModel == ModelValue.Q) && IsPelsaRaInstrument(installedFamily);
         }
 
         public int TurboPumpType

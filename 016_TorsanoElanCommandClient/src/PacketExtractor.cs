@@ -107,8 +107,9 @@ namespace Torsano.Elan.CommandClient
                 return "";
             }
 
-            PacketReadComplete = IsPacketReadComplete(availableDataLength, dataLength);
-            var copyLength = PacketReadComplete ? dataLength : availableDataLength;
+            // The body bytes at hand are what is available past the header.
+            PacketReadComplete = IsPacketReadComplete(availableDataLength - headerLength, dataLength);
+            var copyLength = PacketReadComplete ? dataLength : availableDataLength - headerLength;
             // Copy length is clamped to the bytes actually in the buffer and never goes negative.
             var bytesInBuffer = Math.Max(0, receiveBuffer.Length - (headerLength + bufferOffset));
             copyLength = Math.Max(0, Math.Min(copyLength, bytesInBuffer));

@@ -294,9 +294,9 @@ namespace Torsano.Elan.CommandClient
             if (sFullPathName.Length == 0)
                 return ;
 
-            // Keeps the text after the last backslash, so C:\fw\app.bin gives app.bin. A path with
-            // no backslash is used whole.
-            string sName = sFullPathName.Substring(sFullPathName.LastIndexOf('\\') + 1);
+            // Keeps the text after the last backslash or slash, so C:\fw\app.bin and /fw/app.bin
+            // give app.bin. A path with neither is used whole.
+            string sName = sFullPathName.Substring(sFullPathName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
 
             FTP ftp = new FTP();
             try

@@ -16,6 +16,7 @@ namespace InstrumentStandIn
         private readonly string _folder;
         private readonly Action<string> _uploaded;
         private TcpListener _listener;
+        private readonly System.Collections.Generic.List<Socket> _clients = new System.Collections.Generic.List<Socket>();
 
         public FtpServer(IPAddress address, int port, string folder, Action<string> uploaded)
         {
@@ -28,7 +29,6 @@ namespace InstrumentStandIn
         public void Start()
         {
             _listener = new TcpListener(_address, _port);
-            _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             _listener.Start();
             var listener = _listener;
             new Thread(() =>
@@ -38,6 +38,8 @@ namespace InstrumentStandIn
                     while (true)
                     {
                         var client = listener.AcceptTcpClient();
+                        lock (_clients)
+                            _clients.Add(client.Client);
                         new Thread(() => Serve(client)) { IsBackground = true }.Start();
                     }
                 }
@@ -53,10 +55,17 @@ namespace InstrumentStandIn
             if (_listener != null)
                 _listener.Stop();
             _listener = null;
+            lock (_clients)
+            {
+                foreach (var client in _clients)
+                    Instrument.Drop(client);
+                _clients.Clear();
+            }
         }
 
         private void Serve(TcpClient client)
         {
+            var socket = client.Client;
             TcpListener passive = null;
             try
             {
@@ -117,6 +126,10 @@ namespace InstrumentStandIn
                                 break;
                             case "QUIT":
                                 writer.WriteLine("221 Bye");
+                                // The client closes first, so the port is left with no TIME_WAIT.
+                                while (reader.ReadLine() != null)
+                                {
+                                }
                                 return;
                             default:
                                 writer.WriteLine("502 Not implemented");
@@ -133,6 +146,8 @@ namespace InstrumentStandIn
             {
                 if (passive != null)
                     passive.Stop();
+                lock (_clients)
+                    _clients.Remove(socket);
             }
         }
     }

@@ -67,8 +67,8 @@ namespace InstrumentStandIn
 
         private void Listen()
         {
+            // No ReuseAddress: under Mono it also shares the port, and a second instrument must fail to start.
             var listener = new TcpListener(Address, CommandPort);
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             _listener = listener;
             new Thread(() => Accept(listener)) { IsBackground = true }.Start();
@@ -82,9 +82,23 @@ namespace InstrumentStandIn
                     _listener.Stop();
                 _listener = null;
                 foreach (var client in _clients)
-                    client.Close();
+                    Drop(client);
                 _clients.Clear();
             }
+        }
+
+        /// <summary>Closes with a reset, leaving no TIME_WAIT that would keep the port from being bound again.</summary>
+        internal static void Drop(Socket socket)
+        {
+            try
+            {
+                socket.LingerState = new LingerOption(true, 0);
+            }
+            catch (Exception)
+            {
+                // Already closed.
+            }
+            socket.Close();
         }
 
         private void Accept(TcpListener listener)
