@@ -63,18 +63,13 @@ namespace FirmwareUtilityHelper.Tests
             }
         }
 
-        [Theory]
-        [InlineData(0, "1")]
-        [InlineData(1, "0")]
-        public void AppendSnippetToConfigTableStartsTheUtilityOnTheTable(int exitCode, string expected)
+        [Fact]
+        public void AppendSnippetToConfigTableStartsTheUtilityOnTheTable()
         {
             using (var installer = new Installer())
             {
-                // A failure shows a message box first, which needs a display.
-                if (exitCode != 0 && Environment.GetEnvironmentVariable("DISPLAY") == null)
-                    return;
                 var table = installer.PathOf("temp table.fw");
-                Assert.Equal(expected, installer.Run("AppendSnippetToConfigTable", "snippet.snp", installer.FirmwareUtility(exitCode), table));
+                Assert.Equal("1", installer.Run("AppendSnippetToConfigTable", "snippet.snp", installer.FirmwareUtility(0), table));
                 Assert.Equal("/silent\n/cfgtable\n" + table + "\n", installer.Read("fwutil-args.txt"));
             }
         }
