@@ -29,6 +29,7 @@ namespace InstrumentStandIn
         public void Start()
         {
             _listener = new TcpListener(_address, _port);
+            _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             _listener.Start();
             var listener = _listener;
             new Thread(() =>

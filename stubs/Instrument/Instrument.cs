@@ -67,8 +67,9 @@ namespace InstrumentStandIn
 
         private void Listen()
         {
-            // No ReuseAddress: under Mono it also shares the port, and a second instrument must fail to start.
+            // ReuseAddress lets a new instrument bind while connections of an earlier one wait out TIME_WAIT.
             var listener = new TcpListener(Address, CommandPort);
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             _listener = listener;
             new Thread(() => Accept(listener)) { IsBackground = true }.Start();
