@@ -17,10 +17,9 @@ namespace InstrumentStandIn
         /// <summary>The DC FPGA versions answered to rXV.</summary>
         public string DcFpgaVersions = "icm=20120827 qps=01 lens=02 mcm=0003 drc=0004";
 
-        /// <summary>A table as the instrument keeps it: its line count, dCT, the option header, the mnemonics up to mPL.</summary>
+        /// <summary>A table as the instrument keeps it: its line count, dCT and version, the mnemonics up to mPL.</summary>
         public string ConfigTable =
-            "11 dCT\r\n" +
-            "XPfcPneumatic ICPMS-PelsaRa V2.33 281112\r\n" +
+            "10 dCT ICPMS-PelsaRa 087 V2.33 281112\r\n" +
             "MKi 16384\r\n" +
             "T0A 1 0 0 0 0 0 0 0\r\n" +
             "R0T 0 0 1\r\n" +
