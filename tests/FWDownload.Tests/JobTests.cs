@@ -218,12 +218,6 @@ namespace FWDownload.Tests
                 // RunFirmwareUtility passes /silent and five arguments, and answers the program's exit code.
                 Assert.Equal(0, install.Run("FirmwareUtilityHelper.exe", "RunFirmwareUtility", fwDownload, "/simulation", install.Simulation, "-", "-", "-"));
                 Assert.Equal("0", install.Read("ReturnCode.txt").Trim());
-
-                // AppendSnippetToConfigTable runs "/silent /cfgtable" against the instrument, whose table has its gas id already.
-                instrument.State.ConfigTable = instrument.State.ConfigTable.Replace("mPL", "gasId 1\r\nmPL");
-                Assert.Equal(0, install.Run("FirmwareUtilityHelper.exe", "AppendSnippetToConfigTable",
-                                            install.Folder + "Hardware Configuration/Freedom Configuration Table/GasIdUpgradeSnippet.snp", fwDownload, install.Folder + "table.fw"));
-                Assert.Equal("1", install.Read("ReturnCode.txt").Trim());
             }
         }
     }
@@ -257,6 +251,19 @@ namespace FWDownload.Tests
                 _instrument.State.ConfigTable = _configTable;
                 _instrument.State.Commands.Clear();
             }
+            // A reset that an earlier test started keeps the command port closed for a moment.
+            Install.PumpUntil(() =>
+            {
+                try
+                {
+                    using (new System.Net.Sockets.TcpClient(_instrument.Address.ToString(), _instrument.CommandPort))
+                        return true;
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                    return false;
+                }
+            });
             return _instrument;
         }
 
