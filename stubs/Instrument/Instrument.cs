@@ -259,8 +259,7 @@ namespace InstrumentStandIn
                 State.BootVersion = version;
             else if (FirmwareFileLogic.IsInstMainFile(name))
                 State.InstMainVersion = version;
-            else if (FirmwareFileLogic.IsFpgaAmpro(name) || FirmwareFileLogic.IsFpgaAmproless(name) ||
-                     FirmwareFileLogic.IsFreedomAmpro(name) || FirmwareFileLogic.IsFreedomAmproless(name))
+            else if (FirmwareFileLogic.IsFpgaFile(name))
                 State.FpgaVersion = State.FpgaFlashVersion = version;
             State.Installed.Add(name);
         }

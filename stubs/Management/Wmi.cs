@@ -1,7 +1,8 @@
 // Stand-in for the Windows WMI service behind System.Management, for the two classes 014 asks for.
 // Win32_NetworkAdapterConfiguration and Win32_NetworkAdapter instances are this machine's network interfaces,
-// read through System.Net.NetworkInformation. EnableStatic, Enable and Disable are recorded in this
-// stand-in's own state (seen by later queries in the same process) and never change the machine.
+// read through System.Net.NetworkInformation. EnableStatic is recorded in this stand-in's own state (seen by
+// later queries in the same process) and never changes the machine. No interface has a Windows connection id,
+// so 014 finds no adapter to enable or disable.
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -14,7 +15,6 @@ namespace System.Management
     {
         private const uint Done = 0;
         private static readonly Dictionary<string, string[]> StaticAddresses = new Dictionary<string, string[]>();
-        private static readonly Dictionary<string, bool> Enabled = new Dictionary<string, bool>();
 
         public static List<ManagementObject> Instances(string className)
         {
@@ -28,7 +28,6 @@ namespace System.Management
                     // NetConnectionId names the adapter in Windows' Network Connections folder, which this
                     // machine has not: it stays null, so "WHERE NetConnectionId != NULL" finds no adapter.
                     instance["NetConnectionId"] = null;
-                    instance["NetEnabled"] = IsEnabled(networkInterface.Description);
                 }
                 else if (className == "Win32_NetworkAdapterConfiguration")
                 {
@@ -41,7 +40,7 @@ namespace System.Management
                     // Linux reports an interface without carrier state (lo) as Unknown: it is up.
                     instance["IPEnabled"] = (networkInterface.OperationalStatus == OperationalStatus.Up
                                              || networkInterface.OperationalStatus == OperationalStatus.Unknown)
-                                            && addresses.Length > 0 && IsEnabled(networkInterface.Description);
+                                            && addresses.Length > 0;
                 }
                 else
                     throw new ArgumentException("Class not served by this stand-in: " + className);
@@ -70,19 +69,9 @@ namespace System.Management
                     StaticAddresses[caption] = (string[])inParameters["IPAddress"];
                     instance["IpAddress"] = StaticAddresses[caption];
                     return Done;
-                case "Enable":
-                case "Disable":
-                    Enabled[caption] = methodName == "Enable";
-                    return Done;
                 default:
                     throw new ArgumentException("Method not served by this stand-in: " + methodName);
             }
-        }
-
-        private static bool IsEnabled(string caption)
-        {
-            bool enabled;
-            return !Enabled.TryGetValue(caption, out enabled) || enabled;
         }
     }
 }
