@@ -201,8 +201,8 @@ namespace FirmwareUtilityHelper.Tests
                 finally
                 {
                     Registry.LocalMachine.DeleteSubKeyTree(key);
-                    if (inCurrentUser)
-                        Registry.CurrentUser.DeleteSubKeyTree(key);
+                    // The command makes its backup key under the current user even when it then fails.
+                    Registry.CurrentUser.DeleteSubKeyTree(key, false);
                 }
             }
         }
