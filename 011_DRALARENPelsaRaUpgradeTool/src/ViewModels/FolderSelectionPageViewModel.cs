@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Input;
 using CommonControls;
-using CommonControls.Enums;
 using CommonControls.EnhancedSecurity;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using DRALAREN.PelsaRa.UpgradeTool.Models;
