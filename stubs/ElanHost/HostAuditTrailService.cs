@@ -1,0 +1,57 @@
+// Stand-in for the instrument application's enhanced security, as the upgrade verb hands it to
+// CommonControls' AuditTrailServiceLocator: auditing, challenging and security all on, and each
+// change challenge answered as the host's input says (accepted with a reason, or rejected).
+using System;
+using System.IO;
+using CommonControls.EnhancedSecurity;
+
+namespace ElanHost
+{
+    public class HostAuditTrailService : IAuditTrailService
+    {
+        private readonly TextWriter output;
+
+        /// <summary>
+        /// A null reason rejects every challenge.
+        /// </summary>
+        public HostAuditTrailService(string reason, TextWriter output)
+        {
+            Reason = reason;
+            this.output = output;
+        }
+
+        public string Reason { get; set; }
+
+        public bool IsSecurityEnabled
+        {
+            get { return true; }
+        }
+
+        public bool IsAuditingEnabled
+        {
+            get { return true; }
+        }
+
+        public bool IsChallengingEnabled
+        {
+            get { return true; }
+        }
+
+        public ESChallenge GetChangeReason(ESOperationType operationType, ESPermissionIndex permissionIndex)
+        {
+            ESChallenge challenge = new ESChallenge
+            {
+                ChallengeResult = Reason == null ? ESChallenge_Result.Rejected : ESChallenge_Result.Accepted,
+                Reason = Reason,
+                Signed = Reason != null
+            };
+            output.WriteLine("challenge {0} {1}: {2}", operationType, permissionIndex, challenge.ChallengeResult);
+            return challenge;
+        }
+
+        public void WriteAuditTrail(ESChallenge challenge, ESOperationType operationType, string actionInfo, Guid guid)
+        {
+            output.WriteLine("audit trail {0}: {1} ({2})", operationType, actionInfo, challenge.Reason);
+        }
+    }
+}
