@@ -15,12 +15,12 @@ using FolderModel = DRALAREN.PelsaRa.UpgradeTool.Models.FolderModel;
 namespace ElanHost
 {
     /// <summary>
-    /// Verb "upgrade FILE [view]". FILE's lines, blank ones and '#' comments aside:
+    /// Verb "upgrade FILE [view]" (FILE a full path: the host runs in its own folder). FILE's lines, blank ones and '#' comments aside:
     ///   host:  folder PATH (a folder the wizard lists), browse PATH|cancel (the answer to the next
     ///          folder browse), modelx, audit REASON|reject (security, auditing and challenging on),
     ///          log PATH (the conversion's log file; default upgrade.log in the temporary folder)
     ///   user:  type method|dac|smarttune, next, back, cancel, add (Add folder), tick NAME, untick NAME
-    ///          (a folder, or a file on the file page), all on|off, gas A|B GAS, gasname A|B NAME,
+    ///          (a folder by its path or last name, or a file on the file page), all on|off, gas A|B GAS, gasname A|B NAME,
     ///          gasmode A|B MODE
     /// Without "view" it runs the user's steps and prints each page; with "view" it shows the wizard
     /// (WPF, Windows only) and ignores them.
@@ -36,12 +36,15 @@ namespace ElanHost
             }
             string[] lines = File.ReadAllLines(args[0]).Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith("#")).ToArray();
             Func<string, IEnumerable<string>> values = key => lines.Where(l => l.StartsWith(key + " ")).Select(l => l.Substring(key.Length + 1).Trim());
-            string log = values("log").LastOrDefault() ?? Path.Combine(Path.GetTempPath(), "upgrade.log");
-            using (UpgradeHost host = new UpgradeHost(values("folder"), lines.Contains("modelx"), values("audit").LastOrDefault(), log, Console.Out))
+            // Paths in FILE are taken from FILE's folder.
+            string folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
+            Func<string, string> full = path => Path.GetFullPath(Path.Combine(folder, path));
+            string log = values("log").Select(full).LastOrDefault() ?? Path.Combine(Path.GetTempPath(), "upgrade.log");
+            using (UpgradeHost host = new UpgradeHost(values("folder").Select(full), lines.Contains("modelx"), values("audit").LastOrDefault(), log, Console.Out))
             {
                 foreach (string answer in values("browse"))
                 {
-                    host.BrowseAnswers.Enqueue(answer);
+                    host.BrowseAnswers.Enqueue(answer == "cancel" ? answer : full(answer));
                 }
                 if (args.Contains("view"))
                 {
@@ -105,7 +108,7 @@ namespace ElanHost
                     }
                     else
                     {
-                        wizard.UpgradeFilesModel.FoldersModel.Single(f => f.Name == name).Convert = s[0] == "tick";
+                        wizard.UpgradeFilesModel.FoldersModel.Single(f => f.Name == name || Path.GetFileName(f.Name) == name).Convert = s[0] == "tick";
                     }
                     break;
                 case "all":
