@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Windows.Input;
 using CommonControls;
 using CommonControls.Gases;
-using DRALAREN.PelsaRa.Instruments;
 using DRALAREN.PelsaRa.Utility;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 

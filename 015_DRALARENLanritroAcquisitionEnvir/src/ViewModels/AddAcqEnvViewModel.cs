@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using CommonControls;
 using CommonControls.Gases;
+using CommonControls.Upgrade.Models;
 using DRALAREN.PelsaRa.Utility;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 
@@ -255,12 +256,12 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
             {
                 // Relies on SelectedMode being one of the three entries in _modes; any other value
                 // makes this lookup null.
-                var modeString = Modes.FirstOrDefault(x => x.Type == SelectedMode).ModeString;
+                var modeString = Modes.FirstOrDefault(x => x.Type == SelectedMode).Name;
                 AcqEnvName = SelectedGas + " " + modeString;
             }
             else if (!String.IsNullOrEmpty(GasName))
             {
-                var modeString = Modes.FirstOrDefault(x => x.Type == SelectedMode).ModeString;
+                var modeString = Modes.FirstOrDefault(x => x.Type == SelectedMode).Name;
                 AcqEnvName = GasName + " " + modeString;
             }
 
