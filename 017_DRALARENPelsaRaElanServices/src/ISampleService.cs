@@ -7,7 +7,11 @@ namespace DRALAREN.PelsaRa.ElanServices
     {
         Invalid,
         Completed,
-        Stopped
+        Stopped,
+        /// <summary>
+        /// Set when a run starts, until the application reports how it ended.
+        /// </summary>
+        Unknown
     }
 
     public interface ISamplingService

@@ -182,8 +182,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 
 		public void InjectDataImpl(SpectralData spectralData)
 		{
-			// Unlike the other overloads, this stores the index as is, without adding 1.
-			this._currentRealTime.ReplicateCount = spectralData.Replicate;
+			this._currentRealTime.ReplicateCount = spectralData.Replicate + 1;
 			RealTimeDetectorResult realTimeDetectorResult = this._currentRealTime.Detectors[spectralData.Mode];
 			bool flag = realTimeDetectorResult.SpectralValues == null;
 			if (flag)

@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 namespace DRALAREN.PelsaRa.ElanServices
 {
-	public class ElanSamplingService : ISamplingService
+	public unsafe partial class ElanSamplingService : ISamplingService
 	{
 		public virtual unsafe void SetUseManualSampling([MarshalAs(UnmanagedType.U1)] bool useManualSampling)
 		{
