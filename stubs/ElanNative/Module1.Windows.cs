@@ -107,10 +107,4 @@ public static unsafe partial class Module1
         windows[(IntPtr)item].Text = new string(lpString);
         return 1;
     }
-
-    public static string GetDlgItemText(HWND__* hDlg, int nIDDlgItem)
-    {
-        HWND__* item = GetDlgItem(hDlg, nIDDlgItem);
-        return item == null ? null : windows[(IntPtr)item].Text;
-    }
 }
