@@ -24,6 +24,7 @@ namespace ElanHost
             ServiceLocator.PlasmaService = new PlasmaService();
             ServiceLocator.PC3Service = new PC3Service();
             ServiceLocator.DiagnosticsService = new DiagnosticsService();
+            Module1.MethodLoadedHandler = ElanMethodService.RaiseUseFiasChanged;
 
             Module1.hwndSampleBatchPane = Module1.CreateWindow(null, 0);
             Module1.CreateWindow(Module1.hwndSampleBatchPane, ManualSamplingCheckBox);

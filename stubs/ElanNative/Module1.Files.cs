@@ -14,6 +14,12 @@ public static unsafe partial class Module1
     /// <summary>The method that is open in the application; null until one is loaded.</summary>
     public static CElanMethodData* g_pElanMethodCurrent;
 
+    /// <summary>
+    /// The application's handling of a newly loaded method (it tells the managed layer that the
+    /// method's FIAS use may have changed). The host program sets it.
+    /// </summary>
+    public static Action MethodLoadedHandler;
+
     private static readonly Dictionary<ELANFILE_TYPE, string> currentFiles = new Dictionary<ELANFILE_TYPE, string>();
 
     /// <summary>Loads the file as the current file of its type; false when it can't be read.</summary>
@@ -39,6 +45,13 @@ public static unsafe partial class Module1
                 g_pElanMethodCurrent = (CElanMethodData*)Marshal.AllocHGlobal(sizeof(CElanMethodData));
             }
             *g_pElanMethodCurrent = method;
+            currentFiles[fileType] = fileName;
+            Action handler = MethodLoadedHandler;
+            if (handler != null)
+            {
+                handler();
+            }
+            return true;
         }
         currentFiles[fileType] = fileName;
         return true;

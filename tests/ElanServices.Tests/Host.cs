@@ -27,6 +27,7 @@ namespace ElanServices.Tests
             Module1.hwndSampleManualPane = null;
             Module1.bSampleWriteToDataset = 0;
             Module1.SampleBatchHandler = null;
+            Module1.MethodLoadedHandler = null;
             Module1.CloseFiles();
             ServiceLocator.MethodService = null;
             ServiceLocator.SamplingService = null;

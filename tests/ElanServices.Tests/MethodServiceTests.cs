@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using DRALAREN.PelsaRa.ElanServices;
 using Xunit;
@@ -47,17 +48,17 @@ namespace ElanServices.Tests
             {
                 using (new Host())
                 {
-                    object sender = null;
-                    ServiceLocator.MethodService.UseFiasChanged += (s, e) => sender = s;
+                    List<bool> seen = new List<bool>();
+                    ServiceLocator.MethodService.UseFiasChanged += (s, e) =>
+                    {
+                        Assert.Same(ServiceLocator.MethodService, s);
+                        seen.Add(((IMethodService)s).UseFias);
+                    };
                     Assert.False(ServiceLocator.MethodService.UseFias);
 
                     ServiceLocator.MethodService.OpenMethod(fias);
-                    Assert.True(ServiceLocator.MethodService.UseFias);
                     ServiceLocator.MethodService.OpenMethod(other);
-                    Assert.False(ServiceLocator.MethodService.UseFias);
-
-                    ElanMethodService.RaiseUseFiasChanged();
-                    Assert.Same(ServiceLocator.MethodService, sender);
+                    Assert.Equal(new[] { true, false }, seen);
                 }
             }
             finally
