@@ -158,7 +158,10 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
 
 					 if (AuditTrailManager.Instance.AllowCreateAcquisitionProfile(_undoItem.AcqName))
 					 {
-						 _acqEnvItems.Add(new AcqEnvItemViewModel(_undoItem, _isModelX, _numGasChannels));
+						 // Added as any item is, so the list is sorted again, and announced, so the
+						 // parent takes the item's type back into its type list.
+						 AddAcqEnvItem(_undoItem);
+						 OnPropertyChanged("AcqEnvItemsChanged");
 						 // The undo item is cleared only on success. A refused audit leaves undo
 						 // available.
 						 _undoItem = null;

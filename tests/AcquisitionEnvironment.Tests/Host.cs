@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using CommonControls.Gases;
+using DRALAREN.Lanritro.AcquisitionEnvironment;
+using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
+using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
+using DRALAREN.PelsaRa.Utility;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
+
+namespace AcquisitionEnvironment.Tests
+{
+    /// <summary>
+    /// The view model as AcquisitionEnvironmentController builds and loads it (the controller
+    /// itself holds WPF types that Mono cannot load), with the host's answers to its requests.
+    /// </summary>
+    internal class Host
+    {
+        public readonly AcquisitionEnvironmentViewModel ViewModel;
+        public bool Confirm = true;
+        public int Confirmations;
+
+        public Host(int numGasChannels, bool isModelX, bool isGama, params AcqEnvItemModel[] items)
+        {
+            ViewModel = new AcquisitionEnvironmentViewModel(numGasChannels, isModelX, isGama);
+            ViewModel.AcqEnvListsViewModel.ClearLists();
+            foreach (var item in items)
+                ViewModel.AcqEnvListsViewModel.AddAcqEnvItem(item);
+            ViewModel.AcqEnvTypeList = new AcqEnvTypeList();
+            foreach (var list in ViewModel.AcqEnvListsViewModel.AcqEnvLists.Values)
+                list.ConfirmationRequest.Raised += (s, e) =>
+                {
+                    Confirmations++;
+                    ((Confirmation)e.Context).Confirmed = Confirm;
+                    e.Callback();
+                };
+        }
+
+        /// <summary>The four environments of a Q instrument with two gas channels.</summary>
+        public static Host Q()
+        {
+            return new Host(2, false, false,
+                new AcqEnvItemModel(0, "Standard", Gas(GasEnum.NoGas), ChannelEnum.NoChannel, Mode.NoGas),
+                new AcqEnvItemModel(1, "Ammonia DRC", Gas(GasEnum.Ammonia), ChannelEnum.ChannelA, Mode.DRC, null, 15, 0, 0.45),
+                new AcqEnvItemModel(2, "Helium KED", Gas(GasEnum.Helium), ChannelEnum.ChannelB, Mode.KED, 5, 15));
+        }
+
+        public static string Gas(GasEnum gas)
+        {
+            return StaticGasTypes.Gases[gas];
+        }
+
+        public AcqEnvListViewModel List(Mode mode)
+        {
+            return ViewModel.AcqEnvListsViewModel.AcqEnvLists[mode];
+        }
+
+        public AcqEnvItemViewModel Item(string name)
+        {
+            return ViewModel.AcqEnvListsViewModel.AllAcqEnvItems[name];
+        }
+
+        public void Select(Mode mode, string name)
+        {
+            List(mode).SelectedIndex = List(mode).AcqEnvItems.IndexOf(List(mode).AcqEnvItems[name]);
+        }
+
+        /// <summary>
+        /// Answers the add request as the host's dialog does: the dialog's view model gets the
+        /// request's names and mode, the user picks a gas and options, and OK is taken only when
+        /// the dialog enables it. Returns the name the dialog composed.
+        /// </summary>
+        public string Add(Mode mode, string gas, bool dacsUnlinked = false, bool customQid = false)
+        {
+            string composed = null;
+            System.EventHandler<InteractionRequestedEventArgs> answer = (s, e) =>
+            {
+                var request = (AddAcqEnvNotification)e.Context;
+                var dialog = new AddAcqEnvViewModel(request.AcqEnvNames, request.IsModelX, request.Mode);
+                if (gas != null)
+                    dialog.SelectedGas = gas;
+                dialog.DacsUnlinked |= dacsUnlinked;
+                dialog.CustomQid |= customQid;
+                composed = dialog.AcqEnvName;
+                if (!dialog.OkCommand.CanExecute(null))
+                    return;
+                request.AcqEnvName = dialog.AcqEnvName;
+                request.GasName = dialog.SelectedGas;
+                request.Mode = dialog.SelectedMode;
+                request.CustomQid = dialog.CustomQid;
+                request.DacsUnlinked = dialog.DacsUnlinked;
+                e.Callback();
+            };
+            ViewModel.AddAcqEnvItemRequest.Raised += answer;
+            List(mode).AddAcqEnvItemCommand.Execute(List(mode));
+            ViewModel.AddAcqEnvItemRequest.Raised -= answer;
+            return composed;
+        }
+
+        public List<string> Names(Mode mode)
+        {
+            var names = new List<string>();
+            foreach (var item in List(mode).AcqEnvItems)
+                names.Add(item.AcqEnvName);
+            return names;
+        }
+    }
+}
