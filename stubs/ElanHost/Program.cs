@@ -12,6 +12,7 @@ namespace ElanHost
             {
                 { "nexus", NexusVerb.Run },
                 { "upgrade", UpgradeVerb.Run },
+                { "realtime", RealTimeVerb.Run },
             };
 
         private static int Main(string[] args)
