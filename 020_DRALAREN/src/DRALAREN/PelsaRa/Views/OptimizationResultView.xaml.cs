@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using Infragistics.Windows.Reporting;
-using DRALAREN.PelsaRa.Util;
 
 namespace DRALAREN.PelsaRa.Views
 {

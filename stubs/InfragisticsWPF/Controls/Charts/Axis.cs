@@ -1,0 +1,9 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.Axis): the base of the chart's axes. Plain.
+using System.Windows.Controls;
+
+namespace Infragistics.Controls.Charts
+{
+    public abstract class Axis : Control
+    {
+    }
+}

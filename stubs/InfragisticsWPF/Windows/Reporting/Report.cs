@@ -1,0 +1,39 @@
+// Stand-in for Infragistics WPF (Infragistics.Windows.Reporting.Report, assembly InfragisticsWPF4.Reporting.v12.2):
+// a report of sections, printed one visual a section through WPF's PrintDialog, each on one page (no pagination).
+using System.Collections.ObjectModel;
+using System.Windows.Controls;
+
+namespace Infragistics.Windows.Reporting
+{
+    public class Report
+    {
+        public Report()
+        {
+            Sections = new Collection<ReportSection>();
+            ReportSettings = new ReportSettings();
+        }
+
+        public Collection<ReportSection> Sections { get; private set; }
+
+        public ReportSettings ReportSettings { get; private set; }
+
+        public void Print()
+        {
+            Print(true, true);
+        }
+
+        public void Print(bool showPrintDialog, bool showProgressDialog)
+        {
+            PrintDialog dialog = new PrintDialog();
+            if (showPrintDialog && dialog.ShowDialog() != true)
+            {
+                return;
+            }
+
+            foreach (ReportSection section in Sections)
+            {
+                dialog.PrintVisual(section.Visual, "Report");
+            }
+        }
+    }
+}
