@@ -13,6 +13,7 @@ namespace ElanHost
                 { "nexus", NexusVerb.Run },
                 { "upgrade", UpgradeVerb.Run },
                 { "realtime", RealTimeVerb.Run },
+                { "smarttune", SmartTuneVerb.Run },
             };
 
         private static int Main(string[] args)
