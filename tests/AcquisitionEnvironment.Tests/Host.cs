@@ -21,6 +21,9 @@ namespace AcquisitionEnvironment.Tests
         public Host(int numGasChannels, bool isModelX, bool isGama, params AcqEnvItemModel[] items)
         {
             ViewModel = new AcquisitionEnvironmentViewModel(numGasChannels, isModelX, isGama);
+            ViewModel.PressurizeDelay = 60;
+            ViewModel.ExhaustDelay = 60;
+            ViewModel.ChannelDelay = 60;
             ViewModel.AcqEnvListsViewModel.ClearLists();
             foreach (var item in items)
                 ViewModel.AcqEnvListsViewModel.AddAcqEnvItem(item);
