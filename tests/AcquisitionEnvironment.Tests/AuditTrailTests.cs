@@ -77,19 +77,19 @@ namespace AcquisitionEnvironment.Tests
             Assert.Empty(_written);
         }
 
-        public bool IsSecurityEnabled { get { return true; } }
+        bool IAuditTrailService.IsSecurityEnabled { get { return true; } }
 
-        public bool IsAuditingEnabled { get { return true; } }
+        bool IAuditTrailService.IsAuditingEnabled { get { return true; } }
 
-        public bool IsChallengingEnabled { get { return true; } }
+        bool IAuditTrailService.IsChallengingEnabled { get { return true; } }
 
-        public ESChallenge GetChangeReason(ESOperationType operationType, ESPermissionIndex permissionIndex)
+        ESChallenge IAuditTrailService.GetChangeReason(ESOperationType operationType, ESPermissionIndex permissionIndex)
         {
             Assert.Equal(ESOperationType.AcquisitionProfileCtrl, operationType);
             return new ESChallenge { ChallengeResult = _answer, Reason = "test" };
         }
 
-        public void WriteAuditTrail(ESChallenge challenge, ESOperationType operationType, string actionInfo, Guid guid)
+        void IAuditTrailService.WriteAuditTrail(ESChallenge challenge, ESOperationType operationType, string actionInfo, Guid guid)
         {
             Assert.Equal("test", challenge.Reason);
             _written.Add(actionInfo);
