@@ -11,6 +11,7 @@ namespace ElanHost
             new Dictionary<string, Func<string[], int>>
             {
                 { "nexus", NexusVerb.Run },
+                { "acqenv", AcqEnvVerb.Run },
             };
 
         private static int Main(string[] args)

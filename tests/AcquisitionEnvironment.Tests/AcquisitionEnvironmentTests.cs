@@ -4,6 +4,8 @@ using System.Linq;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
+using DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil;
+using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
 using DRALAREN.PelsaRa.Utility;
 using Xunit;
 
@@ -129,6 +131,12 @@ namespace AcquisitionEnvironment.Tests
             host.Add(Mode.Drc, Host.Gas(GasEnum.Methane));
 
             Assert.Equal(new[] { "Oxygen DRC", "Methane DRC", "Ammonia DRC", "Ammonia DRC Custom QID" }, host.Names(Mode.Drc));
+
+            // Dragging reorders the list, but ammonia goes back below the others.
+            var drc = host.List(Mode.Drc);
+            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(host.Item("Methane DRC"), 1, 0));
+            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(host.Item("Ammonia DRC"), 2, 0));
+            Assert.Equal(new[] { "Methane DRC", "Oxygen DRC", "Ammonia DRC", "Ammonia DRC Custom QID" }, host.Names(Mode.Drc));
         }
 
         [Fact]
