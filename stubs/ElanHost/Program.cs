@@ -14,6 +14,7 @@ namespace ElanHost
                 { "upgrade", UpgradeVerb.Run },
                 { "realtime", RealTimeVerb.Run },
                 { "smarttune", SmartTuneVerb.Run },
+                { "acqenv", AcqEnvVerb.Run },
             };
 
         private static int Main(string[] args)
