@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
-using DRALAREN.PelsaRa.LogBook.Ioc;
 using DRALAREN.PelsaRa.LogBook.Views;
 using System.Windows.Interactivity;
 using DRALAREN.PelsaRa.Utility;

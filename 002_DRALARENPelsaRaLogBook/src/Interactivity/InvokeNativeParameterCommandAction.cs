@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Interactivity;
-using DRALAREN.PelsaRa.LogBook.Log;
 
 namespace DRALAREN.PelsaRa.LogBook.Interactivity
 {

@@ -47,11 +47,11 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
         protected virtual void SelectedItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             // Only selections whose Column belongs to this section are mirrored. They are matched
-            // to definitions by column reference, and a new definition carries the item's brush.
+            // to definitions by column name, and a new definition carries the item's brush.
             CollectionSynchronizer<SelectionItem, GridColumnSelectionDefinition>.Sync(
                 SectionViewModel.StatisticsViewModel.SelectedItems.Where(x => Columns.Contains(x.Column)).ToList(),
                 SelectedColumns,
-                (item, column) => item.Column == column,
+                (item, column) => item.Column.Name == column.Name,
                 item =>
                 {
                     var col = item.Column;
@@ -60,7 +60,8 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
                                    Name = col.Name,
                                    Brush = item.Brush,
                                };
-                });
+                },
+                null);
         }
     }
 

@@ -299,7 +299,8 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
                                      Header = condition.DisplayName,
                                      ValuePath = "Conditions[" + condition.Name + "]",
                                      CustomizeCellStyle = true,
-                                 });
+                                 },
+                null);
          }
 
         /// <summary>

@@ -8,7 +8,6 @@ using DRALAREN.PelsaRa.LogBook.Models.Exceptions;
 using DRALAREN.PelsaRa.LogBook.Properties;
 using System.Windows.Threading;
 using System.IO;
-using DRALAREN.Theme.Windows;
 using DRALAREN.PelsaRa.LogBook.Interactivity;
 using DRALAREN.PelsaRa.LogBook.Models;
 

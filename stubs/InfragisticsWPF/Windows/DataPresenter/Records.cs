@@ -3,11 +3,17 @@ using System.Collections.Generic;
 
 namespace Infragistics.Windows.DataPresenter
 {
-    public class Field
+    public class Field : System.Windows.DependencyObject
     {
         public int Index { get; set; }
 
         public string Name { get; set; }
+
+        public object Tag { get; set; }
+
+        public object Label { get; set; }
+
+        public FieldSettings Settings { get; } = new FieldSettings();
     }
 
     public class Record

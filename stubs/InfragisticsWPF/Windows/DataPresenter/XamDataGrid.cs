@@ -9,7 +9,7 @@ using Infragistics.Windows.DataPresenter.Events;
 
 namespace Infragistics.Windows.DataPresenter
 {
-    public class XamDataGrid : Control
+    public class XamDataGrid : DataPresenterBase
     {
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             "DataSource", typeof(IEnumerable), typeof(XamDataGrid), new FrameworkPropertyMetadata(null));
@@ -45,6 +45,40 @@ namespace Infragistics.Windows.DataPresenter
         public Cell ActiveCell { get; set; }
 
         public object ActiveDataItem { get; set; }
+
+        public event EventHandler<SelectedItemsChangedEventArgs> SelectedItemsChanged;
+
+        public event EventHandler<InitializeCellValuePresenterEventArgs> InitializeCellValuePresenter;
+
+        public System.Collections.ObjectModel.ObservableCollection<FieldLayout> FieldLayouts { get; } =
+            new System.Collections.ObjectModel.ObservableCollection<FieldLayout>();
+
+        public FieldLayoutSettings FieldLayoutSettings { get; set; } = new FieldLayoutSettings();
+
+        /// <summary>
+        /// The record that shows the data item, or null.
+        /// </summary>
+        public DataRecord GetRecordFromDataItem(object dataItem, bool recursive)
+        {
+            foreach (Record record in Records)
+            {
+                DataRecord dataRecord = record as DataRecord;
+                if (dataRecord != null && Equals(dataRecord.DataItem, dataItem))
+                {
+                    return dataRecord;
+                }
+            }
+
+            return null;
+        }
+
+        protected virtual void OnInitializeCellValuePresenter(InitializeCellValuePresenterEventArgs args)
+        {
+            if (InitializeCellValuePresenter != null)
+            {
+                InitializeCellValuePresenter(this, args);
+            }
+        }
 
         public bool ExecuteCommand(RoutedCommand command)
         {

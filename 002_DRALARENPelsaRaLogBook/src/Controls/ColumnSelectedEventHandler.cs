@@ -1,0 +1,4 @@
+namespace DRALAREN.PelsaRa.LogBook.Controls
+{
+    public delegate void ColumnSelectedEventHandler(object sender, ColumnSelectedEventArgs e);
+}

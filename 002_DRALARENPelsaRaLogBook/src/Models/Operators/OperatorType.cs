@@ -1,0 +1,11 @@
+namespace DRALAREN.PelsaRa.LogBook.Models.Operators
+{
+    public enum OperatorType
+    {
+        Add,
+        Subtract,
+        Multiply,
+        Divide,
+        Percentage
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.AxisLabelsLocation).
+namespace Infragistics.Controls.Charts
+{
+    public enum AxisLabelsLocation
+    {
+        OutsideLeft,
+        OutsideRight,
+        InsideLeft,
+        InsideRight,
+        OutsideTop,
+        OutsideBottom,
+        InsideTop,
+        InsideBottom
+    }
+}

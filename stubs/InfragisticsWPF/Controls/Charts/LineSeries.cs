@@ -1,0 +1,7 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.LineSeries).
+namespace Infragistics.Controls.Charts
+{
+    public class LineSeries : HorizontalAnchoredCategorySeries
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.NumericYAxis): a vertical value axis.
+namespace Infragistics.Controls.Charts
+{
+    public class NumericYAxis : Axis
+    {
+    }
+}
