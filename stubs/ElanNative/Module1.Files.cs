@@ -8,7 +8,8 @@ using System.Runtime.InteropServices;
 // CElanMethodData and CPumpSettings accessors that 022 calls. Plain: a method file holds one
 // "Key=Value" line per value of CElanMethodData (UseFias, Replicates, ReplicateTime,
 // SampleFlushTime, ReadDelayTime, WashTime; invariant numbers); loading it makes it the current
-// method, saving writes the current method back. Other file types are only remembered.
+// method, saving writes the current method back. Condition and mass calibration tables are in
+// Module1.Parameters.cs; other file types are only remembered.
 public static unsafe partial class Module1
 {
     /// <summary>The method that is open in the application; null until one is loaded.</summary>
@@ -41,15 +42,21 @@ public static unsafe partial class Module1
             *g_pElanMethodCurrent = method;
         }
         currentFiles[fileType] = fileName;
+        parameterTables.Remove(fileType);
         return true;
     }
 
     /// <summary>
     /// Saves the current method to the file, or with a null name to the file it was loaded from or
-    /// last saved to; false when no method is open. Only methods are saved.
+    /// last saved to; false when no method is open. Condition and mass calibration tables are saved
+    /// the same way; other types are not.
     /// </summary>
     public static bool SaveFile(ELANFILE_TYPE fileType, string fileName)
     {
+        if (fileType == ELANFILE_TYPE.ELANFILE_CONDITION || fileType == ELANFILE_TYPE.ELANFILE_MASSCAL)
+        {
+            return SaveParameterTable(fileType, fileName);
+        }
         if (fileType != ELANFILE_TYPE.ELANFILE_METHOD || g_pElanMethodCurrent == null)
         {
             return false;
@@ -81,6 +88,7 @@ public static unsafe partial class Module1
             g_pElanMethodCurrent = null;
         }
         currentFiles.Clear();
+        parameterTables.Clear();
     }
 
     private static void SetMethodValue(CElanMethodData* m, string key, string value)
