@@ -267,12 +267,18 @@ namespace DRALAREN.PelsaRa.LogBook.Models
         private static XElement WriteAnalysisResult(AnalysisResult result)
         {
             var expression = result as ExpressionAnalysisResult;
-            var element = expression != null
-                ? new XElement("ExpressionResult",
-                    new XAttribute("Left", expression.LeftAnalyte.Name), new XAttribute("Operator", expression.Operator.OperatorType),
-                    new XAttribute("Right", expression.RightAnalyte.Name))
-                : new XElement("IntensityResult", new XAttribute("Analyte", ((IntensityAnalysisResult)result).Analyte.Name));
-            element.AddFirst(new XAttribute("Name", result.Name), new XAttribute("DisplayName", result.DisplayName ?? string.Empty));
+            var element = new XElement(expression != null ? "ExpressionResult" : "IntensityResult",
+                new XAttribute("Name", result.Name), new XAttribute("DisplayName", result.DisplayName ?? string.Empty));
+            if (expression != null)
+            {
+                element.Add(new XAttribute("Left", expression.LeftAnalyte.Name), new XAttribute("Operator", expression.Operator.OperatorType),
+                    new XAttribute("Right", expression.RightAnalyte.Name));
+            }
+            else
+            {
+                element.Add(new XAttribute("Analyte", ((IntensityAnalysisResult)result).Analyte.Name));
+            }
+
             element.Add(result.Criterias.Select(x => new XElement("Criteria",
                 new XAttribute("Comparer", x.Comparer.ComparerType), new XAttribute("Target", Number(x.Target)))));
             return element;
