@@ -41,7 +41,12 @@ namespace ElanHost
             }
 
             HostServices.Start();
-            PelsaraXmlWriter.Instance.Deserialize(null);
+            // The application's settings, from Pelsara.xml in its folder (the working directory) where
+            // there is one; LogBookMaxRecordsEachMode caps the records of each mode.
+            if (File.Exists(PelsaraXmlWriter.PelsaraXmlFileName))
+            {
+                PelsaraXmlWriter.Instance.Deserialize(Path.GetFullPath(PelsaraXmlWriter.PelsaraXmlFileName));
+            }
             var systemInfo = new SystemInfoProvider { IsUctType = true, IsInstrumentControlSession = true };
             var diagnostics = new DiagnosticParameterProvider();
             int written = 0;
