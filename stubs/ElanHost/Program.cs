@@ -15,6 +15,7 @@ namespace ElanHost
                 { "realtime", RealTimeVerb.Run },
                 { "smarttune", SmartTuneVerb.Run },
                 { "acqenv", AcqEnvVerb.Run },
+                { "logbook", LogBookVerb.Run },
             };
 
         private static int Main(string[] args)

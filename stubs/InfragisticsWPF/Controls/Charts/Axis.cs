@@ -5,5 +5,8 @@ namespace Infragistics.Controls.Charts
 {
     public abstract class Axis : Control
     {
+        public AxisLabelSettings LabelSettings { get; set; }
+
+        public double MajorStrokeThickness { get; set; }
     }
 }
