@@ -22,7 +22,9 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Views.Devices
                 return;
             }
 
-            DataContext = new AutoSamplerViewModel();
+            AutoSamplerViewModel viewModel = new AutoSamplerViewModel();
+            viewModel.DisplayUiComponentRequest.Raised += EnableUiRequest;
+            DataContext = viewModel;
         }
 
         /// <summary>
