@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The view models are internal: the panel's views create them, and the tests create them as the views do.
+[assembly: InternalsVisibleTo("InstrumentPanel.Tests")]

@@ -1,0 +1,233 @@
+using System.Linq;
+using DRALAREN.PelsaRa.ElanServices;
+using DRALAREN.PelsaRa.InstrumentPanel;
+using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Diagnostics;
+using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Maintenance;
+using DRALAREN.PelsaRa.InstrumentPanel.Models;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Diagnostics;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.SystemStatus;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Torch;
+using DRALAREN.PelsaRa.PelsaRaSettings;
+using Xunit;
+
+namespace InstrumentPanel.Tests
+{
+    /// <summary>
+    /// The panel's jobs, driven through the view models as the views drive them, on the host's
+    /// controllers.
+    /// </summary>
+    [Collection("Panel")]
+    public class JobTests
+    {
+        private readonly Panel panel;
+
+        public JobTests(Panel panel)
+        {
+            this.panel = panel;
+            panel.Start();
+        }
+
+        [Fact]
+        public void PumpSpeedDirectionAndStartStop()
+        {
+            var pump = new PeristalticViewModel();
+            Assert.Equal("Pump selection: IPM", pump.DisplayMessage);
+
+            pump.Speed = 10;
+            pump.DirectionCounterClockwiseRotateCommand.Execute();
+            Assert.Equal(-10, DeviceManager.Instance.PumpControler.Speed);
+
+            pump.PlayPauseCommand.Execute();
+            Assert.False(pump.IsRunning);
+            pump.PlayPauseCommand.Execute();
+            Assert.Equal("Pump running at 10.0 rpm counter-clockwise.", pump.DisplayMessage);
+            Assert.True(pump.IsRunning);
+        }
+
+        [Fact]
+        public void PumpTypeSwitchesTheController()
+        {
+            var pump = new PeristalticViewModel();
+
+            pump.UseInternalPump = false;
+
+            Assert.Equal(PumpTypes.RPFQ12, DeviceManager.Instance.CurrentPumpType);
+            Assert.Equal("Pump selection: RPFQ12", pump.DisplayMessage);
+            Assert.False(pump.EnableTubingSaver);
+            pump.ConnectOrDisconnectCommand.Execute();
+            Assert.True(pump.IsConnected);
+        }
+
+        [Fact]
+        public void TubingSaverTakesItsDelay()
+        {
+            var pump = new PeristalticViewModel();
+
+            pump.EnableTubingSaver = true;
+            Assert.False(pump.EnableTubingSaver);
+            Assert.Equal("Set a tubing saver delay first.", pump.DisplayMessage);
+
+            pump.TubingDelayTime = 5;
+            pump.EnableTubingSaver = true;
+            Assert.True(pump.EnableTubingSaver);
+            Assert.Equal("Tubing Saver On5", pump.DisplayMessage);
+
+            pump.TubingDelayTime = 0;
+            Assert.False(pump.EnableTubingSaver);
+            Assert.Equal("Tubing Saver Off", pump.DisplayMessage);
+        }
+
+        [Fact]
+        public void AutosamplerProbeGoesToATube()
+        {
+            IAutoSamplerController controller = DeviceManager.Instance.AutoSamplerControler;
+            controller.AutoSamplerType = "S10";
+            controller.Initialize();
+            var tube = new TubeViewModel { Tube = controller.Tubes.First(t => t.Number == 3) };
+
+            tube.GoToCommand.Execute();
+
+            var host = (ElanHost.AutoSamplerController)controller;
+            Assert.Equal(40, host.ProbeX);
+            Assert.Equal(20, host.ProbeY);
+        }
+
+        [Fact]
+        public void FiasRunsItsSteps()
+        {
+            var fias = new FiasViewModel();
+            fias.ReferenceASLocation = "12";
+
+            fias.InitializeCommand.Execute();
+            Assert.Equal("Initialized, reference at AS location 12.", fias.Status);
+            fias.RunCurrentStepCommand.Execute();
+
+            Assert.Equal("Ready.", fias.Status);
+            Assert.True(fias.IsEnabled);
+            Assert.Equal("12", fias.ReferenceASLocation);
+        }
+
+        [Fact]
+        public void PC3SetpointIsSavedAndFollowsThePlasma()
+        {
+            var pc3 = new PC3ViewModel(ServiceLocator.PC3Service);
+
+            pc3.SetpointTemperature = 18;
+            pc3.SetSetpointTemperatureCommand.Execute();
+            Assert.True(PelsaraXmlWriter.Instance.Deserialize(string.Empty));
+            Assert.Equal(18, PelsaraXmlWriter.Instance.SetpointTemperatureForPC3);
+
+            pc3.IsAutomaticTurnOnOffwithPlasma = true;
+            DeviceManager.Instance.PlasmaController.StartOrStop();
+            Assert.False(pc3.IsOff);
+            Assert.Equal(18.0, pc3.CurrentTemperature);
+            DeviceManager.Instance.PlasmaController.StartOrStop();
+            Assert.True(pc3.IsOff);
+            Assert.False(ServiceLocator.PC3Service.IsOn);
+        }
+
+        [Fact]
+        public void DiagnosticsOverridesReachTheItems()
+        {
+            var diagnostics = new DiagnosticsViewModel();
+            var motor = diagnostics.DiagnosticsItems.Single(i => i.Component == "Torch X motor");
+            var fan = diagnostics.DiagnosticsItems.Single(i => i.Component == "Exhaust fan");
+            Assert.False(motor.Override.IsEnabled);
+
+            motor.IsOverridden = true;
+            ((DiagnosticsNumericOverrideViewModel)motor.Override).Value = 1.5;
+            fan.IsOverridden = true;
+            ((DiagnosticsSelectOverrideViewModel)fan.Override).Value = "Off";
+
+            Assert.True(motor.Override.IsEnabled);
+            Assert.Equal(1.5, ((DiagnosticsNumericOverride)motor.DiagnosticsItem.Override).Value);
+            Assert.Equal("Off", ((DiagnosticsSelectOverride)fan.DiagnosticsItem.Override).Value);
+            Assert.True(motor.IsNeedShowStepValue);
+        }
+
+        [Fact]
+        public void SchematicFlagsFaultsAndFilters()
+        {
+            var schematic = new SchematicViewModel();
+            Assert.True(schematic.Items[DiagnosticsComponentType.Cones].IsFault);
+            Assert.False(schematic.Items[DiagnosticsComponentType.XYZ].IsFault);
+            Assert.Equal("3.20e-7 Torr", schematic.VacuumPressure);
+
+            schematic.Items[DiagnosticsComponentType.Ventilation].IsSelected = true;
+            Assert.Equal("Exhaust fan", new DiagnosticsViewModel().DiagnosticsItems.Single().Component);
+
+            ((ElanHost.GlobalSettingsService)ServiceLocator.GlobalSettingsService).IsCommunicationLost = true;
+            Assert.False(schematic.Items[DiagnosticsComponentType.Cones].IsFault);
+        }
+
+        [Fact]
+        public void TorchStepsAndCorrectedSettings()
+        {
+            var torch = new TorchViewModel();
+            torch.ViewLoadedCommand.Execute();
+
+            torch.Items[0].SettingValue = 4;
+            torch.Items[1].SettingValue = -1.5;
+            torch.Items[2].Step = 0.5;
+
+            Assert.Equal(2.5, torch.Items[0].SettingValue);
+            Assert.Equal(2.5, torch.Items[0].CurrentValue);
+            Assert.Equal(-1.5, torch.Items[1].CurrentValue);
+            Assert.Equal(0.5, DeviceManager.Instance.TorchController.ZStep);
+        }
+
+        [Fact]
+        public void BuiltInReminderValuesAndReset()
+        {
+            IMaintenanceController controller = DeviceManager.Instance.MaintenanceController;
+            InstrumentMaintenanceItem detector = controller.GetItems().Single();
+            Assert.Equal("880 Hrs.", detector.Remaining);
+
+            controller.SetReminderItemValues(detector.Id, 500, 50, false);
+            controller.UpdateReminderItem(detector);
+            Assert.Equal("380 Hrs.", detector.Remaining);
+            Assert.False(detector.IsAlertOn);
+
+            controller.ResetReminderItem(detector);
+            controller.GetDefaultsReminderItem(detector);
+            controller.UpdateReminderItem(detector);
+            Assert.Equal("1000 Hrs.", detector.Remaining);
+            Assert.Equal(100, detector.AlertThreshold);
+            Assert.True(detector.IsAlertOn);
+        }
+
+        [Fact]
+        public void CustomRemindersAreSavedAndReadBack()
+        {
+            var item = new InstrumentMaintenanceItem { Component = "Pump tubing", Description = "Replace", AlertValue = 30, AlertWarningValue = 5, IsAlertOn = true };
+
+            CustomMaintenanceStorage.Instance.AddMaintenance(item);
+            InstrumentMaintenanceItem read = CustomMaintenanceStorage.Instance.GetMaintenanceItems().Single();
+            Assert.Equal(item.Uid, read.Uid);
+            Assert.Equal("Pump tubing", read.Component);
+            Assert.Equal("30 Hrs.", read.Remaining);
+            Assert.True(read.IsCustom);
+
+            read.AlertValue = 40;
+            CustomMaintenanceStorage.Instance.UpdateMaintenance(read);
+            Assert.Equal(40, CustomMaintenanceStorage.Instance.GetMaintenanceItems().Single().AlertValue);
+
+            CustomMaintenanceStorage.Instance.RemoveMaintenance(read);
+            Assert.Empty(CustomMaintenanceStorage.Instance.GetMaintenanceItems());
+        }
+
+        [Fact]
+        public void SystemStatusListsMessagesAndDueReminders()
+        {
+            Storage.Write(panel.Folder, Storage.Reminder("Pump tubing", 40, 30, 5, true));
+            var status = new SystemStatusViewModel();
+
+            Assert.Equal(new[] { "Instrument ready", "Maintenance Pump tubing" }, status.Items.Select(i => i.ShortMessage));
+
+            ElanHost.PanelHost.SystemStatus.Report("Vacuum ready", string.Empty);
+            Assert.Equal("Vacuum ready", status.Items[1].ShortMessage);
+            Assert.Equal(3, status.Items.Count);
+        }
+    }
+}
