@@ -3,9 +3,11 @@ using DRALAREN.PelsaRa.ElanServices;
 using DRALAREN.PelsaRa.InstrumentPanel;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Diagnostics;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Maintenance;
+using DRALAREN.PelsaRa.InstrumentPanel.Interactivity;
 using DRALAREN.PelsaRa.InstrumentPanel.Models;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Diagnostics;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Maintenance;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.SystemStatus;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Torch;
 using DRALAREN.PelsaRa.PelsaRaSettings;
@@ -178,43 +180,65 @@ namespace InstrumentPanel.Tests
         }
 
         [Fact]
-        public void BuiltInReminderValuesAndReset()
+        public void MaintenanceAlertValuesReachTheApplication()
+        {
+            var maintenance = new MaintenanceViewModel();
+            var detector = maintenance.MaintenanceItems.Single();
+
+            detector.AlertValue = 500;
+            detector.AlertWarningValue = 50;
+
+            ReminderRecord record = Module1.Reminder_Find(7);
+            Assert.Equal(500, record.AlertValue);
+            Assert.Equal(50, record.AlertThreshold);
+            Assert.Equal("380 Hrs.", detector.Remaining);
+            Assert.Equal(24, detector.UsagePercentage, 6);
+        }
+
+        [Fact]
+        public void MaintenanceResetAndDefaults()
         {
             IMaintenanceController controller = DeviceManager.Instance.MaintenanceController;
             InstrumentMaintenanceItem detector = controller.GetItems().Single();
-            Assert.Equal("880 Hrs.", detector.Remaining);
-
             controller.SetReminderItemValues(detector.Id, 500, 50, false);
-            controller.UpdateReminderItem(detector);
-            Assert.Equal("380 Hrs.", detector.Remaining);
-            Assert.False(detector.IsAlertOn);
 
             controller.ResetReminderItem(detector);
             controller.GetDefaultsReminderItem(detector);
             controller.UpdateReminderItem(detector);
+
             Assert.Equal("1000 Hrs.", detector.Remaining);
-            Assert.Equal(100, detector.AlertThreshold);
+            Assert.Equal(100, detector.AlertWarningValue);
             Assert.True(detector.IsAlertOn);
         }
 
         [Fact]
-        public void CustomRemindersAreSavedAndReadBack()
+        public void CustomMaintenanceIsAddedSavedAndRemoved()
         {
-            var item = new InstrumentMaintenanceItem { Component = "Pump tubing", Description = "Replace", AlertValue = 30, AlertWarningValue = 5, IsAlertOn = true };
+            var maintenance = new MaintenanceViewModel();
+            Assert.Single(maintenance.MaintenanceItems);
+            maintenance.MaintenanceRequest.Raised += (sender, e) =>
+            {
+                // What MaintenanceAction does once the dialog is confirmed.
+                var notification = (MaintenanceNotification)e.Context;
+                notification.Component = "Pump tubing";
+                notification.Description = "Replace";
+                notification.AlertValue = 30;
+                notification.AlertWarningValue = 5;
+                e.Callback();
+            };
 
-            CustomMaintenanceStorage.Instance.AddMaintenance(item);
-            InstrumentMaintenanceItem read = CustomMaintenanceStorage.Instance.GetMaintenanceItems().Single();
-            Assert.Equal(item.Uid, read.Uid);
+            maintenance.AddCommand.Execute();
+
+            var read = new MaintenanceViewModel().MaintenanceItems.Single(i => i.IsCustom);
             Assert.Equal("Pump tubing", read.Component);
             Assert.Equal("30 Hrs.", read.Remaining);
-            Assert.True(read.IsCustom);
-
             read.AlertValue = 40;
-            CustomMaintenanceStorage.Instance.UpdateMaintenance(read);
             Assert.Equal(40, CustomMaintenanceStorage.Instance.GetMaintenanceItems().Single().AlertValue);
 
-            CustomMaintenanceStorage.Instance.RemoveMaintenance(read);
+            maintenance.SelectedItemViewModel = maintenance.MaintenanceItems.Last();
+            maintenance.RemoveCommand.Execute();
             Assert.Empty(CustomMaintenanceStorage.Instance.GetMaintenanceItems());
+            Assert.Single(maintenance.MaintenanceItems);
         }
 
         [Fact]

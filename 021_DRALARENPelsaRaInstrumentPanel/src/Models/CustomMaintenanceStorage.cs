@@ -79,7 +79,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Models
                     // Malformed XML is reported as an invalid storage file instead of a raw
                     // XmlException, so callers can tell a corrupt file from an access failure.
                     throw new StorageFileInvalidException(
-                        string.Format(Resources.StorageFileIsCorruptFormat, _customMaintenanceFileName), e);
+                        string.Format(Resources.StorageFileIsCorruptFormat, _customMaintenanceFileName, e.Message), e);
                 }
 
             }
