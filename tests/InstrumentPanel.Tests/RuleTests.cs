@@ -40,6 +40,18 @@ namespace InstrumentPanel.Tests
         }
 
         [Fact]
+        public void ResetStartsTheCountAgain()
+        {
+            Storage.Write(panel.Folder, Storage.Reminder("due", 31, 30, 5, true));
+            var due = CustomMaintenanceStorage.Instance.GetDueMaintenanceItems().Single();
+
+            CustomMaintenanceStorage.Instance.ResetMaintenance(due);
+
+            Assert.Empty(CustomMaintenanceStorage.Instance.GetDueMaintenanceItems());
+            Assert.Equal(0, CustomMaintenanceStorage.Instance.GetMaintenanceItems().Single().CurrentValue);
+        }
+
+        [Fact]
         public void BrokenStorage()
         {
             var broken = Storage.Reminder("broken", 1, 30, 5, true);
