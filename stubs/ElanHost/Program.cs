@@ -16,6 +16,7 @@ namespace ElanHost
                 { "smarttune", SmartTuneVerb.Run },
                 { "acqenv", AcqEnvVerb.Run },
                 { "logbook", LogBookVerb.Run },
+                { "panel", PanelVerb.Run },
             };
 
         private static int Main(string[] args)
