@@ -1,4 +1,3 @@
-using DRALAREN.Generic.Formatting;
 
 namespace Reporter
 {

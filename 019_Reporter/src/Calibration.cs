@@ -1,4 +1,3 @@
-using DRALAREN.Generic.Utility;
 
 
 namespace Reporter

@@ -3,8 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Reporter.SignoffLoginInformation;
-using Reporter.ReporterLog;
 
 namespace Reporter
 {

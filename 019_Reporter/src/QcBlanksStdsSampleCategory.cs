@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using Infragistics.Win.UltraWinGrid.ExcelExport;
 
 namespace Reporter
 {

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
-using Elan;
 
 namespace Reporter
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CommonControls;
-using Infragistics.Documents.Excel;
 
 namespace Reporter
 {

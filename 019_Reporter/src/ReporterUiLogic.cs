@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using ReporterDataModel;
 
 namespace Reporter
 {
@@ -11,6 +10,7 @@ namespace Reporter
             ShowingRsds,
             SwitchingGrids,
             ApplyNewSettings,
+            View,
             Idle
         };
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
-using CommandClient.Utilities;
 
 
 namespace Reporter
@@ -71,11 +70,11 @@ namespace Reporter
                             analyte.MeasurementUnit ?? "",
                             analyte.SampleUnit ?? "",
                             (string)null,
+                            (string)null,
                             analyte.AcqEnvName,
                             analyte.GasName,
-                            (string)null,
                             (float[])null,
-                            analyte.ModeSpecified ? (ModeType)analyte.Mode : ModeType.C,
+                            analyte.ModeSpecified ? (ModeType)analyte.Mode : ModeType.ModeUndefined,
                             analyte.OriginalOrderSpecified ? analyte.OriginalOrder : 0))
                                                  {
                                                      // Missing numeric results become NaN, which the

@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using CommandClient.Utilities;
 using CommonControls;
-using ReporterModel;
 
 // ReSharper disable LocalizableElement
 

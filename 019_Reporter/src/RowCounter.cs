@@ -1,4 +1,3 @@
-using ReporterModel;
 
 namespace Reporter
 {

@@ -67,7 +67,7 @@ namespace Reporter
         /// </summary>
         protected override bool HasFailedQc(Sample sample, int j)
         {
-            return sample.AnalyteFailedQc[j] != QcData.QcSeverity.Pass
+            return sample.AnalyteFailedQc[j] != QcFailureType.None
                    && !QcData.IsQcFailureCalibrationOnly(sample.AnalyteFailedQc[j]);
         }
         

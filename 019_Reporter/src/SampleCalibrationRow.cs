@@ -1,5 +1,4 @@
 using Strings = Reporter.Strings;
-using Vanguard.PersistentQC.DataObjects.QcHistory;
 using System;
 using System.Collections.Generic;
 using System.Data;

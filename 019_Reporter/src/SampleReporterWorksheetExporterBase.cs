@@ -66,7 +66,7 @@ namespace Reporter {
                 SampleDataType sampleDataType;
                 if ((e.Value is string) &&
                      Enum.TryParse((string)e.Value, out sampleDataType)) {
-                    if (sampleDataType == SampleDataType.Original ||
+                    if (sampleDataType == SampleDataType.Acquired ||
                         sampleDataType == SampleDataType.Diluted) {
                         // Original and Diluted rows get only a coloured cell, and cancelling keeps
                         // their type text out of the sheet.

@@ -4,7 +4,6 @@ namespace Reporter
     using System.Collections.Generic;
     using System.Data;
     using System.Linq;
-    using TorsanoMath;
 
     public class QcConcentrationSdTableBuilder : TableRelationsBuilderWithoutHeader
     {

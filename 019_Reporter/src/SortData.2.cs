@@ -1,12 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
-using Infragistics.Win;
-using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinGrid;
-
-using Header = CommandClient.SampleHeader;
-using AnalyteResult = CommandClient.SampleAnalyte;
 
 namespace Reporter
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Services.DataAccess;
 namespace Reporter
 {
     public class UnfactoredConcentrationRsdTableBuilder : RsdTableBuilder

@@ -15,22 +15,22 @@ namespace Reporter.Formatting.ReporterCalibration
 
         private static bool InDualShutdown(double intensity)
         {
-            return intensity == Reporter.ReporterCalibration.Models.AnalyteData.DualShutDownValue;
+            return intensity == Reporter.AnalyteData.DualShutDownValue;
         }
 
         private static bool InDoubleMaxShutdown(double intensity)
         {
-            return intensity == Reporter.ReporterCalibration.Models.AnalyteData.DoubleMax;
+            return intensity == Reporter.AnalyteData.DoubleMax;
         }
 
         private static bool InAnalogShutdown(double intensity)
         {
-            return intensity == Reporter.ReporterCalibration.Models.AnalyteData.AnalogShutDownValue;
+            return intensity == Reporter.AnalyteData.AnalogShutDownValue;
         }
 
         private static bool InPulseShutdown(double intensity)
         {
-            return intensity == Reporter.ReporterCalibration.Models.AnalyteData.PulseShutDownValue;
+            return intensity == Reporter.AnalyteData.PulseShutDownValue;
         }
     }
 	
