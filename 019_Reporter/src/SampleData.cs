@@ -871,17 +871,17 @@ namespace Reporter
             {
                 // This reads QcData.QcType, so it throws a NullReferenceException if QcData has
                 // not been assigned. The dilution and duplicate names do not touch QcData.
-                if (QcData.QcType == QcType.DuplicateSpike)
+                if (QcData.QcType != QcType.DuplicateSpike)
                 {
-                    // A duplicate spike name uses only the sample ID and parent row index. The
+                    // An ordinary spike name uses only the sample ID and parent row index. The
                     // spike table index is left out.
-                    return GetSampleIdWithParent(Strings.FormattedDuplicateSpikeIdName);
+                    return GetSampleIdWithParent(Strings.FormattedSpikeIdName);
                 }
-                // An ordinary spike name places the spike table index between the sample ID and
+                // A duplicate spike name places the spike table index between the sample ID and
                 // the parent row index, so the format string needs three placeholders in that
                 // order.
                 return string.Format(
-                    Strings.FormattedSpikeIdName,
+                    Strings.FormattedDuplicateSpikeIdName,
                     SampleId,
                     SpikeTableIndex,
                     ParentRowIndex);

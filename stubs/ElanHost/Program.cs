@@ -12,6 +12,7 @@ namespace ElanHost
             {
                 { "nexus", NexusVerb.Run },
                 { "realtime", RealTimeVerb.Run },
+                { "reporter", ReporterVerb.Run },
             };
 
         private static int Main(string[] args)

@@ -1,0 +1,208 @@
+// Stand-in for the native instrument application's part in the sample reporter (019), headless:
+// it creates the ReporterController, reads the samples in the reporter's own data format
+// (ReporterXmlSerializer), injects them one by one and prints the tables that the engine built.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Globalization;
+using System.Linq;
+using Reporter;
+
+namespace ElanHost
+{
+    /// <summary>
+    /// Verb "reporter SAMPLES.xml [ACTION...]". The saved sort order (Reporter.xml) is handed to the
+    /// controller before the samples are injected, as the reporter screen does. Then the actions run in
+    /// turn, each followed by the tables again:
+    ///   sort analyte|mass|mode|method   saves the order in Reporter.xml and sorts the tables
+    ///   sign ROW REVIEWER STATUS        a sign-off on the sample of row index ROW, through UpdateSampleData
+    ///   clear                           clears the reporter
+    /// </summary>
+    internal static class ReporterVerb
+    {
+        private static readonly Dictionary<string, SortOrder> SortOrders = new Dictionary<string, SortOrder>
+        {
+            { "analyte", SortOrder.AnalyteAscending },
+            { "mass", SortOrder.MassAscending },
+            { "mode", SortOrder.Mode },
+            { "method", SortOrder.AsDefinedInMethod },
+        };
+
+        public static int Run(string[] args)
+        {
+            if (args.Length < 1)
+            {
+                Console.Error.WriteLine("usage: ElanHost reporter SAMPLES.xml [sort analyte|mass|mode|method] [sign ROW REVIEWER STATUS] [clear]");
+                return 2;
+            }
+            HostServices.Start();
+            ReporterController controller = new ReporterController(false);
+            ReporterXmlWriter settingsFile = new ReporterXmlWriter();
+            ReporterPersistenceType settings;
+            settingsFile.Read(out settings);
+            controller.CurrentSortOrder = (SortOrder)settings.CurrentSortOrder;
+
+            SampleDataModel[] samples = ReporterXmlSerializer.Deserialize(args[0]);
+            Console.WriteLine("{0} samples read from {1}; sort order {2}", samples.Length, args[0], controller.CurrentSortOrder);
+            foreach (SampleDataModel sample in samples)
+            {
+                controller.InjectData(sample);
+            }
+            Print(controller);
+
+            for (int i = 1; i < args.Length; i++)
+            {
+                switch (args[i])
+                {
+                    case "sort":
+                        settings.CurrentSortOrder = (int)SortOrders[args[++i]];
+                        settingsFile.Write(settings);
+                        controller.SortReporter((SortOrder)settings.CurrentSortOrder);
+                        Console.WriteLine("== sorted by {0}, saved in Reporter.xml", controller.CurrentSortOrder);
+                        break;
+                    case "sign":
+                        Sign(controller, int.Parse(args[i + 1], CultureInfo.InvariantCulture), args[i + 2], args[i + 3]);
+                        i += 3;
+                        break;
+                    case "clear":
+                        controller.ClearReporter();
+                        Console.WriteLine("== cleared");
+                        break;
+                    default:
+                        Console.Error.WriteLine("unknown action " + args[i]);
+                        return 2;
+                }
+                Print(controller);
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The host's answer to a sign-off: the sample as the reporter screen describes its row (table,
+        /// position in it, row index), with the reviewer and status the host collected.
+        /// </summary>
+        private static void Sign(ReporterController controller, int rowIndex, string reviewer, string status)
+        {
+            foreach (DataRelation relation in controller.GridDataSource.Relations)
+            {
+                DataTable table = relation.ChildTable;
+                for (int position = 0; position < table.Rows.Count; position++)
+                {
+                    object index = table.Rows[position][SampleTableDefinitions.RowIndexNumberColumn];
+                    if (index is int && (int)index == rowIndex)
+                    {
+                        controller.UpdateSampleData(new SampleDataModel
+                        {
+                            DataTableName = table.TableName,
+                            SampleIndex = (short)position,
+                            QCParentIndex = rowIndex.ToString(CultureInfo.InvariantCulture),
+                            ReviewedBy = reviewer,
+                            QCReviewedBy = reviewer,
+                            ApprovalStatus = status,
+                        });
+                        Console.WriteLine("== row {0} signed by {1}: {2}", rowIndex, reviewer, status);
+                        return;
+                    }
+                }
+            }
+            Console.WriteLine("== no sample at row {0}", rowIndex);
+        }
+
+        private static void Print(ReporterController controller)
+        {
+            foreach (SampleReporterTableType type in new[] { SampleReporterTableType.Intensities, SampleReporterTableType.NetIntensities,
+                SampleReporterTableType.Concentrations, SampleReporterTableType.UnfactoredConcentrations })
+            {
+                controller.SelectTableType(type);
+                Console.WriteLine("==== {0}", type);
+                PrintTables(controller.GridDataSource);
+                PrintCalibrations(controller);
+            }
+            controller.SelectTableType(SampleReporterTableType.Intensities);
+            Console.WriteLine("==== QC");
+            PrintTables(controller.QcDataSource);
+            Console.WriteLine("==== Internal standards (% recovery per sample)");
+            PrintTable(controller.GraphLineSource.Data);
+        }
+
+        private static void PrintTables(DataSet dataSet)
+        {
+            foreach (DataTable table in dataSet.Tables)
+            {
+                if (table.TableName != SampleReporterDataSource.Root)
+                {
+                    PrintTable(table);
+                }
+            }
+        }
+
+        private static void PrintTable(DataTable table)
+        {
+            // Row ids and relation keys (Guids) are left out.
+            Guid id;
+            List<DataColumn> columns = table.Columns.Cast<DataColumn>()
+                .Where(c => c.ColumnName != SampleReporterDataSource.TableIdColumn &&
+                            !table.Rows.Cast<DataRow>().Any(r => r[c] is Guid || Guid.TryParse(Convert.ToString(r[c]), out id)))
+                .ToList();
+            Console.WriteLine("-- {0} ({1} rows)", table.TableName, table.Rows.Count);
+            Console.WriteLine(string.Join(" | ", columns.Select(c => Guid.TryParse(c.Caption, out id) ? "(" + c.Ordinal + ")" : c.Caption.Replace("\n", " "))));
+            foreach (DataRow row in table.Rows)
+            {
+                Console.WriteLine(string.Join(" | ", columns.Select(c => Text(row[c]))));
+            }
+        }
+
+        /// <summary>
+        /// The calibration queries of the reporter's calibration panel, for every cell that has a calibration.
+        /// </summary>
+        private static void PrintCalibrations(ReporterController controller)
+        {
+            foreach (DataRelation relation in controller.GridDataSource.Relations)
+            {
+                DataTable table = relation.ChildTable;
+                foreach (DataRow row in table.Rows)
+                {
+                    object index = row[SampleTableDefinitions.RowIndexNumberColumn];
+                    if (!(index is int))
+                    {
+                        continue;
+                    }
+                    for (int c = SampleTableDefinitions.AnalyteDataColumn; c < table.Columns.Count; c++)
+                    {
+                        string caption = table.Columns[c].Caption;
+                        if (!controller.CellHasCalibration((int)index, caption, table.TableName))
+                        {
+                            continue;
+                        }
+                        int i = (int)index;
+                        Console.WriteLine("calibration row {0} {1}: slope {2} intercept {3} r {4} BEC {5} DL {6} units {7} internal std {8} points {9}",
+                            i, caption,
+                            Text(controller.GetCalibrationSlope(i, caption, table.TableName)),
+                            Text(controller.GetCalibrationIntercept(i, caption, table.TableName)),
+                            Text(controller.GetCorrelationCoefficient(i, caption, table.TableName)),
+                            Text(controller.GetBackgroundEquivalentConcentration(i, caption, table.TableName)),
+                            Text(controller.GetDetectionLimit(i, caption, table.TableName)),
+                            controller.GetCalibrationUnits(i, caption, table.TableName),
+                            controller.GetMethodHasInternalStd(i, caption, table.TableName),
+                            string.Join(" ", controller.GetCalibrationPoints(i, caption, table.TableName)
+                                .Select(p => "(" + Text(p.Concentration) + ", " + Text(p.Intensity) + ")")));
+                    }
+                }
+            }
+        }
+
+        private static string Text(object value)
+        {
+            if (value is double)
+            {
+                double d = (double)value;
+                return double.IsNaN(d) ? "-" : d.ToString("G6", CultureInfo.InvariantCulture);
+            }
+            if (value is DateTime)
+            {
+                return ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            }
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+    }
+}
