@@ -110,12 +110,11 @@ namespace ElanHost
 
         private static void Print(ReporterController controller)
         {
-            foreach (SampleReporterTableType type in new[] { SampleReporterTableType.Intensities, SampleReporterTableType.NetIntensities,
-                SampleReporterTableType.Concentrations, SampleReporterTableType.UnfactoredConcentrations })
+            Console.WriteLine("==== Samples");
+            PrintTables(controller.GridDataSource);
+            foreach (SampleReporterTableType type in new[] { SampleReporterTableType.Intensities, SampleReporterTableType.Concentrations })
             {
                 controller.SelectTableType(type);
-                Console.WriteLine("==== {0}", type);
-                PrintTables(controller.GridDataSource);
                 PrintCalibrations(controller);
             }
             controller.SelectTableType(SampleReporterTableType.Intensities);
