@@ -27,9 +27,9 @@ namespace Reporter.Tests
         }
 
         public static AnalyteData Analyte(string name, double mass, double raw, ModeType mode = ModeType.ModeStandard,
-                                          string acqEnv = "Std", int order = 0)
+                                          string acqEnv = "Std", int order = 0, string acqEnvOrder = null)
         {
-            return new AnalyteData(new HeaderData(mass, name, "cps", "ppb", null, null, acqEnv, "", null, mode, order))
+            return new AnalyteData(new HeaderData(mass, name, "cps", "ppb", acqEnvOrder, null, acqEnv, "", null, mode, order))
             {
                 RawIntensity = raw,
                 NetIntensity = raw - 100,
