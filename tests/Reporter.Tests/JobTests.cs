@@ -31,6 +31,7 @@ namespace Reporter.Tests
                 Assert.Equal(8, grid.Tables["Reporter.IntensityRsdTableBuilder1" + Intensities1].Rows.Count);
                 // River water (row 4): Pb raw intensity and RSD, concentration; Li is the internal
                 // standard: 36000 against the blank's 40000 is a 90 % recovery.
+                Assert.Equal("Cu 63\nKED He\n(cps)", Host.Caption(grid.Tables[Intensities1], "Cu 63"));
                 Assert.Equal(12150.0, Host.Column(grid.Tables[Intensities1], "Pb 208")[3]);
                 Assert.Equal(2.5, grid.Tables["Reporter.IntensityRsdTableBuilder1" + Intensities1].Rows[3][SampleTableDefinitions.RsdAnalyteDataColumn]);
                 Assert.Equal(2.4, Host.Column(grid.Tables["Reporter.ConcentrationsTableRelationsBuilder1"], "Pb 208")[3]);

@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using CommonControls;
+using Reporter;
+using Xunit;
+
+namespace Reporter.Tests
+{
+    /// <summary>The rules the reporter's jobs rest on.</summary>
+    public class RuleTests
+    {
+        private static SampleDataModel Unknown(int i, double internalStandard = double.NaN)
+        {
+            var analytes = new List<AnalyteData> { Host.Analyte("Cu", 63, i) };
+            if (!double.IsNaN(internalStandard))
+            {
+                var li = Host.Analyte("Li", 7, internalStandard, order: 1);
+                li.IsInternalStandard = true;
+                li.InternalStandardIntensity = internalStandard;
+                analytes.Add(li);
+            }
+            var sample = Host.Sample("S" + i, "Window.mth", analytes.ToArray());
+            sample.SampleIndex = (short)(i % 1000);
+            return sample;
+        }
+
+        [Fact]
+        public void TheReporterKeepsTheLast1000SamplesAndTheirQcRows()
+        {
+            using (var host = new Host())
+            {
+                var first = Unknown(1);
+                first.QcData.QcType = QcType.Duplicate;
+                host.Controller.InjectData(first);
+                for (int i = 2; i <= 1001; i++)
+                {
+                    host.Controller.InjectData(Unknown(i));
+                }
+                var table = host.Controller.GridDataSource.Tables["Reporter.IntensitiesTableRelationsBuilder1"];
+                Assert.Equal(1000, table.Rows.Count);
+                Assert.Equal(2, table.Rows[0][SampleTableDefinitions.RowIndexNumberColumn]);
+                Assert.Null(host.Controller.QcDataSource.Tables["Reporter.QcDuplicate1"]);
+                Assert.False(host.Controller.SampleHasQC(1));
+            }
+        }
+
+        [Fact]
+        public void RowIndexWrapsAfter9999()
+        {
+            using (var host = new Host())
+            {
+                for (int i = 1; i <= 10000; i++)
+                {
+                    host.Controller.InjectData(Unknown(i));
+                }
+                var table = host.Controller.GridDataSource.Tables["Reporter.IntensitiesTableRelationsBuilder1"];
+                var indices = table.Rows.Cast<DataRow>().Select(r => (int)r[SampleTableDefinitions.RowIndexNumberColumn]).ToList();
+                Assert.Equal(new[] { 9998, 9999, 1 }, indices.Skip(997));
+            }
+        }
+
+        [Fact]
+        public void BracketedNumbersAreToldAndRestoredAndGiveNoInternalStandardRecovery()
+        {
+            double bracketed = 41000 * 1e200;
+            Assert.True(BracketedNumber.IsOffset(bracketed));
+            Assert.Equal(41000, BracketedNumber.Restore(bracketed), 6);
+            Assert.False(BracketedNumber.IsOffset(41000));
+            Assert.False(BracketedNumber.IsOffset(double.MaxValue));
+            Assert.Equal(-2.5, BracketedNumber.Restore(-2.5));
+
+            using (var host = new Host())
+            {
+                var blank = Unknown(1, 40000);
+                blank.IsBlank = true;
+                host.Controller.InjectData(blank);
+                host.Controller.InjectData(Unknown(2, 20000));
+                host.Controller.InjectData(Unknown(3, bracketed));
+                var recoveries = host.Controller.GraphLineSource.Data;
+                Assert.Equal(50.0, recoveries.Rows[1][0]);
+                Assert.Equal(DBNull.Value, recoveries.Rows[2][0]);
+            }
+        }
+
+        [Fact]
+        public void ModeComparersOrderByEnvironmentThenModeThenGasesThenMass()
+        {
+            var comparer = new ByModeComparer();
+            Func<string, ModeType, double, Dictionary<string, float>, SortData> data = (env, mode, mass, mixed) =>
+                new SortData(mass, "X", "Std;DRC;KED", null, env, "", null, mixed, mode, 0);
+
+            Assert.True(comparer.Compare(data("Std", ModeType.ModeStandard, 200, null), data("KED", ModeType.ModeKed, 7, null)) < 0);
+            Assert.True(comparer.Compare(data("Cell", ModeType.ModeKed, 7, null), data("Cell", ModeType.ModeDrc, 200, null)) > 0);
+            Assert.True(comparer.Compare(data("Std", ModeType.ModeStandard, 7, null), data("Std", ModeType.ModeStandard, 63, null)) < 0);
+            Assert.Equal(0, comparer.Compare(data("Std", ModeType.ModeStandard, 63, null), data("Std", ModeType.ModeStandard, 63, null)));
+
+            var lowNh3 = new Dictionary<string, float> { { "NH3", 0.3f } };
+            var highNh3 = new Dictionary<string, float> { { "NH3", 0.6f } };
+            Assert.True(comparer.Compare(data("DRC", ModeType.ModeDrc, 200, lowNh3), data("DRC", ModeType.ModeDrc, 7, highNh3)) < 0);
+            Assert.True(comparer.Compare(data("DRC", ModeType.ModeDrc, 7, highNh3), data("DRC", ModeType.ModeDrc, 200, lowNh3)) > 0);
+        }
+
+        [Fact]
+        public void SettingsAreWrittenToReporterXmlAndReadBackAndAMissingFileGivesTheDefaults()
+        {
+            var file = Path.GetFullPath(PelsaraRegistry.GetProgramDirectory() + "Reporter.xml");
+            File.Delete(file);
+            try
+            {
+                var writer = new ReporterXmlWriter();
+                ReporterPersistenceType settings;
+                Assert.True(writer.Read(out settings));
+                Assert.Equal((int)SortOrder.AsDefinedInMethod, settings.CurrentSortOrder);
+                Assert.Equal(3, settings.ConcentrationDecimalPlaces);
+
+                settings.CurrentSortOrder = (int)SortOrder.MassAscending;
+                settings.RsdDecimalPlaces = 2;
+                Assert.True(writer.Write(settings));
+                Assert.True(File.Exists(file));
+
+                ReporterPersistenceType readBack;
+                Assert.True(writer.Read(out readBack));
+                Assert.Equal((int)SortOrder.MassAscending, readBack.CurrentSortOrder);
+                Assert.Equal(2, readBack.RsdDecimalPlaces);
+
+                File.WriteAllText(file, "not settings");
+                Assert.False(writer.Read(out readBack));
+                Assert.Equal((int)SortOrder.AsDefinedInMethod, readBack.CurrentSortOrder);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
