@@ -17,6 +17,7 @@ namespace ElanHost
                 { "acqenv", AcqEnvVerb.Run },
                 { "logbook", LogBookVerb.Run },
                 { "panel", PanelVerb.Run },
+                { "reporter", ReporterVerb.Run },
             };
 
         private static int Main(string[] args)
