@@ -12,6 +12,8 @@ namespace ElanHost
             {
                 { "nexus", NexusVerb.Run },
                 { "upgrade", UpgradeVerb.Run },
+                { "realtime", RealTimeVerb.Run },
+                { "reporter", ReporterVerb.Run },
             };
 
         private static int Main(string[] args)
