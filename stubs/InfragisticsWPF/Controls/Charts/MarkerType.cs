@@ -1,0 +1,20 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.MarkerType): the marker drawn at each point.
+namespace Infragistics.Controls.Charts
+{
+    public enum MarkerType
+    {
+        Unset,
+        None,
+        Automatic,
+        Circle,
+        Triangle,
+        Pyramid,
+        Square,
+        Diamond,
+        Pentagon,
+        Hexagon,
+        Tetragram,
+        Pentagram,
+        Hexagram
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.NumericYAxis). Plain.
+namespace Infragistics.Controls.Charts
+{
+    public class NumericYAxis : NumericAxisBase
+    {
+    }
+}
