@@ -3,8 +3,6 @@ using System.Drawing;
 using Infragistics.Documents.Excel;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
-using ReporterDataModel;
-using ReporterModel;
 using Infragistics.Shared;
 
 namespace Reporter

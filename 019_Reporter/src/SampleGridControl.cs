@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolTip;
 using Reporter.Formatting.ReporterCalibration;
 using Infragistics.Win.UltraWinEditors;
 using System.Windows.Forms;

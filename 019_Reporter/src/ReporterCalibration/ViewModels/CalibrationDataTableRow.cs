@@ -1,11 +1,6 @@
 using System;
 using Infragistics.Win.UltraWinGrid;
 using Reporter.Formatting.ReporterCalibration;
-using Reporter.Model.ReporterCalibration.DataAccess;
-using Torsano.Mpd.Public.ApiCommon;
-using Torsano.Mpd.Public.DomainContract;
-using Torsano.Mpd.Public.QueryFilters.Requests;
-using MethodParameters = Torsano.Mpd.Public.DomainContract.MethodParameters;
 
 namespace Reporter.ReporterCalibration.ViewModels
 {

@@ -3,9 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
 using Reporter.Formatting;
-using Reporter.Model.ReporterCalibration.DataAccess;
 using Torsano.Elan.CommandClient;
-using Torsano.Mpd.Public.DomainContract.Types;
 
 namespace Reporter.ReporterCalibration.ViewModels
 {
