@@ -17,6 +17,9 @@ namespace ElanHost
     ///   sort analyte|mass|mode|method   saves the order in Reporter.xml and sorts the tables
     ///   sign ROW REVIEWER STATUS        a sign-off on the sample of row index ROW, through UpdateSampleData
     ///   clear                           clears the reporter
+    ///   review|qcreview|approve|reject ROW[,ROW...] USER   the sign-off buttons on the rows: ESignatureArgs
+    ///                                   to the host (ReporterSignOff), which answers with UpdateSampleData
+    ///   view                            shows the reporter screen and calibration panel (WPF, Windows only)
     /// </summary>
     internal static class ReporterVerb
     {
@@ -32,7 +35,7 @@ namespace ElanHost
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: ElanHost reporter SAMPLES.xml [sort analyte|mass|mode|method] [sign ROW REVIEWER STATUS] [clear]");
+                Console.Error.WriteLine("usage: ElanHost reporter SAMPLES.xml [sort analyte|mass|mode|method] [sign ROW REVIEWER STATUS] [review|qcreview|approve|reject ROWS USER] [clear] [view]");
                 return 2;
             }
             HostServices.Start();
@@ -49,6 +52,7 @@ namespace ElanHost
                 controller.InjectData(sample);
             }
             Print(controller);
+            ReporterSignOff signOff = new ReporterSignOff(controller);
 
             for (int i = 1; i < args.Length; i++)
             {
@@ -63,6 +67,16 @@ namespace ElanHost
                     case "sign":
                         Sign(controller, int.Parse(args[i + 1], CultureInfo.InvariantCulture), args[i + 2], args[i + 3]);
                         i += 3;
+                        break;
+                    case "review":
+                    case "qcreview":
+                    case "approve":
+                    case "reject":
+                        SignOff(controller, signOff, args[i], args[i + 1], args[i + 2]);
+                        i += 2;
+                        break;
+                    case "view":
+                        ReporterScreen.Show(controller);
                         break;
                     case "clear":
                         controller.ClearReporter();
@@ -106,6 +120,28 @@ namespace ElanHost
                 }
             }
             Console.WriteLine("== no sample at row {0}", rowIndex);
+        }
+
+        /// <summary>A sign-off button pressed on the selected rows, as ReporterControl raises it.</summary>
+        private static void SignOff(ReporterController controller, ReporterSignOff signOff, string button, string rows, string user)
+        {
+            signOff.User = user;
+            ESignatureArgs selection = ReporterSignOff.Selection(controller, rows.Split(',').Select(r => int.Parse(r, CultureInfo.InvariantCulture)));
+            switch (button)
+            {
+                case "review":
+                    controller.AddReviewSignatures(selection);
+                    break;
+                case "qcreview":
+                    controller.AddQCReviewSignatures(selection);
+                    break;
+                case "approve":
+                    controller.AddApproveSignatures(selection);
+                    break;
+                default:
+                    controller.AddRejectSignatures(selection);
+                    break;
+            }
         }
 
         private static void Print(ReporterController controller)
