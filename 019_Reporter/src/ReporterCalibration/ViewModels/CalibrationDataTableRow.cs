@@ -1,5 +1,4 @@
 using System;
-using Infragistics.Win.UltraWinGrid;
 using Reporter.Formatting.ReporterCalibration;
 
 namespace Reporter.ReporterCalibration.ViewModels
