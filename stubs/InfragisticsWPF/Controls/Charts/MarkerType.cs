@@ -3,7 +3,18 @@ namespace Infragistics.Controls.Charts
 {
     public enum MarkerType
     {
+        Unset,
         None,
-        Circle
+        Automatic,
+        Circle,
+        Triangle,
+        Pyramid,
+        Square,
+        Diamond,
+        Pentagon,
+        Hexagon,
+        Tetragram,
+        Pentagram,
+        Hexagram
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.Series): base of the chart's series, with
-// its values, brush and title.
+// Stand-in for Infragistics WPF (Infragistics.Controls.Charts.Series): base of the chart's series, over its items
+// (bindable), with its brush (ActualBrush is the brush set, else a plain default), title and line thickness. Plain.
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
@@ -30,10 +30,17 @@ namespace Infragistics.Controls.Charts
             set { SetValue(BrushProperty, value); }
         }
 
+        public Brush ActualBrush
+        {
+            get { return Brush ?? Brushes.SteelBlue; }
+        }
+
         public object Title
         {
             get { return GetValue(TitleProperty); }
             set { SetValue(TitleProperty, value); }
         }
+
+        public double Thickness { get; set; }
     }
 }

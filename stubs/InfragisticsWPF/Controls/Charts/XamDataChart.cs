@@ -1,6 +1,7 @@
 // Stand-in for Infragistics WPF (Infragistics.Controls.Charts.XamDataChart): the chart control with its axes,
-// series, legend, zoom bars and zoom window (normalized, 0..1 on each side), and the click on a series' data item.
-// Plain: it draws nothing, so no click reaches it here.
+// series, legend, zoom bars and zoom window, and the click on a series' data item. Plain: it draws nothing, so no
+// click reaches it here; the window is the relative rectangle (0,0,1,1 at full view), and ResetZoom returns it
+// there, raising ActualWindowRectChanged.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -13,14 +14,16 @@ namespace Infragistics.Controls.Charts
         public static readonly DependencyProperty LegendProperty = DependencyProperty.Register(
             "Legend", typeof(Legend), typeof(XamDataChart), new FrameworkPropertyMetadata(null));
 
+        private static readonly Rect FullView = new Rect(0, 0, 1, 1);
+
         private readonly ObservableCollection<Axis> _axes = new ObservableCollection<Axis>();
         private readonly ObservableCollection<Series> _series = new ObservableCollection<Series>();
-        private Rect _actualWindowRect = new Rect(0, 0, 1, 1);
 
         public XamDataChart()
         {
-            VerticalZoombar = new Control();
-            HorizontalZoombar = new Control();
+            HorizontalZoombar = new XamZoombar();
+            VerticalZoombar = new XamZoombar();
+            ActualWindowRect = FullView;
         }
 
         /// <summary>Raised with the data item under the mouse when a series is clicked.</summary>
@@ -44,25 +47,30 @@ namespace Infragistics.Controls.Charts
             set { SetValue(LegendProperty, value); }
         }
 
-        public Control VerticalZoombar { get; private set; }
+        public bool HorizontalZoomable { get; set; }
 
-        public Control HorizontalZoombar { get; private set; }
+        public bool VerticalZoomable { get; set; }
 
-        public Rect ActualWindowRect
-        {
-            get { return _actualWindowRect; }
-        }
+        public Visibility HorizontalZoombarVisibility { get; set; }
+
+        public Visibility VerticalZoombarVisibility { get; set; }
+
+        public XamZoombar HorizontalZoombar { get; private set; }
+
+        public XamZoombar VerticalZoombar { get; private set; }
+
+        public Rect ActualWindowRect { get; private set; }
 
         /// <summary>
         /// Shows the whole chart again.
         /// </summary>
         public void ResetZoom()
         {
-            Rect old = _actualWindowRect;
-            _actualWindowRect = new Rect(0, 0, 1, 1);
-            if (old != _actualWindowRect && ActualWindowRectChanged != null)
+            Rect oldRect = ActualWindowRect;
+            ActualWindowRect = FullView;
+            if (oldRect != FullView && ActualWindowRectChanged != null)
             {
-                ActualWindowRectChanged(this, new RectChangedEventArgs(old, _actualWindowRect));
+                ActualWindowRectChanged(this, new RectChangedEventArgs(oldRect, FullView));
             }
         }
     }
