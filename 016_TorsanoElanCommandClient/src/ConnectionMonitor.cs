@@ -98,13 +98,15 @@ namespace Torsano.Elan.CommandClient
         }
 
         /// <summary>
-        /// False when no matching adapter exists; true only when that adapter reports Up.
+        /// False when no matching adapter exists; true only when that adapter reports Up. The
+        /// loopback adapter counts as up, as Windows reports it (Mono reports it Unknown).
         /// </summary>
         protected bool IsNetworkConnected()
         {
             var networkAdapter = GetConnectedNetworkAdapter(ServerIp);            
             if (networkAdapter != null)
-                return networkAdapter.OperationalStatus == OperationalStatus.Up;
+                return networkAdapter.OperationalStatus == OperationalStatus.Up
+                    || networkAdapter.NetworkInterfaceType == NetworkInterfaceType.Loopback;
             return false;
         }
 
