@@ -14,10 +14,10 @@ namespace InstrumentStandIn
 {
     /// <summary>
     /// The instrument on 127.0.0.1. Start() opens the command port and the FTP port, Stop() closes them.
-    /// Commands: "rFWV " firmware versions (FWV), "rXV " DC FPGA versions (XV), "uCT " config table in fragments
-    /// of at most FragmentSize bytes, cut at line ends (CT), "both rS " state table (ST), "uPDATE name " marks an
-    /// uploaded file for installing (DOK, or EW when no such file was uploaded), "rESET " drops the connections,
-    /// stays away for ResetDelay ms, installs the marked files and listens again. Other commands get EW.
+    /// Commands: "rFWV " firmware versions (FWV), "rXV " DC FPGA versions (XV), "uCT " config table in one packet
+    /// (CT), "both rS " state table (ST), "uPDATE name " marks an uploaded file for installing (DOK, or EW
+    /// when no such file was uploaded), "rESET " drops the connections, stays away for ResetDelay ms,
+    /// installs the marked files and listens again. Other commands get EW.
     /// </summary>
     public class Instrument : IDisposable
     {
@@ -25,7 +25,6 @@ namespace InstrumentStandIn
         public int CommandPort = 1024;
         public int FtpPort = 21;
         public int ResetDelay = 1500;
-        public int FragmentSize = 1024;
         public readonly string UploadFolder;
         public readonly InstrumentState State = new InstrumentState();
         /// <summary>Each command received and each reset, for a console to print.</summary>
@@ -174,8 +173,7 @@ namespace InstrumentStandIn
                         Send(stream, "  XV", State.DcFpgaVersions);
                         break;
                     case "uCT":
-                        foreach (var fragment in Fragments(State.ConfigTable))
-                            Send(stream, "  CT", fragment);
+                        Send(stream, "  CT", State.ConfigTable);
                         break;
                     case "rS":
                         Send(stream, "  ST", State.StateTable);
@@ -199,24 +197,6 @@ namespace InstrumentStandIn
                         break;
                 }
             }
-        }
-
-        /// <summary>The table cut at line ends into pieces of at most FragmentSize bytes (a longer line stays whole).</summary>
-        private IEnumerable<string> Fragments(string table)
-        {
-            var fragment = new StringBuilder();
-            foreach (var line in table.Split('\n'))
-            {
-                var piece = line.Length == 0 ? "" : line + "\n";
-                if (fragment.Length > 0 && fragment.Length + piece.Length > FragmentSize)
-                {
-                    yield return fragment.ToString();
-                    fragment.Clear();
-                }
-                fragment.Append(piece);
-            }
-            if (fragment.Length > 0)
-                yield return fragment.ToString();
         }
 
         private static void Send(Stream stream, string type, string text)

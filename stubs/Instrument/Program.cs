@@ -1,6 +1,6 @@
 // Stand-in for the instrument (see Instrument.cs), as a console program:
 //   mono Instrument.exe [--folder DIR] [--config-table FILE] [--state-table FILE] [--versions "boot main fpga flash"]
-//                       [--command-port 1024] [--ftp-port 21] [--reset-delay MS] [--fragment-size BYTES]
+//                       [--command-port 1024] [--ftp-port 21] [--reset-delay MS]
 // It listens on 127.0.0.1 until it is stopped (Ctrl+C or kill), printing each command, upload and reset.
 using System;
 using System.IO;
@@ -35,8 +35,6 @@ namespace InstrumentStandIn
                 instrument.FtpPort = int.Parse(value);
             if (options.TryGetValue("--reset-delay", out value))
                 instrument.ResetDelay = int.Parse(value);
-            if (options.TryGetValue("--fragment-size", out value))
-                instrument.FragmentSize = int.Parse(value);
 
             instrument.Log += text => Console.WriteLine(text);
             instrument.Start();

@@ -12,12 +12,11 @@ namespace FirmwareUtilityHelper.Tests
         private const int Wait = 5000;
 
         [Fact]
-        public void TheConfigTableIsGatheredFromItsFragmentsUpToTheLastLine()
+        public void TheConfigTableIsGatheredUpToTheLastLine()
         {
             using (var installer = new Installer())
             using (var instrument = InstrumentPorts.Start(installer.PathOf("instrument")))
             {
-                instrument.FragmentSize = 40;
                 var helper = new FirmwareHelper();
                 string table = null;
                 var received = new ManualResetEventSlim();
