@@ -29,8 +29,7 @@ namespace HardwareConfiguration.Tests
 
                 string table = folder.Read("FW Utility Files", "Configuration", "FW-ICPMS-AutoGen.fw");
                 string[] lines = table.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                Assert.Equal((lines.Length - 1) + " dCT", lines[0]);
-                Assert.StartsWith("GamaXMfcMotorized ", lines[1]);
+                Assert.Equal((lines.Length - 1) + " dCT GamaXMfcMotorized ICPMS V1.00 000000", lines[0]);
                 Assert.Equal("mPL", lines.Last());
 
                 var reader = new ConfigTableReader();
@@ -61,7 +60,7 @@ namespace HardwareConfiguration.Tests
 
                 ConfigurationBuilder.BuildConfiguration(false, map, folder.Path);
 
-                Assert.Equal("4 dCT\r\nQMfcUnknown ICPMS V1.00 000000\r\nPLo 18730\r\nAXi 50331950\r\nmPL\r\n",
+                Assert.Equal("3 dCT QMfcUnknown ICPMS V1.00 000000\r\nPLo 18730\r\nAXi 50331950\r\nmPL\r\n",
                              folder.Read("FW Utility Files", "Configuration", "FW-ICPMS-AutoGen.fw"));
             }
         }
