@@ -161,7 +161,6 @@ namespace FWDownload.Tests
                         ((ComboBox)dialog.Controls.Find("_networkAdapterComboBox", true)[0]).SelectedIndex = 0;
                         dialog.Controls.Find("_instThirdOctet", true)[0].Text = "5";
                         dialog.Controls.Find("_instFourthOctet", true)[0].Text = "7";
-                        dialog.Controls.Find("_pcFourthOctet", true)[0].Text = "100";
                         dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.Controls.Find("_okButton", true)[0]).PerformClick()));
                     };
                     timer.Start();
