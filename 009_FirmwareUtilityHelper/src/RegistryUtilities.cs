@@ -27,7 +27,7 @@ namespace FirmwareUtilityHelper
             //copy all the values
             foreach (String valueName in sourceKey.GetValueNames())
             {
-                Object objValue = sourceKey.GetValue(valueName);
+                Object objValue = sourceKey.GetValue(valueName, null, RegistryValueOptions.DoNotExpandEnvironmentNames);
                 RegistryValueKind valKind = sourceKey.GetValueKind(valueName);
                 // Passing the original value kind keeps types such as expandable strings or binary
                 // instead of inferring them from the object.

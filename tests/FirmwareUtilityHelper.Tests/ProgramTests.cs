@@ -187,7 +187,7 @@ namespace FirmwareUtilityHelper.Tests
                     using (var source = hive.CreateSubKey(key + @"\PelsaRa\CurrentVersion"))
                     {
                         source.SetValue("Build", 12, RegistryValueKind.DWord);
-                        source.CreateSubKey("Options").SetValue("Flag", "on");
+                        source.CreateSubKey("Options").SetValue("Flag", "%HOME%/on", RegistryValueKind.ExpandString);
                     }
                 try
                 {
@@ -195,7 +195,7 @@ namespace FirmwareUtilityHelper.Tests
                     using (var copy = Registry.LocalMachine.OpenSubKey(key + @"\Backup\CurrentVersion"))
                     {
                         Assert.Equal(RegistryValueKind.DWord, copy.GetValueKind("Build"));
-                        Assert.Equal("on", copy.OpenSubKey("Options").GetValue("Flag"));
+                        Assert.Equal("%HOME%/on", copy.OpenSubKey("Options").GetValue("Flag", null, RegistryValueOptions.DoNotExpandEnvironmentNames));
                     }
                 }
                 finally
