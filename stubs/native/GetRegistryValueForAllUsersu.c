@@ -55,6 +55,16 @@ static char *registry_string(const char *xml, const char *name)
     return out.s;
 }
 
+/* Whether entry stands whole in the ';'-separated list. */
+static int listed(const char *list, const char *entry)
+{
+    size_t n = strlen(entry);
+    for (const char *p = list; (p = strstr(p, entry)) != NULL; p++)
+        if ((p == list || p[-1] == ';') && (p[n] == ';' || p[n] == 0))
+            return 1;
+    return 0;
+}
+
 uint16_t *GetPelsaRaDataPathForAllUsers(const uint16_t *lanritroUserKey, const uint16_t *userPelsaRaDataFolderKey,
                                         const uint16_t *userPelsaRaDataFolderValue, const uint16_t *appendDataDir)
 {
@@ -72,24 +82,29 @@ uint16_t *GetPelsaRaDataPathForAllUsers(const uint16_t *lanritroUserKey, const u
     /* The current HOME first (Mono puts the running user's registry there), then every account's home. */
     for (const char *home = getenv("HOME"); home != NULL || (pw = getpwent()) != NULL; home = NULL) {
         char path[4096], *xml, *folder;
+        strbuf entry = { 0 };
         snprintf(path, sizeof path, "%s/.mono/registry/CurrentUser/%s/%s/values.xml", home ? home : pw->pw_dir, key1, key2);
         if ((xml = read_file(path)) == NULL)
             continue;
         folder = registry_string(xml, value);
         free(xml);
-        if (folder == NULL || *folder == 0 || strstr(found.s, folder) != NULL) {
+        if (folder == NULL || *folder == 0) {
             free(folder);
             continue;
         }
-        if (found.len > 0)
-            sb_add(&found, ";");
-        sb_add(&found, folder);
+        sb_add(&entry, folder);
         if (*append) {
             size_t n = strlen(folder);
             if (folder[n - 1] != '/' && folder[n - 1] != '\\')
-                sb_add(&found, "/");
-            sb_add(&found, append);
+                sb_add(&entry, "/");
+            sb_add(&entry, append);
         }
+        if (!listed(found.s, entry.s)) {
+            if (found.len > 0)
+                sb_add(&found, ";");
+            sb_add(&found, entry.s);
+        }
+        free(entry.s);
         free(folder);
     }
     endpwent();
