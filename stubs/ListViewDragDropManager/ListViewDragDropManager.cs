@@ -69,7 +69,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil
             e.Effects = DragDropEffects.Move;
             var handler = ProcessDrop;
             if (handler != null)
-                handler(this, new ProcessDropEventArgs<T>(item, _listView.Items.IndexOf(item), newIndex));
+                handler(this, new ProcessDropEventArgs<T>(_listView.Items.IndexOf(item), newIndex));
         }
 
         private int IndexUnder(DependencyObject element)

@@ -7,14 +7,11 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil
 {
     public class ProcessDropEventArgs<T> : EventArgs where T : class
     {
-        public ProcessDropEventArgs(T dataItem, int oldIndex, int newIndex)
+        public ProcessDropEventArgs(int oldIndex, int newIndex)
         {
-            DataItem = dataItem;
             OldIndex = oldIndex;
             NewIndex = newIndex;
         }
-
-        public T DataItem { get; private set; }
 
         public int OldIndex { get; private set; }
 

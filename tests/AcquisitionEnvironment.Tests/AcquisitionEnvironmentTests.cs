@@ -134,8 +134,8 @@ namespace AcquisitionEnvironment.Tests
 
             // Dragging reorders the list, but ammonia goes back below the others.
             var drc = host.List(Mode.Drc);
-            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(host.Item("Methane DRC"), 1, 0));
-            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(host.Item("Ammonia DRC"), 2, 0));
+            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(1, 0));
+            drc.ProcessDrop(null, new ProcessDropEventArgs<AcqEnvItemViewModel>(2, 0));
             Assert.Equal(new[] { "Methane DRC", "Oxygen DRC", "Ammonia DRC", "Ammonia DRC Custom QID" }, host.Names(Mode.Drc));
         }
 
