@@ -3,18 +3,8 @@ namespace Infragistics.Controls.Charts
 {
     public enum MarkerType
     {
-        Unset,
         None,
-        Automatic,
         Circle,
-        Triangle,
-        Pyramid,
-        Square,
-        Diamond,
-        Pentagon,
-        Hexagon,
-        Tetragram,
-        Pentagram,
-        Hexagram
+        Triangle
     }
 }

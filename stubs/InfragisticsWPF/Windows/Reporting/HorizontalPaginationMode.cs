@@ -4,7 +4,6 @@ namespace Infragistics.Windows.Reporting
 {
     public enum HorizontalPaginationMode
     {
-        Mosaic,
-        Scale
+        Mosaic
     }
 }
