@@ -10,17 +10,16 @@ namespace ElanHost
     public class HostAuditTrailService : IAuditTrailService
     {
         private readonly TextWriter output;
+        private readonly string reason;
 
         /// <summary>
         /// A null reason rejects every challenge.
         /// </summary>
         public HostAuditTrailService(string reason, TextWriter output)
         {
-            Reason = reason;
+            this.reason = reason;
             this.output = output;
         }
-
-        public string Reason { get; set; }
 
         public bool IsSecurityEnabled
         {
@@ -41,9 +40,9 @@ namespace ElanHost
         {
             ESChallenge challenge = new ESChallenge
             {
-                ChallengeResult = Reason == null ? ESChallenge_Result.Rejected : ESChallenge_Result.Accepted,
-                Reason = Reason,
-                Signed = Reason != null
+                ChallengeResult = reason == null ? ESChallenge_Result.Rejected : ESChallenge_Result.Accepted,
+                Reason = reason,
+                Signed = reason != null
             };
             output.WriteLine("challenge {0} {1}: {2}", operationType, permissionIndex, challenge.ChallengeResult);
             return challenge;
