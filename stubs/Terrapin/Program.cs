@@ -61,7 +61,9 @@ namespace Terrapin
                     failed++;
                 }
             }
-            // Responses come asynchronously: wait till none has come for a while.
+            // Responses come asynchronously: wait for the first (a server that has just started builds its
+            // serializers first, which takes seconds on a busy machine), then till none has come for a while.
+            arrived.WaitOne(30000);
             while (arrived.WaitOne(2000))
             {
             }
