@@ -22,9 +22,8 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Views.Devices
                 return;
             }
 
-            AutoSamplerViewModel viewModel = new AutoSamplerViewModel();
-            viewModel.DisplayUiComponentRequest.Raised += EnableUiRequest;
-            DataContext = viewModel;
+            DataContext = new AutoSamplerViewModel();
+            ((AutoSamplerViewModel)DataContext).DisplayUiComponentRequest.Raised += EnableUiRequest;
         }
 
         /// <summary>
