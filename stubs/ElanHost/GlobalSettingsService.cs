@@ -1,7 +1,7 @@
 // Stand-in for the instrument application's global settings service (017's
-// IGlobalSettingsService). Plain: the instrument family and model, the communication state and
-// the folders are values the host sets; a change of the communication state is announced; the
-// methods that no hosted part calls are not supported.
+// IGlobalSettingsService). Plain: the instrument family and model and the communication state are
+// values the host sets; a change of the communication state is announced; the members that no
+// hosted part calls are not supported.
 using System;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
 using DRALAREN.PelsaRa.ElanServices;
@@ -28,34 +28,34 @@ namespace ElanHost
 
         public event EventHandler IsCommunicationLostChanged;
 
-        public string FileVersion { get; set; }
-        public string ModelName { get; set; }
-        public bool IsSimulation { get; set; }
+        public string FileVersion { get { throw new NotSupportedException(); } }
+        public string ModelName { get { throw new NotSupportedException(); } }
+        public bool IsSimulation { get { throw new NotSupportedException(); } }
         public bool IsPelsaRaFamily { get; set; }
         public bool IsGamaFamily { get; set; }
         public bool IsPelsaRa300Q { get; set; }
-        public bool IsPelsaRa300X { get; set; }
-        public bool IsPelsaRa300D { get; set; }
-        public bool IsPelsaRa300S { get; set; }
-        public string ProgramDir { get; set; }
-        public string UserAutosamplerFolder { get; set; }
-        public string UserSampleFolder { get; set; }
-        public string UserMethodFolder { get; set; }
-        public string UserWizardFolder { get; set; }
-        public string UserRootDir { get; set; }
-        public string UserDatasetDir { get; set; }
-        public string UserCurrentDatasetDir { get; set; }
-        public string UserReportOutputFolder { get; set; }
-        public string UserReportOptionsFolder { get; set; }
-        public short DeadTime { get; set; }
-        public bool IsGetterCompleted { get; set; }
-        public double TorchPositionX { get; set; }
-        public double TorchPositionY { get; set; }
-        public double TorchPositionZ { get; set; }
-        public int QPSRFVoltageCalibration { get; set; }
-        public int PressurizeDelay { get; set; }
-        public int ExhaustDelay { get; set; }
-        public int ChannelDelay { get; set; }
+        public bool IsPelsaRa300X { get { throw new NotSupportedException(); } }
+        public bool IsPelsaRa300D { get { throw new NotSupportedException(); } }
+        public bool IsPelsaRa300S { get { throw new NotSupportedException(); } }
+        public string ProgramDir { get { throw new NotSupportedException(); } }
+        public string UserAutosamplerFolder { get { throw new NotSupportedException(); } }
+        public string UserSampleFolder { get { throw new NotSupportedException(); } }
+        public string UserMethodFolder { get { throw new NotSupportedException(); } }
+        public string UserWizardFolder { get { throw new NotSupportedException(); } }
+        public string UserRootDir { get { throw new NotSupportedException(); } }
+        public string UserDatasetDir { get { throw new NotSupportedException(); } }
+        public string UserCurrentDatasetDir { get { throw new NotSupportedException(); } }
+        public string UserReportOutputFolder { get { throw new NotSupportedException(); } }
+        public string UserReportOptionsFolder { get { throw new NotSupportedException(); } }
+        public short DeadTime { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+        public bool IsGetterCompleted { get { throw new NotSupportedException(); } }
+        public double TorchPositionX { get { throw new NotSupportedException(); } }
+        public double TorchPositionY { get { throw new NotSupportedException(); } }
+        public double TorchPositionZ { get { throw new NotSupportedException(); } }
+        public int QPSRFVoltageCalibration { get { throw new NotSupportedException(); } }
+        public int PressurizeDelay { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+        public int ExhaustDelay { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+        public int ChannelDelay { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
 
         public void LoadElanConfig(string filePath)
         {

@@ -1,5 +1,5 @@
 // Stand-in for the instrument application's plasma service (017's IPlasmaService). Plain: the
-// plasma goes on and off at once, and each start or stop tells the hooked handlers it succeeded.
+// plasma goes on and off at once; the members that no hosted part calls are not supported.
 using System;
 using DRALAREN.PelsaRa.ElanServices;
 
@@ -7,13 +7,11 @@ namespace ElanHost
 {
     public class PlasmaService : IPlasmaService
     {
-        private EventHandler<EventArgs> succeeded;
-
         public bool IsOn { get; private set; }
 
         public bool IsOff
         {
-            get { return !IsOn; }
+            get { throw new NotSupportedException(); }
         }
 
         public bool CanStartOrStop
@@ -24,33 +22,23 @@ namespace ElanHost
         public bool StartPlasma()
         {
             IsOn = true;
-            return Succeed();
+            return true;
         }
 
         public bool StopPlasma()
         {
             IsOn = false;
-            return Succeed();
+            return true;
         }
 
         public void HookHandler(EventHandler<EventArgs> succeed, EventHandler<EventArgs> failed)
         {
-            succeeded += succeed;
+            throw new NotSupportedException();
         }
 
         public void DeHookHandler(EventHandler<EventArgs> succeed, EventHandler<EventArgs> failed)
         {
-            succeeded -= succeed;
-        }
-
-        private bool Succeed()
-        {
-            EventHandler<EventArgs> handler = succeeded;
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
-            return true;
+            throw new NotSupportedException();
         }
     }
 }
