@@ -1,5 +1,5 @@
 // Stand-in for the instrument application's diagnostics (021's IDiagnosticsController). Plain: the items
-// are what the host gives and reports; the filter lets one section's items through; an override takes
+// are what the host gives; the filter lets one section's items through; an override takes
 // effect at once on the item.
 using System;
 using System.Collections.Generic;
@@ -32,22 +32,16 @@ namespace ElanHost
         public void SetFilter(string filter)
         {
             this.filter = filter;
-            Raise(FilterChanged);
+            EventHandler handler = FilterChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         public bool HasItemFault(string filter)
         {
             return items.Any(item => item.SubSystem == filter && item.IsFault);
-        }
-
-        /// <summary>
-        /// The instrument reports a reading of an item.
-        /// </summary>
-        public void Report(InstrumentDiagnosticsItem item, string status, bool isFault)
-        {
-            item.Status = status;
-            item.IsFault = isFault;
-            Raise(ItemsChanged);
         }
 
         public void MakeItemOnlineOffline(InstrumentDiagnosticsItem item, bool offline)
@@ -101,14 +95,6 @@ namespace ElanHost
         public void ModifyDetatils(InstrumentDiagnosticsItem item)
         {
             throw new NotSupportedException("The stand-in has no details to edit.");
-        }
-
-        private void Raise(EventHandler handler)
-        {
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
         }
     }
 }
