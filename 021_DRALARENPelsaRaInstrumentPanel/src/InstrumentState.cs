@@ -1,15 +1,11 @@
 namespace DRALAREN.PelsaRa.InstrumentPanel
 {
     /// <summary>
-    /// Where a subsystem stands in its start/stop cycle.
+    /// Whether a subsystem is off or on; Off is the default.
     /// </summary>
     public enum InstrumentState
     {
-        Unknown,
         Off,
-        Starting,
-        On,
-        Stopping,
-        Failed
+        On
     }
 }

@@ -8,11 +8,6 @@ namespace ElanHost
 {
     public class SubsystemController : IInstrumentController
     {
-        public SubsystemController()
-        {
-            ProgressState = InstrumentState.Off;
-        }
-
         public InstrumentState ProgressState { get; private set; }
 
         public bool CanStartOrStop
