@@ -60,8 +60,7 @@ namespace ElanHost
         {
             if (speedBeforeFast.HasValue)
             {
-                double before = speedBeforeFast.Value;
-                Run(before);
+                Run(speedBeforeFast.Value);
             }
             else
             {

@@ -10,7 +10,7 @@ public static partial class Module1
     /// <summary>
     /// The torch position of each axis, in mm.
     /// </summary>
-    public static readonly double[] TorchPosition = new double[3];
+    private static readonly double[] TorchPosition = new double[3];
 
     /// <summary>
     /// The lowest and highest position the torch can take on each axis, in mm; the host sets them.

@@ -13,11 +13,6 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
 
         public RelayCommand(Action<T> execute, Predicate<T> canExecute)
         {
-            if (execute == null)
-            {
-                throw new ArgumentNullException("execute");
-            }
-
             _execute = execute;
             _canExecute = canExecute;
         }
@@ -26,7 +21,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
 
         public bool CanExecute(object parameter)
         {
-            return _canExecute == null || _canExecute((T)parameter);
+            return _canExecute((T)parameter);
         }
 
         public void Execute(object parameter)
