@@ -1,6 +1,7 @@
 // Stand-in for the instrument application's diagnostics (021's IDiagnosticsController). Plain: the items
 // are what the host gives; the filter lets one section's items through; an override takes
-// effect at once on the item.
+// effect at once on the item. The host gives no item with details (a complex override), so editing
+// details is not supported.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -89,12 +90,12 @@ namespace ElanHost
 
         public bool CanModifyDetatils(InstrumentDiagnosticsItem item)
         {
-            return item.IsOverridden && !item.IsReadOnly;
+            throw new NotSupportedException();
         }
 
         public void ModifyDetatils(InstrumentDiagnosticsItem item)
         {
-            throw new NotSupportedException("The stand-in has no details to edit.");
+            throw new NotSupportedException();
         }
     }
 }
