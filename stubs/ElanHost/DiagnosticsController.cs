@@ -1,6 +1,7 @@
 // Stand-in for the instrument application's diagnostics (021's IDiagnosticsController). Plain: the items
-// are what the host gives and reports; the filter lets one section's items through; an override takes
-// effect at once on the item.
+// are what the host gives; the filter lets one section's items through; an override takes
+// effect at once on the item. The host gives no item with details (a complex override), so editing
+// details is not supported.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,22 +33,16 @@ namespace ElanHost
         public void SetFilter(string filter)
         {
             this.filter = filter;
-            Raise(FilterChanged);
+            EventHandler handler = FilterChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         public bool HasItemFault(string filter)
         {
             return items.Any(item => item.SubSystem == filter && item.IsFault);
-        }
-
-        /// <summary>
-        /// The instrument reports a reading of an item.
-        /// </summary>
-        public void Report(InstrumentDiagnosticsItem item, string status, bool isFault)
-        {
-            item.Status = status;
-            item.IsFault = isFault;
-            Raise(ItemsChanged);
         }
 
         public void MakeItemOnlineOffline(InstrumentDiagnosticsItem item, bool offline)
@@ -95,20 +90,12 @@ namespace ElanHost
 
         public bool CanModifyDetatils(InstrumentDiagnosticsItem item)
         {
-            return item.IsOverridden && !item.IsReadOnly;
+            throw new NotSupportedException();
         }
 
         public void ModifyDetatils(InstrumentDiagnosticsItem item)
         {
-            throw new NotSupportedException("The stand-in has no details to edit.");
-        }
-
-        private void Raise(EventHandler handler)
-        {
-            if (handler != null)
-            {
-                handler(this, EventArgs.Empty);
-            }
+            throw new NotSupportedException();
         }
     }
 }
