@@ -13,22 +13,17 @@ namespace Infragistics.Documents.Excel
 {
     public enum WorkbookFormat { Excel97To2003, Excel2007, Excel2007MacroEnabled }
 
-    public enum FillPatternStyle { Default, None, Solid }
+    public enum FillPatternStyle { Solid }
 
     /// <summary>The cell alignments, as the grid's own alignment values, which the exporters copy over.</summary>
     public static class HorizontalCellAlignment
     {
-        public const HAlign Default = HAlign.Default;
-        public const HAlign Left = HAlign.Left;
         public const HAlign Center = HAlign.Center;
-        public const HAlign Right = HAlign.Right;
     }
 
     /// <summary>The font flags, as the grid's own defaultable booleans, which the exporters copy over.</summary>
     public static class ExcelDefaultableBoolean
     {
-        public const DefaultableBoolean Default = DefaultableBoolean.Default;
-        public const DefaultableBoolean True = DefaultableBoolean.True;
         public const DefaultableBoolean False = DefaultableBoolean.False;
     }
 
@@ -190,8 +185,6 @@ namespace Infragistics.Documents.Excel
 
         public IWorksheetCellFormat CellFormat { get; private set; }
 
-        public int Height { get; set; }
-
         public bool Hidden { get; set; }
     }
 
@@ -228,8 +221,6 @@ namespace Infragistics.Documents.Excel
     public class WorksheetColumn
     {
         public int Width { get; set; }
-
-        public bool Hidden { get; set; }
     }
 
     public class WorksheetColumnCollection

@@ -17,37 +17,35 @@ using Infragistics.UltraChart.Shared.Styles;
 
 namespace Infragistics.UltraChart.Shared.Styles
 {
-    public enum ChartType { ColumnChart, LineChart, ScatterChart, ScatterLineChart, Composite }
+    public enum ChartType { ScatterLineChart }
 
-    public enum PaintElementType { None, SolidFill, Gradient, Hatch, Texture, Image }
+    public enum PaintElementType { None }
 
-    public enum TextOrientation { Horizontal, Vertical, VerticalLeftFacing, Custom }
+    public enum TextOrientation { Horizontal, VerticalLeftFacing, Custom }
 
-    public enum AxisLabelLayoutBehaviors { None, Auto, UseCollection }
+    public enum AxisLabelLayoutBehaviors { Auto }
 
-    public enum LineDrawStyle { Solid, Dash, DashDot, DashDotDot, Dot }
+    public enum LineDrawStyle { Dot }
 
-    public enum AxisIntervalType { Milliseconds, Seconds, Minutes, Hours, Days, Weeks, Months, Years }
+    public enum AxisIntervalType { Hours, Years }
 
-    public enum AxisTickStyle { Percentage, DataInterval, Smart }
+    public enum AxisTickStyle { Percentage, Smart }
 
-    public enum RulerGenre { Discrete, Continuous }
+    public enum RulerGenre { Continuous }
 
-    public enum AxisRangeType { Automatic, Custom }
+    public enum AxisRangeType { Custom }
 
-    public enum ColorModels { LinearRange, CustomLinear, CustomRandom, CustomSkin, PureRandom, Grayscale }
+    public enum ColorModels { CustomLinear }
 
-    public enum ChartTypeData { DefaultData, LineData, ScatterData }
+    public enum ChartTypeData { ScatterData }
 
-    public enum NullHandling { Zero, DontPlot, InterpolateSimple, InterpolateCustom }
+    public enum NullHandling { DontPlot }
 
-    public enum AxisNumber { X_Axis, Y_Axis, Z_Axis, X2_Axis, Y2_Axis, Z2_Axis }
+    public enum AxisNumber { X_Axis }
 
-    public enum SymbolIcon { None, Random, Circle, Diamond, Square, Triangle, UpsideDownTriangle, Cross, Plus, Character }
+    public enum SymbolIcon { Square }
 
-    public enum SymbolIconSize { Auto, Small, Medium, Large }
-
-    public enum GradientStyle { None, Horizontal, Vertical, Circular, Elliptical, ForwardDiagonal, BackwardDiagonal }
+    public enum SymbolIconSize { Small }
 }
 
 namespace Infragistics.UltraChart.Resources
@@ -67,13 +65,7 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
         public Color Fill { get; set; }
 
-        public Color FillStopColor { get; set; }
-
         public Color Stroke { get; set; }
-
-        public int StrokeWidth { get; set; }
-
-        public byte FillOpacity { get; set; }
     }
 
     public class TimeAxisAppearance
@@ -83,7 +75,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
     public class GradientEffect
     {
-        public Infragistics.UltraChart.Shared.Styles.GradientStyle Style { get; set; }
     }
 
     public class EffectsCollection : List<object>
@@ -98,8 +89,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         }
 
         public EffectsCollection Effects { get; private set; }
-
-        public bool Enabled { get; set; }
     }
 
     public class DataAppearance
@@ -112,8 +101,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
     public class LineChartAppearance
     {
         public NullHandling NullHandling { get; set; }
-
-        public int Thickness { get; set; }
     }
 
     public class ScatterChartAppearance
@@ -125,12 +112,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public NullHandling NullHandling { get; set; }
 
         public bool UseGroupByColumn { get; set; }
-
-        public int GroupByColumn { get; set; }
-
-        public SymbolIcon Icon { get; set; }
-
-        public SymbolIconSize IconSize { get; set; }
     }
 
     public class ScatterLineAppearance
@@ -177,8 +158,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
         public TextOrientation Orientation { get; set; }
 
-        public int OrientationAngle { get; set; }
-
         public LabelLayoutAppearance Layout { get; private set; }
 
         public bool Visible { get; set; }
@@ -211,8 +190,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public LineDrawStyle DrawStyle { get; set; }
 
         public bool Visible { get; set; }
-
-        public int Thickness { get; set; }
     }
 
     public class AxisMarginValue
@@ -267,8 +244,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
 
         public int LineThickness { get; set; }
 
-        public Color LineColor { get; set; }
-
         public GridLinesAppearance MajorGridLines { get; private set; }
 
         public GridLinesAppearance MinorGridLines { get; private set; }
@@ -290,8 +265,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public bool Visible { get; set; }
 
         public double RangeMax { get; set; }
-
-        public double RangeMin { get; set; }
 
         public AxisRangeType RangeType { get; set; }
     }
@@ -346,8 +319,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public int Left { get; set; }
 
         public int Top { get; set; }
-
-        public int Right { get; set; }
     }
 
     public class LegendAppearance
@@ -368,8 +339,6 @@ namespace Infragistics.UltraChart.Resources.Appearance
         public bool Visible { get; set; }
 
         public string FormatString { get; set; }
-
-        public int SpanPercentage { get; set; }
     }
 
     public class TitleAppearance
@@ -479,11 +448,6 @@ namespace Infragistics.UltraChart.Core.Primitives
         {
             return _text;
         }
-
-        public void SetTextString(string text)
-        {
-            _text = text;
-        }
     }
 
     public class Symbol : Primitive
@@ -491,15 +455,9 @@ namespace Infragistics.UltraChart.Core.Primitives
         public Symbol(Point point, SymbolIcon icon, SymbolIconSize iconSize)
         {
             this.point = point;
-            this.icon = icon;
-            this.iconSize = iconSize;
         }
 
         public Point point;
-
-        public SymbolIcon icon;
-
-        public SymbolIconSize iconSize;
     }
 
     public class PrimitiveCollection : List<Primitive>
@@ -515,12 +473,6 @@ namespace Infragistics.UltraChart.Shared.Events
 {
     public class ChartScrollScaleEventArgs : EventArgs
     {
-        public ChartScrollScaleEventArgs(AxisNumber axisNumber, double newValue)
-        {
-            AxisNumber = axisNumber;
-            NewValue = newValue;
-        }
-
         public AxisNumber AxisNumber { get; private set; }
 
         public double NewValue { get; private set; }
@@ -530,11 +482,6 @@ namespace Infragistics.UltraChart.Shared.Events
 
     public class FillSceneGraphEventArgs : EventArgs
     {
-        public FillSceneGraphEventArgs(SceneGraph sceneGraph)
-        {
-            SceneGraph = sceneGraph;
-        }
-
         public SceneGraph SceneGraph { get; private set; }
     }
 
@@ -554,7 +501,6 @@ namespace Infragistics.Win.UltraWinChart
             ScatterLineChart = new ScatterLineAppearance();
             TitleBottom = new TitleAppearance();
             TitleLeft = new TitleAppearance();
-            TitleTop = new TitleAppearance();
             Tooltips = new TooltipsAppearance();
             LabelHash = new Hashtable();
         }
@@ -584,8 +530,6 @@ namespace Infragistics.Win.UltraWinChart
         public TitleAppearance TitleBottom { get; private set; }
 
         public TitleAppearance TitleLeft { get; private set; }
-
-        public TitleAppearance TitleTop { get; private set; }
 
         public TooltipsAppearance Tooltips { get; private set; }
 

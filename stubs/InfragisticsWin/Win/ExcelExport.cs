@@ -7,9 +7,9 @@ using Infragistics.Documents.Excel;
 
 namespace Infragistics.Win.UltraWinGrid.ExcelExport
 {
-    public enum OutliningStyle { None, Group, GroupByRowsOnly }
+    public enum OutliningStyle { Group }
 
-    public enum BandSpacing { None, OneRow }
+    public enum BandSpacing { None }
 
     public class ExcelExportEventArgs : EventArgs
     {
@@ -22,13 +22,9 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
 
         public Worksheet CurrentWorksheet { get; private set; }
 
-        public Workbook Workbook { get; set; }
-
         public int CurrentRowIndex { get; set; }
 
         public int CurrentColumnIndex { get; set; }
-
-        public int CurrentOutlineLevel { get; set; }
     }
 
     public class ExportStartedEventArgs : ExcelExportEventArgs
@@ -50,8 +46,6 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
             : base(worksheet, rowIndex, 0)
         {
         }
-
-        public bool Cancel { get; set; }
     }
 
     public class RowExportingEventArgs : ExcelExportEventArgs

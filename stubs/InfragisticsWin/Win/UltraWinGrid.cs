@@ -5,72 +5,58 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinGrid
 {
-    public enum AllowAddNew { Default, No, Yes, TemplateOnBottom, TemplateOnTop }
+    public enum AllowAddNew { No }
 
-    public enum AllowColMoving { Default, NotAllowed, WithinBand, WithinGroup }
+    public enum AllowColMoving { NotAllowed }
 
-    public enum AllowColSizing { Default, None, Free, Synchronized }
+    public enum AllowColSizing { Free, Synchronized }
 
-    public enum AllowColSwapping { Default, NotAllowed, WithinBand, WithinGroup }
+    public enum AllowColSwapping { NotAllowed }
 
-    public enum AllowMultiCellOperation { Default, None, Copy, CopyWithHeaders, Cut, Delete, Paste, Undo, Redo, Reserved, All }
+    public enum AllowMultiCellOperation { Copy }
 
-    public enum ColumnSizingArea { Default, HeadersOnly, CellsOnly, EntireColumn }
+    public enum ColumnSizingArea { EntireColumn }
 
-    public enum ShowExpansionIndicator { Default, Always, Never, CheckOnExpand, CheckOnDisplay, CheckOnExpandAndDisplay }
+    public enum ShowExpansionIndicator { Never }
 
-    public enum FixedHeaderIndicator { Default, Button, None, InSwapDropDown }
+    public enum FixedHeaderIndicator { None }
 
-    public enum HeaderClickAction { Default, Select, SortSingle, SortMulti, ExternalSortSingle, ExternalSortMulti }
+    public enum HeaderClickAction { Select }
 
-    public enum HeaderPlacement { Default, RepeatOnBreak, FixedOnTop, OncePerGroupedRowIsland, OncePerRowIsland }
+    public enum HeaderPlacement { FixedOnTop }
 
-    public enum RowSelectorHeaderStyle { Default, None, ExtendFirstColumn, SeparateElement, ColumnChooserButton }
+    public enum RowSelectorHeaderStyle { SeparateElement }
 
-    public enum RowSizing { Default, Fixed, Free, Sychronized, AutoFixed, AutoFree }
+    public enum RowSizing { Fixed, AutoFree }
 
-    public enum SelectType { Default, None, Single, Extended, SingleAutoDrag, ExtendedAutoDrag }
+    public enum SelectType { Default, None, ExtendedAutoDrag }
 
-    public enum RowConnectorStyle { Default, None, Dotted, Dashed, Solid, Inset, Raised }
+    public enum RowConnectorStyle { None }
 
-    public enum ScrollBounds { ScrollToLastItem, ScrollToFill }
+    public enum ScrollBounds { ScrollToFill }
 
-    public enum ScrollStyle { Default, Immediate, Deferred }
+    public enum ScrollStyle { Immediate }
 
-    public enum CellClickAction { Default, Edit, RowSelect, CellSelect, EditAndSelectText, ActivateOnly }
+    public enum CellClickAction { RowSelect }
 
-    public enum Activation { AllowEdit, ActivateOnly, NoEdit, Disabled }
+    public enum Activation { NoEdit }
 
-    public enum RefreshRow { FireInitializeRow, ReloadData, RefreshDisplay }
+    public enum RefreshRow { ReloadData }
 
-    public enum ColScrollAction { LineLeft, LineRight, PageLeft, PageRight, Left, Right, First, Last }
+    public enum ColScrollAction { First, Last }
 
-    public enum RowScrollAction { LineUp, LineDown, PageUp, PageDown, Top, Bottom, First, Last, LastRow }
-
-    public enum ViewStyle { SingleBand, MultiBand }
-
-    public enum ViewStyleBand { Vertical, Horizontal, OutlookGroupBy }
-
-    public enum AutoFitStyle { None, ResizeAllColumns, ExtendLastColumn }
-
-    public enum Scrollbars { Default, None, Horizontal, Vertical, Both, Automatic }
+    public enum RowScrollAction { PageUp, PageDown, First, Last, LastRow }
 
     public class UltraGridOverride
     {
         private readonly Appearance _cellAppearance = new Appearance();
         private readonly Appearance _headerAppearance = new Appearance();
         private readonly Appearance _rowAppearance = new Appearance();
-        private readonly Appearance _selectedRowAppearance = new Appearance();
-        private readonly Appearance _selectedCellAppearance = new Appearance();
-        private readonly Appearance _activeRowAppearance = new Appearance();
-        private readonly Appearance _activeCellAppearance = new Appearance();
-        private readonly Appearance _rowAlternateAppearance = new Appearance();
 
         public AllowAddNew AllowAddNew { get; set; }
 
@@ -88,27 +74,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UIElementBorderStyle BorderStyleRow { get; set; }
 
-        public UIElementBorderStyle BorderStyleCell { get; set; }
-
         public Appearance CellAppearance { get { return _cellAppearance; } set { } }
 
         public Appearance HeaderAppearance { get { return _headerAppearance; } set { } }
 
         public Appearance RowAppearance { get { return _rowAppearance; } set { } }
 
-        public Appearance RowAlternateAppearance { get { return _rowAlternateAppearance; } set { } }
-
-        public Appearance SelectedRowAppearance { get { return _selectedRowAppearance; } set { } }
-
-        public Appearance SelectedCellAppearance { get { return _selectedCellAppearance; } set { } }
-
-        public Appearance ActiveRowAppearance { get { return _activeRowAppearance; } set { } }
-
-        public Appearance ActiveCellAppearance { get { return _activeCellAppearance; } set { } }
-
         public DefaultableBoolean SelectedAppearancesEnabled { get; set; }
-
-        public DefaultableBoolean ActiveAppearancesEnabled { get; set; }
 
         public ColumnSizingArea ColumnSizingArea { get; set; }
 
@@ -138,24 +110,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         public SelectType SelectTypeRow { get; set; }
 
-        public CellClickAction CellClickAction { get; set; }
-
-        public DefaultableBoolean CellMultiLine { get; set; }
-
-        public int ColHeaderLines { get; set; }
     }
 
     public class ColScrollRegion
     {
         public int Position { get; set; }
 
-        public int Width { get; set; }
-
         public void Scroll(ColScrollAction action)
-        {
-        }
-
-        public void ScrollCellIntoView(UltraGridCell cell, RowScrollRegion rowScrollRegion)
         {
         }
     }
@@ -163,8 +124,6 @@ namespace Infragistics.Win.UltraWinGrid
     public class RowScrollRegion
     {
         public int ScrollPosition { get; set; }
-
-        public int Height { get; set; }
 
         public VisibleRowsCollection VisibleRows { get; } = new VisibleRowsCollection();
 
@@ -213,11 +172,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get { return Find(b => b.Key == key); }
         }
-
-        public bool Exists(string key)
-        {
-            return this[key] != null;
-        }
     }
 
     public class UltraGridLayout
@@ -258,14 +212,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public RowScrollRegionsCollection RowScrollRegions { get; private set; }
 
-        public ViewStyle ViewStyle { get; set; }
-
-        public ViewStyleBand ViewStyleBand { get; set; }
-
-        public AutoFitStyle AutoFitStyle { get; set; }
-
-        public Scrollbars Scrollbars { get; set; }
-
         public UltraGrid Grid { get; set; }
     }
 
@@ -276,10 +222,6 @@ namespace Infragistics.Win.UltraWinGrid
         public string Caption { get; set; }
 
         public bool Fixed { get; set; }
-
-        public int VisiblePosition { get; set; }
-
-        public string ToolTipText { get; set; }
 
         public Appearance Appearance { get { return _appearance; } set { } }
 
@@ -295,14 +237,6 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private readonly Appearance _cellAppearance = new Appearance();
 
-        public UltraGridColumn(string key, int index, UltraGridBand band)
-        {
-            Key = key;
-            Index = index;
-            Band = band;
-            Header = new ColumnHeader { Caption = key, Column = this, Band = band };
-        }
-
         public string Key { get; private set; }
 
         public int Index { get; private set; }
@@ -313,13 +247,7 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Width { get; set; }
 
-        public int MinWidth { get; set; }
-
-        public int MaxWidth { get; set; }
-
         public bool Hidden { get; set; }
-
-        public bool HiddenResolved { get { return Hidden || (Band != null && Band.Hidden); } }
 
         public bool LockedWidth { get; set; }
 
@@ -327,21 +255,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public CellClickAction CellClickAction { get; set; }
 
-        public Activation CellActivation { get; set; }
-
         public DefaultableBoolean CellMultiLine { get; set; }
 
         public EmbeddableEditorBase Editor { get; set; }
 
-        public string Format { get; set; }
-
-        public Type DataType { get; set; }
-
         public int ColSpan { get; set; }
-
-        public void PerformAutoResize()
-        {
-        }
     }
 
     public class ColumnsCollection : List<UltraGridColumn>
@@ -350,28 +268,11 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get { return Find(c => c.Key == key); }
         }
-
-        public bool Exists(string key)
-        {
-            return this[key] != null;
-        }
     }
 
     public class UltraGridBand : SubObjectBase
     {
-        public UltraGridBand(string key, int index, UltraGridBand parentBand)
-        {
-            Key = key;
-            Index = index;
-            ParentBand = parentBand;
-            Columns = new ColumnsCollection();
-            Override = new UltraGridOverride();
-            ColHeadersVisible = true;
-        }
-
         public string Key { get; private set; }
-
-        public int Index { get; private set; }
 
         public UltraGridBand ParentBand { get; private set; }
 
@@ -386,8 +287,6 @@ namespace Infragistics.Win.UltraWinGrid
         public int Indentation { get; set; }
 
         public int ColHeaderLines { get; set; }
-
-        public UltraGridLayout Layout { get; set; }
     }
 
     public class UltraGridCell : SubObjectBase
@@ -416,22 +315,8 @@ namespace Infragistics.Win.UltraWinGrid
 
         public EmbeddableEditorBase Editor { get; set; }
 
-        public string ToolTipText { get; set; }
-
-        public Activation Activation { get; set; }
-
         public bool Selected { get; set; }
 
-        public bool Hidden { get; set; }
-
-        public void Activate()
-        {
-        }
-
-        public UIElement GetUIElement()
-        {
-            return new UIElement { Context = this };
-        }
     }
 
     public class CellsCollection : IEnumerable<UltraGridCell>
@@ -470,21 +355,9 @@ namespace Infragistics.Win.UltraWinGrid
         private readonly Appearance _appearance = new Appearance();
         private CellsCollection _cells;
 
-        public UltraGridRow(UltraGridBand band, int index, UltraGridRow parentRow)
-        {
-            Band = band;
-            Index = index;
-            ParentRow = parentRow;
-            ChildBands = new ChildBandsCollection();
-        }
-
         public UltraGridBand Band { get; private set; }
 
         public int Index { get; private set; }
-
-        public int ListIndex { get { return Index; } }
-
-        public int VisibleIndex { get { return Index; } }
 
         public UltraGridRow ParentRow { get; private set; }
 
@@ -505,8 +378,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public Appearance CellAppearance { get; } = new Appearance();
 
-        public bool Selected { get; set; }
-
         public bool Expanded { get; set; }
 
         public UIElement GetUIElement(RowScrollRegion rowScrollRegion)
@@ -516,41 +387,13 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Height { get; set; }
 
-        public bool IsDataRow { get { return true; } }
-
-        public object ListObject { get; set; }
-
         public Activation Activation { get; set; }
 
-        public bool Activate()
-        {
-            return true;
-        }
-
-        public void Refresh()
-        {
-        }
-
-        public void Refresh(RefreshRow action)
-        {
-        }
-
-        public void ExpandAll()
-        {
-            Expanded = true;
-        }
-
-        public void CollapseAll()
-        {
-            Expanded = false;
-        }
     }
 
     public class RowsCollection : IEnumerable<UltraGridRow>
     {
         private readonly List<UltraGridRow> _rows = new List<UltraGridRow>();
-
-        public UltraGridBand Band { get; set; }
 
         public int Count { get { return _rows.Count; } }
 
@@ -579,15 +422,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
         }
 
-        public void ExpandAll(bool recursive)
-        {
-        }
-
-        public UltraGridRow GetRowWithListIndex(int listIndex)
-        {
-            return _rows.Find(r => r.ListIndex == listIndex);
-        }
-
         public IEnumerator<UltraGridRow> GetEnumerator()
         {
             return _rows.GetEnumerator();
@@ -601,12 +435,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class UltraGridChildBand
     {
-        public UltraGridChildBand(UltraGridBand band)
-        {
-            Band = band;
-            Rows = new RowsCollection { Band = band };
-        }
-
         public UltraGridBand Band { get; private set; }
 
         public string Key { get { return Band.Key; } }
@@ -676,16 +504,6 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridRow Row { get { return Cell.Row; } }
     }
 
-    public class RowUIElement : UIElement
-    {
-        public UltraGridRow Row { get { return (UltraGridRow)Context; } }
-    }
-
-    public class HeaderUIElement : UIElement
-    {
-        public HeaderBase Header { get { return (HeaderBase)Context; } }
-    }
-
     public class InitializeLayoutEventArgs : EventArgs
     {
         public InitializeLayoutEventArgs(UltraGridLayout layout)
@@ -698,90 +516,31 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeRowEventArgs : EventArgs
     {
-        public InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
-        {
-            Row = row;
-            ReInitialize = reInitialize;
-        }
-
         public UltraGridRow Row { get; private set; }
-
-        public bool ReInitialize { get; private set; }
     }
-
-    public enum PosChanged { Moved, Swapped, Sized, HiddenStateChanged }
 
     public class AfterColPosChangedEventArgs : EventArgs
     {
-        public AfterColPosChangedEventArgs(PosChanged posChanged, ColumnHeader[] columnHeaders)
-        {
-            PosChanged = posChanged;
-            ColumnHeaders = columnHeaders;
-        }
-
-        public PosChanged PosChanged { get; private set; }
-
         public ColumnHeader[] ColumnHeaders { get; private set; }
     }
 
     public class AfterSelectChangeEventArgs : EventArgs
     {
-        public AfterSelectChangeEventArgs(Type type)
-        {
-            Type = type;
-        }
-
         public Type Type { get; private set; }
     }
 
     public class RowEventArgs : EventArgs
     {
-        public RowEventArgs(UltraGridRow row)
-        {
-            Row = row;
-        }
-
-        public UltraGridRow Row { get; private set; }
-    }
-
-    public class CancelableRowEventArgs : CancelEventArgs
-    {
-        public CancelableRowEventArgs(UltraGridRow row)
-        {
-            Row = row;
-        }
-
         public UltraGridRow Row { get; private set; }
     }
 
     public class RowScrollRegionEventArgs : EventArgs
     {
-        public RowScrollRegionEventArgs(RowScrollRegion rowScrollRegion)
-        {
-            RowScrollRegion = rowScrollRegion;
-        }
-
-        public RowScrollRegion RowScrollRegion { get; private set; }
     }
 
     public class ColScrollRegionEventArgs : EventArgs
     {
-        public ColScrollRegionEventArgs(ColScrollRegion colScrollRegion)
-        {
-            ColScrollRegion = colScrollRegion;
-        }
-
         public ColScrollRegion ColScrollRegion { get; private set; }
-    }
-
-    public class ClickCellEventArgs : EventArgs
-    {
-        public ClickCellEventArgs(UltraGridCell cell)
-        {
-            Cell = cell;
-        }
-
-        public UltraGridCell Cell { get; private set; }
     }
 
     public class UltraGrid : Control, ISupportInitialize
@@ -813,8 +572,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public event AfterRowCollapsedEventHandler AfterRowCollapsed;
 
-        public event ClickCellEventHandler ClickCell;
-
         public event UIElementEventHandler MouseEnterElement;
 
         public event UIElementEventHandler MouseLeaveElement;
@@ -835,15 +592,11 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        public string DataMember { get; set; }
-
         public RowsCollection Rows { get; private set; }
 
         public Selected Selected { get; private set; }
 
         public UltraGridRow ActiveRow { get; set; }
-
-        public UltraGridCell ActiveCell { get; set; }
 
         public RowScrollRegion ActiveRowScrollRegion { get { return DisplayLayout.RowScrollRegions[0]; } }
 
@@ -874,10 +627,6 @@ namespace Infragistics.Win.UltraWinGrid
         public void ResumeRowSynchronization()
         {
         }
-
-        public void UpdateData()
-        {
-        }
     }
 
     public delegate void InitializeLayoutEventHandler(object sender, InitializeLayoutEventArgs e);
@@ -897,8 +646,6 @@ namespace Infragistics.Win.UltraWinGrid
     public delegate void AfterRowExpandedEventHandler(object sender, RowEventArgs e);
 
     public delegate void AfterRowCollapsedEventHandler(object sender, RowEventArgs e);
-
-    public delegate void ClickCellEventHandler(object sender, ClickCellEventArgs e);
 }
 
 namespace Infragistics.Win

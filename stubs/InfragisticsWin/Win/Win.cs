@@ -13,38 +13,26 @@ namespace Infragistics.Shared
 
 namespace Infragistics.Win
 {
-    public enum DefaultableBoolean { Default, True, False }
+    public enum DefaultableBoolean { True, False }
 
-    public enum UIElementBorderStyle { Default, None, Solid, Inset, Raised, Dotted, Dashed, RaisedSoft, InsetSoft, Rounded1, Rounded4, TwoColor, WindowsVista }
+    public enum UIElementBorderStyle { None }
 
-    public enum TextTrimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
+    public enum TextTrimming { EllipsisCharacter }
 
-    public enum Alpha { Default, Opaque, Transparent, UseAlphaLevel }
+    public enum Alpha { Transparent, UseAlphaLevel }
 
-    public enum VAlign { Default, Top, Middle, Bottom }
+    public enum VAlign { Middle }
 
-    public enum HAlign { Default, Left, Center, Right }
+    public enum HAlign { Left, Center, Right }
 
-    public enum ImageBackgroundStyle { Default, Centered, Stretched, Tiled }
-
-    public enum GradientStyle { Default, None, Vertical, Horizontal, BackwardDiagonal, ForwardDiagonal, Elliptical }
+    public enum ImageBackgroundStyle { Centered }
 
     [Flags]
     public enum DrawPhase
     {
         None = 0,
-        BeforeDrawElement = 1,
-        BeforeDrawBackColor = 2,
-        AfterDrawBackColor = 4,
-        BeforeDrawImageBackground = 8,
         BeforeDrawBorders = 16,
-        AfterDrawBorders = 32,
-        BeforeDrawForeground = 64,
-        BeforeDrawImage = 128,
-        BeforeDrawChildElements = 256,
-        AfterDrawElement = 512,
-        BeforeDrawFocus = 1024,
-        AfterDrawFocus = 2048
+        BeforeDrawFocus = 1024
     }
 
     public class FontData
@@ -53,15 +41,11 @@ namespace Infragistics.Win
 
         public DefaultableBoolean Italic { get; set; }
 
-        public DefaultableBoolean Underline { get; set; }
-
         public string BoldAsString
         {
             get { return Bold.ToString(); }
             set { Bold = (DefaultableBoolean)Enum.Parse(typeof(DefaultableBoolean), value, true); }
         }
-
-        public string Name { get; set; }
 
         public float SizeInPoints { get; set; }
     }
@@ -72,21 +56,13 @@ namespace Infragistics.Win
 
         public Color BackColor { get; set; }
 
-        public Color BackColor2 { get; set; }
-
-        public GradientStyle BackGradientStyle { get; set; }
-
         public Color ForeColor { get; set; }
 
         public Color BorderColor { get; set; }
 
         public Alpha ForegroundAlpha { get; set; }
 
-        public Alpha BackColorAlpha { get; set; }
-
         public Alpha ThemedElementAlpha { get; set; }
-
-        public int AlphaLevel { get; set; }
 
         public FontData FontData { get { return _fontData; } }
 
@@ -102,23 +78,9 @@ namespace Infragistics.Win
             set { TextVAlign = (VAlign)Enum.Parse(typeof(VAlign), value, true); }
         }
 
-        public string TextHAlignAsString
-        {
-            get { return TextHAlign.ToString(); }
-            set { TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value, true); }
-        }
-
-        public Image Image { get; set; }
-
         public object ImageBackground { get; set; }
 
         public ImageBackgroundStyle ImageBackgroundStyle { get; set; }
-
-        public Cursor Cursor { get; set; }
-    }
-
-    public class Cursor
-    {
     }
 
     public class Appearance : AppearanceBase
@@ -133,24 +95,12 @@ namespace Infragistics.Win
         }
 
         public string Key { get; set; }
-
-        public void Reset()
-        {
-            BackColor = Color.Empty;
-            ForeColor = Color.Empty;
-            ForegroundAlpha = Alpha.Default;
-        }
     }
 
     public class AppearanceData
     {
-        public Color BackColor { get; set; }
-
-        public Color ForeColor { get; set; }
 
         public VAlign TextVAlign { get; set; }
-
-        public HAlign TextHAlign { get; set; }
     }
 
     public class UIElement
@@ -173,28 +123,10 @@ namespace Infragistics.Win
 
             return null;
         }
-
-        public UIElement GetAncestor(Type type)
-        {
-            for (var element = Parent; element != null; element = element.Parent)
-            {
-                if (type.IsInstanceOfType(element))
-                {
-                    return element;
-                }
-            }
-
-            return null;
-        }
     }
 
     public class UIElementEventArgs : EventArgs
     {
-        public UIElementEventArgs(UIElement element)
-        {
-            Element = element;
-        }
-
         public UIElement Element { get; private set; }
     }
 
@@ -203,8 +135,6 @@ namespace Infragistics.Win
         private AppearanceData _appearanceData;
 
         public UIElement Element { get; set; }
-
-        public Graphics Graphics { get; set; }
 
         public AppearanceData AppearanceData
         {
@@ -230,7 +160,6 @@ namespace Infragistics.Win
     public abstract class EmbeddableEditorOwnerBase
     {
     }
-
 }
 
 namespace Infragistics.Win.UltraWinEditors
@@ -238,17 +167,10 @@ namespace Infragistics.Win.UltraWinEditors
     public class DefaultEditorOwnerSettings
     {
         public string Format { get; set; }
-
-        public IFormatProvider FormatProvider { get; set; }
     }
 
     public class DefaultEditorOwner : EmbeddableEditorOwnerBase
     {
-        public DefaultEditorOwner()
-            : this(new DefaultEditorOwnerSettings())
-        {
-        }
-
         public DefaultEditorOwner(DefaultEditorOwnerSettings settings)
         {
             Settings = settings;
@@ -256,22 +178,12 @@ namespace Infragistics.Win.UltraWinEditors
 
         public DefaultEditorOwnerSettings Settings { get; private set; }
     }
-
 }
 
 namespace Infragistics.Win
 {
-    using Infragistics.Win.UltraWinEditors;
-
     public abstract class EmbeddableEditorBase
     {
-        protected EmbeddableEditorBase(EmbeddableEditorOwnerBase defaultOwner)
-        {
-            DefaultOwner = defaultOwner;
-        }
-
-        public EmbeddableEditorOwnerBase DefaultOwner { get; private set; }
-
         public virtual EmbeddableUIElementBase GetEmbeddableElement(UIElement parentElement, EmbeddableEditorOwnerBase owner,
             object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders,
             bool isToolTip, EmbeddableUIElementBase previousElement)
@@ -282,21 +194,9 @@ namespace Infragistics.Win
 
     public class EditorWithText : EmbeddableEditorBase
     {
-        public EditorWithText()
-            : base(new DefaultEditorOwner())
-        {
-        }
-
         public EditorWithText(EmbeddableEditorOwnerBase defaultOwner)
-            : base(defaultOwner)
         {
         }
     }
 }
 
-namespace Infragistics.Win.UltraWinEditors
-{
-    public class UltraTextEditor : System.Windows.Forms.Control
-    {
-    }
-}
