@@ -1,4 +1,4 @@
-// Stand-in for Infragistics WPF (Infragistics.RectChangedEventArgs): the old and new rectangle of a change.
+// Stand-in for Infragistics WPF (Infragistics.RectChangedEventArgs): a change of rectangle, with the new one.
 using System;
 using System.Windows;
 
@@ -8,11 +8,8 @@ namespace Infragistics
     {
         public RectChangedEventArgs(Rect oldRect, Rect newRect)
         {
-            OldRect = oldRect;
             NewRect = newRect;
         }
-
-        public Rect OldRect { get; private set; }
 
         public Rect NewRect { get; private set; }
     }

@@ -4,12 +4,6 @@ namespace Infragistics.Controls.Charts
     public enum AxisLabelsLocation
     {
         OutsideLeft,
-        OutsideRight,
-        InsideLeft,
-        InsideRight,
-        OutsideTop,
-        OutsideBottom,
-        InsideTop,
-        InsideBottom
+        OutsideRight
     }
 }

@@ -4,10 +4,6 @@ namespace Infragistics.Windows.Controls
     public enum SelectionType
     {
         Default,
-        None,
-        Single,
-        Extended,
-        ExtendedAutoDrag,
-        Range
+        None
     }
 }

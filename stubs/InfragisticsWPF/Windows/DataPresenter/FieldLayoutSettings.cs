@@ -6,11 +6,6 @@ namespace Infragistics.Windows.DataPresenter
 {
     public class FieldLayoutSettings
     {
-        public FieldLayoutSettings()
-        {
-            SelectionTypeRecord = SelectionType.Default;
-        }
-
         public SelectionType SelectionTypeRecord { get; set; }
     }
 }
