@@ -97,29 +97,17 @@ namespace ElanHost
         /// </summary>
         private static void Sign(ReporterController controller, int rowIndex, string reviewer, string status)
         {
-            foreach (DataRelation relation in controller.GridDataSource.Relations)
+            SampleDataModel sample = ReporterSignOff.RowSample(controller, rowIndex);
+            if (sample == null)
             {
-                DataTable table = relation.ChildTable;
-                for (int position = 0; position < table.Rows.Count; position++)
-                {
-                    object index = table.Rows[position][SampleTableDefinitions.RowIndexNumberColumn];
-                    if (index is int && (int)index == rowIndex)
-                    {
-                        controller.UpdateSampleData(new SampleDataModel
-                        {
-                            DataTableName = table.TableName,
-                            SampleIndex = (short)position,
-                            QCParentIndex = rowIndex.ToString(CultureInfo.InvariantCulture),
-                            ReviewedBy = reviewer,
-                            QCReviewedBy = reviewer,
-                            ApprovalStatus = status,
-                        });
-                        Console.WriteLine("== row {0} signed by {1}: {2}", rowIndex, reviewer, status);
-                        return;
-                    }
-                }
+                Console.WriteLine("== no sample at row {0}", rowIndex);
+                return;
             }
-            Console.WriteLine("== no sample at row {0}", rowIndex);
+            sample.ReviewedBy = reviewer;
+            sample.QCReviewedBy = reviewer;
+            sample.ApprovalStatus = status;
+            controller.UpdateSampleData(sample);
+            Console.WriteLine("== row {0} signed by {1}: {2}", rowIndex, reviewer, status);
         }
 
         /// <summary>A sign-off button pressed on the selected rows, as ReporterControl raises it.</summary>
