@@ -34,14 +34,6 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
             _sectionViewModel.PerformanceChecksView.CollectionChanged += OnRecordsChanged;
         }
 
-        /// <summary>
-        /// At most one item per series brush.
-        /// </summary>
-        public int MaxItems
-        {
-            get { return SeriesBrushes.Length; }
-        }
-
         public ObservableCollection<SelectionItem> SelectedItems { get; private set; }
 
         public ObservableCollection<string> Groups { get; private set; }
@@ -55,9 +47,12 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
             }
         }
 
+        /// <summary>
+        /// At most one item per series brush.
+        /// </summary>
         public bool CanAdd(int count)
         {
-            return SelectedItems.Count + count <= MaxItems;
+            return SelectedItems.Count + count <= SeriesBrushes.Length;
         }
 
         /// <summary>
