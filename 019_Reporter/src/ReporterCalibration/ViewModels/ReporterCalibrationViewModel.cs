@@ -23,7 +23,6 @@ namespace Reporter.ReporterCalibration.ViewModels
         private List<CalibrationDataPoint> _calibrationPoints = NoPoints;
         private List<CalibrationDataPoint> _calibrationLinePoints = NoPoints;
         private List<CalibrationDataPoint> _calibrationAdjustedPoints = NoPoints;
-        private bool _isStdAdditionMethod;
 
         public ReporterCalibrationViewModel()
         {
@@ -48,9 +47,6 @@ namespace Reporter.ReporterCalibration.ViewModels
         /// <summary>The two end points of the fitted line.</summary>
         public List<CalibrationDataPoint> CalibrationLinePoints { get { return _calibrationLinePoints; } }
 
-        /// <summary>The standards' points after the internal-standard (or standard-addition) adjustment.</summary>
-        public List<CalibrationDataPoint> CalibrationAdjustedPoints { get { return _calibrationAdjustedPoints; } }
-
         /// <summary>The measured points whose intensity is a detector shutdown marker.</summary>
         public List<CalibrationDataPoint> ShutdownPoints
         {
@@ -63,8 +59,6 @@ namespace Reporter.ReporterCalibration.ViewModels
             get { return ShutdownPoints.Count == 0 ? double.NaN : ShutdownPoints.Max(p => p.Intensity); }
         }
 
-        public bool IsStdAdditionMethod { get { return _isStdAdditionMethod; } }
-
         public bool MethodHasInternalStandard { get { return _statistics.MethodHasInternalStandard; } }
 
         public string AnalyteName { get { return _statistics.CalibrationAnalyte; } }
@@ -72,8 +66,6 @@ namespace Reporter.ReporterCalibration.ViewModels
         public string ConcentrationUnits { get { return _statistics.CalibrationUnits; } }
 
         public string MeasurementUnits { get { return _statistics.MeasurementUnits; } }
-
-        public CalibrationStatistics Statistics { get { return _statistics; } }
 
         public string LineEquation { get { return HasCurve ? _statistics.LineEquation : ""; } }
 
@@ -139,7 +131,6 @@ namespace Reporter.ReporterCalibration.ViewModels
             string measurementUnits, double correlationCoefficient, double slope, double intercept,
             double backgroundEquivalentConcentration, double detectionLimit)
         {
-            _isStdAdditionMethod = isStdAdditionMethod;
             _calibrationPoints = calibrationPoints ?? NoPoints;
             _calibrationLinePoints = calibrationLinePoints ?? NoPoints;
             _calibrationAdjustedPoints = calibrationAdjustedPoints ?? NoPoints;
@@ -160,7 +151,6 @@ namespace Reporter.ReporterCalibration.ViewModels
 
         public void ClearData()
         {
-            _isStdAdditionMethod = false;
             _calibrationPoints = NoPoints;
             _calibrationLinePoints = NoPoints;
             _calibrationAdjustedPoints = NoPoints;
