@@ -302,8 +302,6 @@ namespace Infragistics.Documents.Excel
     {
         private readonly List<Worksheet> _worksheets = new List<Worksheet>();
 
-        public int Count { get { return _worksheets.Count; } }
-
         public Worksheet this[int index] { get { return _worksheets[index]; } }
 
         public Worksheet this[string name] { get { return _worksheets.First(w => w.Name == name); } }

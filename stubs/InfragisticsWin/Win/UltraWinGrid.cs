@@ -399,11 +399,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public UltraGridRow this[int index] { get { return _rows[index]; } }
 
-        public void Add(UltraGridRow row)
-        {
-            _rows.Add(row);
-        }
-
         public void Clear()
         {
             _rows.Clear();
