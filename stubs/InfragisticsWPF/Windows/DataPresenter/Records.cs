@@ -1,5 +1,6 @@
 // Stand-in for Infragistics WPF (Infragistics.Windows.DataPresenter): the records, fields and cells of a grid.
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace Infragistics.Windows.DataPresenter
 {
@@ -83,12 +84,12 @@ namespace Infragistics.Windows.DataPresenter
     {
         public SelectedItemHolder()
         {
-            Records = new List<Record>();
+            Records = new ObservableCollection<Record>();
             Cells = new List<Cell>();
             Fields = new List<Field>();
         }
 
-        public List<Record> Records { get; private set; }
+        public ObservableCollection<Record> Records { get; private set; }
 
         public List<Cell> Cells { get; private set; }
 
