@@ -130,13 +130,14 @@ namespace ElanHost
                     return;
                 }
                 output.Write("  {0}:", name);
+                // An analyte acquired on another detector leaves an empty (null) slot here.
                 for (int a = 0; result.SignalValues != null && a < result.SignalValues.Count; a++)
                 {
-                    output.Write(" signal[{0}]={1}", a, string.Join(",", result.GetAnalyteReadings(a)));
+                    if (result.SignalValues[a] != null) output.Write(" signal[{0}]={1}", a, string.Join(",", result.GetAnalyteReadings(a)));
                 }
                 for (int a = 0; result.TableValues != null && a < result.TableValues.Count; a++)
                 {
-                    output.Write(" table[{0}]={1}", a, string.Join(",", result.TableValues[a]));
+                    if (result.TableValues[a] != null) output.Write(" table[{0}]={1}", a, string.Join(",", result.TableValues[a]));
                 }
                 if (result.AnalyteAverageIntensity != null)
                 {

@@ -27,6 +27,7 @@ namespace ElanServices.Tests
             return list;
         }
 
+        // Pb on the pulse detector, Cd on the analog one: each detector holds an empty slot for the other's analyte.
         [Fact]
         public void AcquisitionThroughTheNativeEntryPointsReachesTheObserverAndReadsBack()
         {
@@ -43,8 +44,10 @@ namespace ElanServices.Tests
                     for (int reading = 0; reading < 2; reading++)
                     {
                         ElanRealTimeService.InjectData(new SignalData(0, reading, 100 * replicate + reading, 0, replicate, reading, 2, 2, " Pb ", 208));
+                        ElanRealTimeService.InjectData(new SignalData(1, reading, 10 * replicate + reading, 1, replicate, reading, 2, 2, "Cd", 114));
                     }
                     ElanRealTimeService.InjectData(new NumericData(0, replicate, 50 + replicate, 0, replicate, 1, 2, 2, "Pb", 208));
+                    ElanRealTimeService.InjectData(new NumericData(1, replicate, 5 + replicate, 1, replicate, 1, 2, 2, "Cd", 114));
                 }
                 ElanRealTimeService.OnChanged();
                 ElanRealTimeService.InjectData(new NumericDataSummary(1, 0, 208, "Pb", 12.5, 0.5, 4));
@@ -54,7 +57,7 @@ namespace ElanServices.Tests
 
                 Assert.Equal(new[] { "started", "changed", "stopped" }, recorder.Calls);
                 RealTime realTime = service.CurrentRealTime;
-                Assert.Equal("Pb", realTime.Analytes.Single().DisplayName);
+                Assert.Equal(new[] { "Pb", "Cd" }, realTime.Analytes.Select(x => x.DisplayName));
                 Assert.Equal(new double[] { 0, 1, 100, 101 }, realTime.Pulse.GetAnalyteReadings(0));
                 Assert.Equal(new double[] { 50, 51 }, realTime.Pulse.TableValues[0]);
                 Assert.Equal(12.5, realTime.Analog.AnalyteAverageIntensity[0]);
@@ -65,6 +68,10 @@ namespace ElanServices.Tests
                 string xml = RealTimeSerializer.Serialize(List(realTime));
                 RealTime back = RealTimeSerializer.Deserialize(xml).Single();
                 Assert.Equal(new double[] { 0, 1, 100, 101 }, back.Pulse.GetAnalyteReadings(0));
+                Assert.Null(back.Analog.SignalValues[0]);
+                Assert.Null(back.Analog.TableValues[0]);
+                Assert.Equal(new double[] { 0, 1, 10, 11 }, back.Analog.GetAnalyteReadings(1));
+                Assert.Equal(new double[] { 5, 6 }, back.Analog.TableValues[1]);
                 Assert.Equal(xml, RealTimeSerializer.Serialize(List(back)));
             }
         }

@@ -47,12 +47,13 @@ namespace DRALAREN.PelsaRa.ElanServices.RealTime
             if (result != null)
             {
                 // Arrays are joined by "||" and cells within an array by "|". Numbers use the
-                // current culture both when written and when parsed, so the two must agree.
-                if (result.SignalValues != null) element.Add(new XElement("SignalValues", string.Join("||", result.SignalValues.Select(x => Convert(x, "|")))));
+                // current culture both when written and when parsed, so the two must agree. An
+                // analyte with no data on this detector (a null slot) is written empty.
+                if (result.SignalValues != null) element.Add(new XElement("SignalValues", string.Join("||", result.SignalValues.Select(x => x == null ? "" : Convert(x, "|")))));
                 // Each entry is written as "key>value", and entries are joined by "|".
                 if (result.SpectralValues != null) element.Add(new XElement("SpectralValues", string.Join("||", result.SpectralValues.Select(x => Convert(x, "|", ">")))));
                 if (result.Times != null) element.Add(new XElement("Times", string.Join("|", result.Times)));
-                if (result.TableValues != null) element.Add(new XElement("TableValues", string.Join("||", result.TableValues.Select(x => string.Join("|", x)))));
+                if (result.TableValues != null) element.Add(new XElement("TableValues", string.Join("||", result.TableValues.Select(x => x == null ? "" : string.Join("|", x)))));
                 if (result.AnalyteAverageIntensity != null) element.Add(new XElement("AnalyteAverageIntensity", string.Join("|", result.AnalyteAverageIntensity)));
                 if (result.AnalyteStdDev != null) element.Add(new XElement("AnalyteStdDev", string.Join("|", result.AnalyteStdDev)));
                 if (result.AnalyteRSD != null) element.Add(new XElement("AnalyteRSD", string.Join("|", result.AnalyteRSD)));
@@ -125,9 +126,9 @@ namespace DRALAREN.PelsaRa.ElanServices.RealTime
             if (xResult != null)
             {
                 var xSignalValues = xResult.Element("SignalValues");
-                // Each block becomes a [ReplicateCount, ReadingCount] array. Too few parts throws,
-                // and extra parts are ignored.
-                if (xSignalValues != null) result.SignalValues = ((string)xSignalValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x => ConvertBack<double>(x, "|", realtime.ReplicateCount, realtime.ReadingCount)).ToList();
+                // Each block becomes a [ReplicateCount, ReadingCount] array, an empty one a null slot.
+                // Too few parts throws, and extra parts are ignored.
+                if (xSignalValues != null) result.SignalValues = ((string)xSignalValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x => x.Length == 0 ? null : ConvertBack<double>(x, "|", realtime.ReplicateCount, realtime.ReadingCount)).ToList();
                 var xSpectralValues = xResult.Element("SpectralValues");
                 if (xSpectralValues != null) result.SpectralValues = ((string)xSpectralValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x =>
                     (IDictionary<double, double>)x.Split(new[] { "|" }, StringSplitOptions.None).Select(y =>
@@ -138,7 +139,7 @@ namespace DRALAREN.PelsaRa.ElanServices.RealTime
                 var xTimes = xResult.Element("Times");
                 if (xTimes != null) result.Times = ((string)xTimes).Split(new[] { "|" }, StringSplitOptions.None).Select(x => double.Parse(x)).ToList();
                 var xTableValues = xResult.Element("TableValues");
-                if (xTableValues != null) result.TableValues = ((string)xTableValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x => (IList<double>)x.Split(new[] { "|" }, StringSplitOptions.None).Select(y => double.Parse(y)).ToList()).ToList();
+                if (xTableValues != null) result.TableValues = ((string)xTableValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x => x.Length == 0 ? null : (IList<double>)x.Split(new[] { "|" }, StringSplitOptions.None).Select(y => double.Parse(y)).ToList()).ToList();
                 var xAnalyteAverageIntensity = xResult.Element("AnalyteAverageIntensity");
                 if (xAnalyteAverageIntensity != null) result.AnalyteAverageIntensity = ((string)xAnalyteAverageIntensity).Split(new[] { "|" }, StringSplitOptions.None).Select(x => double.Parse(x)).ToList();
                 var xStdDev = xResult.Element("AnalyteStdDev");
