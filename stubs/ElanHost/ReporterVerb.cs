@@ -1,19 +1,27 @@
 // Stand-in for the native instrument application's part in the sample reporter (019), headless:
 // it creates the ReporterController, reads the samples in the reporter's own data format
-// (ReporterXmlSerializer), injects them one by one and prints the tables that the engine built.
+// (ReporterXmlSerializer), sets on them what the application works out itself (each sample's index,
+// a QC sample's parent, the analytes' QC results: read from the same file), injects them one by one
+// and prints the tables that the engine built.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
+using System.Xml.Linq;
+using DRALAREN.PelsaRa.ElanServices;
 using Reporter;
 
 namespace ElanHost
 {
     /// <summary>
-    /// Verb "reporter SAMPLES.xml [ACTION...]". The saved sort order (Reporter.xml) is handed to the
-    /// controller before the samples are injected, as the reporter screen does. Then the actions run in
-    /// turn, each followed by the tables again:
+    /// Verb "reporter SAMPLES.xml [security] [user NAME] [ACTION...]". "security" turns enhanced
+    /// security and challenging on (the screen's sign-off buttons); "user NAME" is the signed-in user,
+    /// who signs each sample as it is injected and answers the screen's sign-off challenges. Each
+    /// Sample element of SAMPLES.xml may hold Parent (the position, from 1, of the sample a QC sample
+    /// was made from), each Analyte element the QC results named in QcResults. The saved sort order
+    /// (Reporter.xml) is handed to the controller before the samples are injected, as the reporter
+    /// screen does. Then the actions run in turn, each followed by the tables again:
     ///   sort analyte|mass|mode|method   saves the order in Reporter.xml and sorts the tables
     ///   sign ROW REVIEWER STATUS        a sign-off on the sample of row index ROW, through UpdateSampleData
     ///   clear                           clears the reporter
@@ -31,14 +39,38 @@ namespace ElanHost
             { "method", SortOrder.AsDefinedInMethod },
         };
 
+        private static readonly Dictionary<string, Action<AnalyteData, double>> QcResults = new Dictionary<string, Action<AnalyteData, double>>
+        {
+            { "QcStdPercentRecovery", (analyte, value) => analyte.QcStdPercentRecovery = value },
+            { "SpikePercentRecovery", (analyte, value) => analyte.SpikePercentRecovery = value },
+            { "SpikePercentDifference", (analyte, value) => analyte.SpikePercentDifference = value },
+            { "DuplicatePercentDifference", (analyte, value) => analyte.DuplicatePercentDifference = value },
+            { "DilutionPercentDifference", (analyte, value) => analyte.DilutionPercentDifference = value },
+        };
+
         public static int Run(string[] args)
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: ElanHost reporter SAMPLES.xml [sort analyte|mass|mode|method] [sign ROW REVIEWER STATUS] [review|qcreview|approve|reject ROWS USER] [clear] [view]");
+                Console.Error.WriteLine("usage: ElanHost reporter SAMPLES.xml [security] [user NAME] [sort analyte|mass|mode|method] [sign ROW REVIEWER STATUS] [review|qcreview|approve|reject ROWS USER] [clear] [view]");
                 return 2;
             }
             HostServices.Start();
+            EnhancedSecurityService security = (EnhancedSecurityService)ServiceLocator.EnhancedSecurityService;
+            string user = null;
+            int i = 1;
+            for (; i < args.Length && (args[i] == "security" || args[i] == "user"); i++)
+            {
+                if (args[i] == "user")
+                {
+                    user = args[++i];
+                }
+                else
+                {
+                    security.IsSecurityEnabled = true;
+                    security.IsChallengingEnabled = true;
+                }
+            }
             ReporterController controller = new ReporterController(false);
             ReporterXmlWriter settingsFile = new ReporterXmlWriter();
             ReporterPersistenceType settings;
@@ -46,15 +78,21 @@ namespace ElanHost
             controller.CurrentSortOrder = (SortOrder)settings.CurrentSortOrder;
 
             SampleDataModel[] samples = ReporterXmlSerializer.Deserialize(args[0]);
-            Console.WriteLine("{0} samples read from {1}; sort order {2}", samples.Length, args[0], controller.CurrentSortOrder);
+            Console.WriteLine("{0} samples read from {1}; sort order {2}; security {3}, user {4}", samples.Length, args[0],
+                controller.CurrentSortOrder, controller.EnhancedSecurity ? "on" : "off", user ?? "none");
+            if (samples.Length > 0)
+            {
+                ReadHostValues(args[0], samples);
+            }
             foreach (SampleDataModel sample in samples)
             {
+                sample.SignedBy = user;
                 controller.InjectData(sample);
             }
             Print(controller);
-            ReporterSignOff signOff = new ReporterSignOff(controller);
+            ReporterSignOff signOff = new ReporterSignOff(controller) { User = user };
 
-            for (int i = 1; i < args.Length; i++)
+            for (; i < args.Length; i++)
             {
                 switch (args[i])
                 {
@@ -89,6 +127,32 @@ namespace ElanHost
                 Print(controller);
             }
             return 0;
+        }
+
+        /// <summary>
+        /// What the instrument application hands in with each sample beside the reporter's data format:
+        /// its index (here its position, from 1), a QC sample's parent and the analytes' QC results.
+        /// </summary>
+        private static void ReadHostValues(string file, SampleDataModel[] samples)
+        {
+            XElement[] xSamples = XDocument.Load(file).Root.Elements("Sample").ToArray();
+            for (int s = 0; s < samples.Length; s++)
+            {
+                samples[s].SampleIndex = (short)(s + 1);
+                samples[s].ParentIndex = (short)((int?)xSamples[s].Element("Parent") ?? 0);
+                XElement[] xAnalytes = xSamples[s].Elements("Analyte").ToArray();
+                for (int a = 0; a < xAnalytes.Length; a++)
+                {
+                    foreach (KeyValuePair<string, Action<AnalyteData, double>> result in QcResults)
+                    {
+                        XElement value = xAnalytes[a].Element(result.Key);
+                        if (value != null)
+                        {
+                            result.Value(samples[s].Analytes[a], (double)value);
+                        }
+                    }
+                }
+            }
         }
 
         /// <summary>
