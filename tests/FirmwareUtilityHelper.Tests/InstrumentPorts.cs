@@ -12,7 +12,7 @@ namespace FirmwareUtilityHelper.Tests
         /// <summary>The instrument stand-in on 127.0.0.1, started, keeping its uploads in folder.</summary>
         internal static Instrument Start(string folder)
         {
-            var instrument = new Instrument(folder) { ResetDelay = 500 };
+            var instrument = new Instrument(folder);
             instrument.Start();
             return instrument;
         }

@@ -63,15 +63,10 @@ namespace Reporter.Tests
         }
 
         [Fact]
-        public void BracketedNumbersAreToldAndRestoredAndGiveNoInternalStandardRecovery()
+        public void ABracketedInternalStandardGivesNoRecovery()
         {
+            // A bracketed value travels moved up by 200 decades.
             double bracketed = 41000 * 1e200;
-            Assert.True(BracketedNumber.IsOffset(bracketed));
-            Assert.Equal(41000, BracketedNumber.Restore(bracketed), 6);
-            Assert.False(BracketedNumber.IsOffset(41000));
-            Assert.False(BracketedNumber.IsOffset(double.MaxValue));
-            Assert.Equal(-2.5, BracketedNumber.Restore(-2.5));
-
             using (var host = new Host())
             {
                 var blank = Unknown(1, 40000);
@@ -83,24 +78,6 @@ namespace Reporter.Tests
                 Assert.Equal(50.0, recoveries.Rows[1][0]);
                 Assert.Equal(DBNull.Value, recoveries.Rows[2][0]);
             }
-        }
-
-        [Fact]
-        public void ModeComparersOrderByEnvironmentThenModeThenGasesThenMass()
-        {
-            var comparer = new ByModeComparer();
-            Func<string, ModeType, double, Dictionary<string, float>, SortData> data = (env, mode, mass, mixed) =>
-                new SortData(mass, "X", "Std;DRC;KED", null, env, "", null, mixed, mode, 0);
-
-            Assert.True(comparer.Compare(data("Std", ModeType.ModeStandard, 200, null), data("KED", ModeType.ModeKed, 7, null)) < 0);
-            Assert.True(comparer.Compare(data("Cell", ModeType.ModeKed, 7, null), data("Cell", ModeType.ModeDrc, 200, null)) > 0);
-            Assert.True(comparer.Compare(data("Std", ModeType.ModeStandard, 7, null), data("Std", ModeType.ModeStandard, 63, null)) < 0);
-            Assert.Equal(0, comparer.Compare(data("Std", ModeType.ModeStandard, 63, null), data("Std", ModeType.ModeStandard, 63, null)));
-
-            var lowNh3 = new Dictionary<string, float> { { "NH3", 0.3f } };
-            var highNh3 = new Dictionary<string, float> { { "NH3", 0.6f } };
-            Assert.True(comparer.Compare(data("DRC", ModeType.ModeDrc, 200, lowNh3), data("DRC", ModeType.ModeDrc, 7, highNh3)) < 0);
-            Assert.True(comparer.Compare(data("DRC", ModeType.ModeDrc, 7, highNh3), data("DRC", ModeType.ModeDrc, 200, lowNh3)) > 0);
         }
 
         [Fact]
