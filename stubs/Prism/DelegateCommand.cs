@@ -9,7 +9,6 @@ namespace Microsoft.Practices.Prism.Commands
     {
         private readonly Action<object> _executeMethod;
         private readonly Func<object, bool> _canExecuteMethod;
-        private bool _isActive;
 
         protected DelegateCommandBase(Action<object> executeMethod, Func<object, bool> canExecuteMethod)
         {
@@ -23,25 +22,6 @@ namespace Microsoft.Practices.Prism.Commands
         }
 
         public event EventHandler CanExecuteChanged;
-
-        public event EventHandler IsActiveChanged;
-
-        public bool IsActive
-        {
-            get { return _isActive; }
-            set
-            {
-                if (_isActive != value)
-                {
-                    _isActive = value;
-                    var handler = IsActiveChanged;
-                    if (handler != null)
-                    {
-                        handler(this, EventArgs.Empty);
-                    }
-                }
-            }
-        }
 
         public void RaiseCanExecuteChanged()
         {

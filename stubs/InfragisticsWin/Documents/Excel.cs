@@ -245,11 +245,8 @@ namespace Infragistics.Documents.Excel
 
     public abstract class WorksheetShape
     {
-        public Rectangle BoundsInTwips { get; private set; }
-
         public void SetBoundsInTwips(Worksheet worksheet, Rectangle bounds)
         {
-            BoundsInTwips = bounds;
         }
     }
 
@@ -338,17 +335,13 @@ namespace Infragistics.Documents.Excel
 
         public Workbook(WorkbookFormat format)
         {
-            CurrentFormat = format;
             Worksheets = new WorksheetCollection();
         }
-
-        public WorkbookFormat CurrentFormat { get; private set; }
 
         public WorksheetCollection Worksheets { get; private set; }
 
         public void SetCurrentFormat(WorkbookFormat format)
         {
-            CurrentFormat = format;
         }
 
         public void Save(string fileName)
