@@ -2,13 +2,15 @@
 // selection and commands. Its look is WPF's own DataGrid, its one visual child: one row a DataSource item (a
 // DataRecord each in Records), columns generated from the items' properties (check boxes for bool ones, editable
 // where the property can be set) and the fields of its first field layout as further columns, each cell a
-// CellValuePresenter with the field's style. Rows selected in the DataGrid are the selected records and the
-// other way round, each change raising SelectedItemsChanged; a press on a field's cell first asks
-// SelectedItemsChanging to select the field. Commands run through the grid's own command bindings (ending an
-// edit commits it).
+// CellValuePresenter with the field's style; a source whose view cannot edit its items shows them read-only.
+// Rows selected in the DataGrid are the selected records and the other way round, each change raising
+// SelectedItemsChanged; the row of the current cell is the active data item (bindable); a press on a field's
+// cell first asks SelectedItemsChanging to select the field. Commands run through the grid's own command
+// bindings (ending an edit commits it).
 using System;
 using System.Collections;
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -24,6 +26,9 @@ namespace Infragistics.Windows.DataPresenter
         public static readonly DependencyProperty DataSourceProperty = DependencyProperty.Register(
             "DataSource", typeof(IEnumerable), typeof(XamDataGrid), new FrameworkPropertyMetadata(null, OnDataSourceChanged));
 
+        public static readonly DependencyProperty ActiveDataItemProperty = DependencyProperty.Register(
+            "ActiveDataItem", typeof(object), typeof(XamDataGrid), new FrameworkPropertyMetadata(null));
+
         private readonly DataGrid _dataGrid = new DataGrid { AutoGenerateColumns = true, CanUserAddRows = false, CanUserDeleteRows = false };
         private bool _synchronizing;
 
@@ -36,6 +41,7 @@ namespace Infragistics.Windows.DataPresenter
 
             AddVisualChild(_dataGrid);
             _dataGrid.SelectionChanged += OnDataGridSelectionChanged;
+            _dataGrid.CurrentCellChanged += (sender, e) => ActiveDataItem = _dataGrid.CurrentItem ?? ActiveDataItem;
             SelectedItems.Records.CollectionChanged += OnSelectedRecordsChanged;
             FieldLayouts.CollectionChanged += OnFieldLayoutsChanged;
             AddHandler(MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnAnyMouseLeftButtonDown), true);
@@ -66,7 +72,11 @@ namespace Infragistics.Windows.DataPresenter
 
         public Cell ActiveCell { get; set; }
 
-        public object ActiveDataItem { get; set; }
+        public object ActiveDataItem
+        {
+            get { return GetValue(ActiveDataItemProperty); }
+            set { SetValue(ActiveDataItemProperty, value); }
+        }
 
         public event EventHandler<SelectedItemsChangedEventArgs> SelectedItemsChanged;
 
@@ -149,6 +159,7 @@ namespace Infragistics.Windows.DataPresenter
             }
 
             grid.LoadRecords();
+            grid._dataGrid.IsReadOnly = !(CollectionViewSource.GetDefaultView(e.NewValue) is IEditableCollectionView);
             grid._dataGrid.ItemsSource = (IEnumerable)e.NewValue;
         }
 
