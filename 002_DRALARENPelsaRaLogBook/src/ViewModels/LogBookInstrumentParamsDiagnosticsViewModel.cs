@@ -103,10 +103,8 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
 
         private void OnSelectedMnemonicChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            UpdateColumns();
-
-            // Mnemonics removed from the selected filter are also taken out of the statistics.
-            // Additions only produce new columns.
+            // Mnemonics removed from the selected filter are also taken out of the statistics, while
+            // their columns are still there to find them by. Additions only produce new columns.
             if (e.OldItems != null)
             {
                 foreach (string removedName in e.OldItems)
@@ -114,6 +112,8 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
                     RemoveItemFromStatistics(removedName);
                 }
             }
+
+            UpdateColumns();
         }
 
         private void OnFilterChanged(object sender, NotifyCollectionChangedEventArgs e)
