@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using DRALAREN.PelsaRa.LogBook.Interactivity;
@@ -41,6 +42,14 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
         }
 
         public ObservableCollection<LogBookModeViewModel> Modes { get; private set; }
+
+        /// <summary>
+        /// The mode's tab; null for a mode the system has not (Drc on a GamaX system).
+        /// </summary>
+        public LogBookModeViewModel this[PerformanceCheckMode mode]
+        {
+            get { return Modes.FirstOrDefault(x => x.Mode == mode); }
+        }
 
         /// <summary>
         /// The selected tab; only it is active.

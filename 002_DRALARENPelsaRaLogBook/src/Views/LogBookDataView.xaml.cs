@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using DRALAREN.PelsaRa.LogBook.Models;
 
 namespace DRALAREN.PelsaRa.LogBook.Views
 {
@@ -10,11 +11,16 @@ namespace DRALAREN.PelsaRa.LogBook.Views
     {
         #region Methods
         /// <summary>
-        /// Holds one LogBookModeView tab per measurement mode: Std, Ked and Drc.
+        /// Holds one LogBookModeView tab per measurement mode: Std, Ked, Drc and Lab.
         /// </summary>
         public LogBookDataView()
         {
             InitializeComponent();
+            // A GamaX system has no DRC, so the log book has no Drc mode to show.
+            if (SystemInfo.Instance.IsGamaX)
+            {
+                DrcTabItem.Visibility = Visibility.Collapsed;
+            }
         }
         #endregion //Methods
     }

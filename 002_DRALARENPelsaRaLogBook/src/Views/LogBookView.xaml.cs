@@ -60,6 +60,25 @@ namespace DRALAREN.PelsaRa.LogBook.Views
                     this.DataContext = viewModel;
                 }
             };
+
+            // Export's file choice and progress box are this view's own: its handlers answer the
+            // requests of the view model it shows.
+            this.DataContextChanged += (sender, e) =>
+            {
+                var oldViewModel = e.OldValue as ViewModels.LogBookViewModel;
+                if (oldViewModel != null)
+                {
+                    oldViewModel.ChooseExportFileRequest.Raised -= ChooseExportFileRequest;
+                    oldViewModel.ProgressBarRequest.Raised -= OnProgressBarNotification;
+                }
+
+                var newViewModel = e.NewValue as ViewModels.LogBookViewModel;
+                if (newViewModel != null)
+                {
+                    newViewModel.ChooseExportFileRequest.Raised += ChooseExportFileRequest;
+                    newViewModel.ProgressBarRequest.Raised += OnProgressBarNotification;
+                }
+            };
         }
 
         private void CurrentDispatcher_UnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
