@@ -1,8 +1,10 @@
 // Stand-in for the native instrument application's part in the log book (002): it sets the system
-// information and diagnostic parameter providers, initialises the instrument parameter manager with
-// 022's applier, records the performance checks of an input file as it does after each check, and
-// shows LogBookView. WPF: runs on Windows only.
+// information and diagnostic parameter providers (the filter list's edits answered from the input
+// file), opens its current condition and mass calibration files, initialises the instrument parameter
+// manager with 022's applier, records the performance checks of an input file as it does after each
+// check, and shows LogBookView. WPF: runs on Windows only.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -20,6 +22,11 @@ namespace ElanHost
     ///   system     gamax(true|false) reportFolder optimizeFolder tuningFolder
     ///   parameter  mnemonic displayName unit              (a diagnostic parameter)
     ///   filter     name mnemonic...                       (a diagnostic parameter filter)
+    ///   edit       n [name mnemonic...]                   (a filter of the list as the user's n-th edit
+    ///                                                      of the filter list leaves it; "edit n"
+    ///                                                      alone: it leaves none; an edit without
+    ///                                                      such lines is cancelled)
+    ///   files      conditionFile massCalFile              (the application's current .dac and .tun)
     ///   check      mode(Std|Ked|Drc|Lab) sampleId time(ISO 8601) method   (starts a record)
     ///   analyte    name displayName unit intensity
     ///   intensity  name displayName analyte [comparer target]...
@@ -111,12 +118,22 @@ namespace ElanHost
                     diagnostics.Parameters[f[1]] = new DiagnosticParameter { Name = f[1], DisplayName = f[2], Unit = f[3] };
                     break;
                 case "filter":
-                    var filter = new DiagnosticParameterFilter { Name = f[1] };
-                    foreach (string mnemonic in f.Skip(2))
+                    diagnostics.Filters.Add(Filter(f.Skip(1)));
+                    break;
+                case "edit":
+                    int edit = int.Parse(f[1], CultureInfo.InvariantCulture);
+                    if (!diagnostics.Edits.ContainsKey(edit))
                     {
-                        filter.ContainedParameterMnemonics.Add(mnemonic);
+                        diagnostics.Edits[edit] = new List<DiagnosticParameterFilter>();
                     }
-                    diagnostics.Filters.Add(filter);
+                    if (f.Length > 2)
+                    {
+                        diagnostics.Edits[edit].Add(Filter(f.Skip(2)));
+                    }
+                    break;
+                case "files":
+                    Module1.LoadFile(ELANFILE_TYPE.ELANFILE_CONDITION, f[1]);
+                    Module1.LoadFile(ELANFILE_TYPE.ELANFILE_MASSCAL, f[2]);
                     break;
                 case "check":
                     return new PerformanceCheck
@@ -164,6 +181,16 @@ namespace ElanHost
                     throw new FormatException("unknown line: " + string.Join(" ", f));
             }
             return check;
+        }
+
+        private static DiagnosticParameterFilter Filter(IEnumerable<string> nameAndMnemonics)
+        {
+            var filter = new DiagnosticParameterFilter { Name = nameAndMnemonics.First() };
+            foreach (string mnemonic in nameAndMnemonics.Skip(1))
+            {
+                filter.ContainedParameterMnemonics.Add(mnemonic);
+            }
+            return filter;
         }
 
         private static void AddResult(PerformanceCheck check, AnalysisResult result, string[] f, int criteriaStart)
