@@ -207,17 +207,6 @@ namespace DRALAREN.PelsaRa.LogBook.Controls {
       }
 
       private void UpdateSeries(IEnumerable removes, IEnumerable adds) {
-         // Nothing is built until the groups, the source and the group, values and title paths are
-         // set. The brush path is not checked.
-         if((GroupsSource       == null) || 
-            (SeriesSource       == null) || 
-            String.IsNullOrEmpty(SeriesGroupPath)   || 
-            String.IsNullOrEmpty(SeriesValuesPath)  ||
-            String.IsNullOrEmpty(SeriesTitlePath)) 
-         {
-            return;
-         }
-         
          removes        = removes == null ? Enumerable.Empty<object>( ) : removes.Cast<object>( );
          var addObjs    = adds    == null ? Enumerable.Empty<object>( ) : adds.   Cast<object>( );
 
@@ -233,6 +222,18 @@ namespace DRALAREN.PelsaRa.LogBook.Controls {
                //if we've found the series, then remove it
                this.Series.Remove(series);
             }
+         }
+
+         // Nothing is built until the groups, the source and the group, values and title paths are
+         // set (series of a source that goes are removed above all the same). The brush path is not
+         // checked.
+         if((GroupsSource       == null) || 
+            (SeriesSource       == null) || 
+            String.IsNullOrEmpty(SeriesGroupPath)   || 
+            String.IsNullOrEmpty(SeriesValuesPath)  ||
+            String.IsNullOrEmpty(SeriesTitlePath)) 
+         {
+            return;
          }
 
          //add the new series
