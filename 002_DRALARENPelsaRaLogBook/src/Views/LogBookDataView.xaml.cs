@@ -11,7 +11,7 @@ namespace DRALAREN.PelsaRa.LogBook.Views
     {
         #region Methods
         /// <summary>
-        /// Holds one LogBookModeView tab per measurement mode: Std, Ked, Drc and Lab.
+        /// Holds one LogBookModeView tab per measurement mode: Std, Ked and Drc.
         /// </summary>
         public LogBookDataView()
         {
