@@ -1,5 +1,5 @@
-// Stand-in for the instrument application's enhanced security, as the upgrade verb hands it to
-// CommonControls' AuditTrailServiceLocator: auditing, challenging and security all on, and each
+// Stand-in for the instrument application's enhanced security, as the upgrade and acqenv verbs hand it
+// to CommonControls' AuditTrailServiceLocator: auditing, challenging and security all on, and each
 // change challenge answered as the host's input says (accepted with a reason, or rejected).
 using System;
 using System.IO;
@@ -19,6 +19,15 @@ namespace ElanHost
         {
             this.reason = reason;
             this.output = output;
+        }
+
+        /// <summary>
+        /// The service that the host's input line "audit REASON|reject" asks for: this one, answering
+        /// each challenge with REASON or, for "reject", rejecting it; without the line (null), security off.
+        /// </summary>
+        public static IAuditTrailService For(string audit, TextWriter output)
+        {
+            return audit == null ? new SecurityOffAuditTrailService() : (IAuditTrailService)new HostAuditTrailService(audit == "reject" ? null : audit, output);
         }
 
         public bool IsSecurityEnabled

@@ -40,10 +40,7 @@ namespace ElanHost
             this.logFilePath = logFilePath;
             BrowseAnswers = new Queue<string>();
             previousAuditTrailService = AuditTrailServiceLocator.AuditTrailService;
-            if (auditReason != null)
-            {
-                AuditTrailServiceLocator.AuditTrailService = new HostAuditTrailService(auditReason == "reject" ? null : auditReason, output);
-            }
+            AuditTrailServiceLocator.AuditTrailService = HostAuditTrailService.For(auditReason, output);
 
             UpgradeFilesModel model = new UpgradeFilesModel(true);
             foreach (string folder in folders)

@@ -1,18 +1,26 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using CommonControls.EnhancedSecurity;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
 using DRALAREN.PelsaRa.Utility;
+using ElanHost;
 using Xunit;
 
 namespace AcquisitionEnvironment.Tests
 {
     public class AcquisitionEnvironmentTests
     {
+        public AcquisitionEnvironmentTests()
+        {
+            // Enhanced security off, as the host sets it where its input names no audit service.
+            AuditTrailServiceLocator.AuditTrailService = new SecurityOffAuditTrailService();
+        }
+
         [Fact]
         public void LoadedEnvironmentsReadBackAsCopiesInStdKedDrcOrder()
         {

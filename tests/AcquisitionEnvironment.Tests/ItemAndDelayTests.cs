@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using CommonControls.EnhancedSecurity;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.PelsaRa.Utility;
+using ElanHost;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -11,6 +13,12 @@ namespace AcquisitionEnvironment.Tests
 {
     public class ItemAndDelayTests
     {
+        public ItemAndDelayTests()
+        {
+            // Enhanced security off, as the host sets it where its input names no audit service.
+            AuditTrailServiceLocator.AuditTrailService = new SecurityOffAuditTrailService();
+        }
+
         [Theory]
         [InlineData(GasEnum.Ammonia, ChannelEnum.ChannelA, false, null)]
         [InlineData(GasEnum.Ammonia, ChannelEnum.NoChannel, false, null)]
