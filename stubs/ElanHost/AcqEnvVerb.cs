@@ -1,7 +1,7 @@
 // Stand-in for the instrument application's part in the acquisition environment editor (015): it
-// creates AcquisitionEnvironmentController, loads it with the environments of a file, shows its view,
-// answers its add and confirmation requests, and writes the environments back when the window
-// closes. WPF: compiles here, runs on Windows only.
+// sets the audit trail service, creates AcquisitionEnvironmentController, loads it with the
+// environments of a file, shows its view, answers its add and confirmation requests, and writes the
+// environments and the audit trail when the window closes. WPF: compiles here, runs on Windows only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -10,6 +10,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using CommonControls;
+using CommonControls.EnhancedSecurity;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
@@ -23,7 +24,9 @@ namespace ElanHost
     /// Verb "acqenv &lt;InstrumentType&gt; &lt;gas channels&gt; &lt;input file&gt; [output file]". The file holds
     /// "delays;pressurize;exhaust;channel" and one environment a line,
     /// "id;name;gas;channel;mode;flow;flow delay;RPa;RPq;default QID;DACs linked;settling delay"
-    /// (an empty flow is none; no environment lines give the defaults). Closing the window writes
+    /// (an empty flow is none; no environment lines give the defaults), and "audit REASON|reject" as
+    /// the upgrade verb takes it (enhanced security on, each change challenged and answered with
+    /// REASON or rejected; without the line security is off). Closing the window writes
     /// the environments in the same form (to the output file, else to the console) and the audit
     /// trail, or, when they have errors, discards the audit trail and writes nothing.
     /// </summary>
@@ -42,10 +45,13 @@ namespace ElanHost
             var numGasChannels = int.Parse(args[1], Invariant);
             var delays = new[] { 60, 60, 60 };
             var items = new List<AcqEnvItemModel>();
+            string audit = null;
             foreach (var line in File.ReadAllLines(args[2]).Where(l => l.Trim().Length > 0 && !l.StartsWith("#")))
             {
                 var f = line.Split(';');
-                if (f[0] == "delays")
+                if (line.StartsWith("audit "))
+                    audit = line.Substring("audit ".Length).Trim();
+                else if (f[0] == "delays")
                     delays = f.Skip(1).Select(d => int.Parse(d, Invariant)).ToArray();
                 else
                     items.Add(new AcqEnvItemModel(int.Parse(f[0], Invariant), f[1], f[2],
@@ -55,6 +61,7 @@ namespace ElanHost
                         int.Parse(f[11], Invariant)));
             }
             var output = args.Length > 3 ? args[3] : null;
+            AuditTrailServiceLocator.AuditTrailService = HostAuditTrailService.For(audit, Console.Out);
 
             var result = 0;
             var ui = new Thread(() => result = Edit(instrumentType, numGasChannels, delays, items, output));
