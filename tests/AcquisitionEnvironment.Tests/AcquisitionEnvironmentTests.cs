@@ -113,6 +113,22 @@ namespace AcquisitionEnvironment.Tests
         }
 
         [Fact]
+        public void ModelXProtectsMethaneDrcAndRemovesNothingWithoutASelection()
+        {
+            var host = new Host(2, true, false,
+                new AcqEnvItemModel(0, "Standard", Host.Gas(GasEnum.NoGas), ChannelEnum.NoChannel, Mode.NoGas),
+                new AcqEnvItemModel(3, "Methane DRC", Host.Gas(GasEnum.Methane), ChannelEnum.ChannelB, Mode.DRC, null, 15, 0, 0.45));
+            host.Add(Mode.Drc, Host.Gas(GasEnum.Oxygen));
+            var drc = host.List(Mode.Drc);
+
+            Assert.False(drc.RemoveAcqEnvItemCommand.CanExecute(null));
+            host.Select(Mode.Drc, "Methane DRC");
+            Assert.False(drc.RemoveAcqEnvItemCommand.CanExecute(null));
+            host.Select(Mode.Drc, "Oxygen DRC");
+            Assert.True(drc.RemoveAcqEnvItemCommand.CanExecute(null));
+        }
+
+        [Fact]
         public void NoMoreThanNineEnvironmentsInAll()
         {
             var host = Host.Q();

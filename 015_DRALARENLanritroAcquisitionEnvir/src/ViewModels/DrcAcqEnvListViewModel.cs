@@ -64,8 +64,8 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         }
 
         /// <summary>
-        /// Uses the exact display name at SelectedIndex, so SelectedIndex must point at an existing
-        /// item. With both ModelX and Gama set, only the base rule applies.
+        /// Uses the exact display name at SelectedIndex; with nothing selected nothing can be
+        /// removed. With both ModelX and Gama set, only the base rule applies.
         /// </summary>
         protected override bool CanRemoveAcqEnvItem()
         {
@@ -77,7 +77,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
             // On ModelX without Gama, "Methane DRC" cannot be removed.
             if (_isModelX)
             {
-                canRemoveItem = AcqEnvItems[SelectedIndex].AcqEnvName != "Methane DRC";
+                canRemoveItem = canRemoveItem && AcqEnvItems[SelectedIndex].AcqEnvName != "Methane DRC";
             }
             else
             {
