@@ -1,18 +1,26 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using CommonControls.EnhancedSecurity;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
 using DRALAREN.PelsaRa.Utility;
+using ElanHost;
 using Xunit;
 
 namespace AcquisitionEnvironment.Tests
 {
     public class AcquisitionEnvironmentTests
     {
+        public AcquisitionEnvironmentTests()
+        {
+            // Enhanced security off, as the host sets it where its input names no audit service.
+            AuditTrailServiceLocator.AuditTrailService = new SecurityOffAuditTrailService();
+        }
+
         [Fact]
         public void LoadedEnvironmentsReadBackAsCopiesInStdKedDrcOrder()
         {
@@ -102,6 +110,22 @@ namespace AcquisitionEnvironment.Tests
             Assert.Equal(ChannelEnum.ChannelA, host.Item("Argon DRC").Channel);
             Assert.Equal(5, host.ViewModel.AcqEnvTypeList.GetAcqEnvId("Argon DRC"));
             Assert.False(drc.UndoCommand.CanExecute(null));
+        }
+
+        [Fact]
+        public void ModelXProtectsMethaneDrcAndRemovesNothingWithoutASelection()
+        {
+            var host = new Host(2, true, false,
+                new AcqEnvItemModel(0, "Standard", Host.Gas(GasEnum.NoGas), ChannelEnum.NoChannel, Mode.NoGas),
+                new AcqEnvItemModel(3, "Methane DRC", Host.Gas(GasEnum.Methane), ChannelEnum.ChannelB, Mode.DRC, null, 15, 0, 0.45));
+            host.Add(Mode.Drc, Host.Gas(GasEnum.Oxygen));
+            var drc = host.List(Mode.Drc);
+
+            Assert.False(drc.RemoveAcqEnvItemCommand.CanExecute(null));
+            host.Select(Mode.Drc, "Methane DRC");
+            Assert.False(drc.RemoveAcqEnvItemCommand.CanExecute(null));
+            host.Select(Mode.Drc, "Oxygen DRC");
+            Assert.True(drc.RemoveAcqEnvItemCommand.CanExecute(null));
         }
 
         [Fact]
