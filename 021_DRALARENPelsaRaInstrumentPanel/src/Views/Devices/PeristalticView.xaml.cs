@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Controls;
+using System.Windows.Data;
 using DRALAREN.PelsaRa.InstrumentPanel.Utility;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
 
@@ -19,7 +20,27 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Views.Devices
             if ( !DesignerHelper.IsInDesignMode )
             {
                 DataContext = new PeristalticViewModel();
+                // While a speed is typed, the view model holds back the diagnostics' refreshes of it.
+                SpeedBox.IsKeyboardFocusWithinChanged += (sender, e) => ((PeristalticViewModel)DataContext).HasFocusPumpSpeed = (bool)e.NewValue;
             }
+
+            BindNumber(SpeedBox, "Speed");
+            BindNumber(TubingDelayBox, "TubingDelayTime");
+            BindNumber(IdleSpeedBox, "PumpIdleSpeed");
+        }
+
+        /// <summary>
+        /// Binds a number box to the view model's value: a range error comes from the view model, a
+        /// text that is no number from OnUpdateNumberException.
+        /// </summary>
+        private void BindNumber(TextBox box, string path)
+        {
+            box.SetBinding(TextBox.TextProperty, new Binding(path)
+            {
+                ValidatesOnDataErrors = true,
+                ValidatesOnExceptions = true,
+                UpdateSourceExceptionFilter = OnUpdateNumberException
+            });
         }
         
         /// <summary>
