@@ -1,8 +1,9 @@
 // Stand-in for the instrument application's autosampler (021's IAutoSamplerController). Plain: the types,
 // ports and tray are what the host gives; initialising succeeds at once; the probe moves at once and keeps
-// its position. No tray file can be browsed for.
+// its position. Browsing for a tray file picks the file the host names, or is cancelled when it names none.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using DRALAREN.PelsaRa.InstrumentPanel;
 using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
@@ -12,6 +13,7 @@ namespace ElanHost
     public class AutoSamplerController : IAutoSamplerController
     {
         private readonly List<Tube> tubes;
+        private readonly string trayFile;
         private string autoSamplerType;
         private bool isInitialized;
 
@@ -20,8 +22,10 @@ namespace ElanHost
         /// <param name="trayName">The tray in use.</param>
         /// <param name="tubes">The tray's positions, with the rinse (-1) and standby (-2) stations.</param>
         /// <param name="maxZ">The probe's lowest depth.</param>
-        public AutoSamplerController(IEnumerable<string> types, IEnumerable<string> ports, string trayName, IEnumerable<Tube> tubes, int maxZ)
+        /// <param name="trayFile">The tray file a browse picks; null: the browse is cancelled.</param>
+        public AutoSamplerController(IEnumerable<string> types, IEnumerable<string> ports, string trayName, IEnumerable<Tube> tubes, int maxZ, string trayFile)
         {
+            this.trayFile = trayFile;
             AutoSamplerTypes = types.ToList();
             Ports = ports.ToList();
             TrayName = trayName;
@@ -66,12 +70,20 @@ namespace ElanHost
 
         public bool CanBrowse
         {
-            get { return false; }
+            get { return !string.IsNullOrEmpty(autoSamplerType); }
         }
 
+        /// <summary>
+        /// The file picked becomes the tray in use, named after the file.
+        /// </summary>
         public bool BrowseTrayFile()
         {
-            return false;
+            if (trayFile == null)
+            {
+                return false;
+            }
+            TrayName = Path.GetFileNameWithoutExtension(trayFile);
+            return true;
         }
 
         public bool CanInitialize

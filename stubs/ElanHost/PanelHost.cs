@@ -20,8 +20,11 @@ namespace ElanHost
     ///   family gama|pelsara            torch x|y|z;min;max       pressure TORR
     ///   pc3 available                  security on
     ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby)
+    ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled)
+    ///   method FILE                    a method file (Module1's Key=Value lines) opened as the current method;
+    ///                                  its UseFias=1 shows the FIAS tab. FILEs are found from the input's folder.
     ///   fias STEP,STEP,...             status SHORT;LONG
-    ///   diagnostic SUBSYSTEM;COMPONENT;STATUS;FAULT(0|1);none|numeric|select;MIN;MAX;VALUE[,OPTION...]
+    ///   diagnostic SUBSYSTEM;COMPONENT;STATUS;FAULT(0|1);none|numeric|select;MIN;MAX;VALUE[,OPTION...][;ALERT]
     ///   reminder ID;COMPONENT;DESCRIPTION;CRITERIA;UNIT;CURRENT;ALERT;THRESHOLD;ON(0|1)
     /// </summary>
     public static class PanelHost
@@ -35,7 +38,8 @@ namespace ElanHost
             List<string> types = new List<string>(), ports = new List<string>(), fias = new List<string>();
             List<Tube> tubes = new List<Tube>();
             List<InstrumentDiagnosticsItem> diagnostics = new List<InstrumentDiagnosticsItem>();
-            string tray = string.Empty;
+            string tray = string.Empty, trayFile = null;
+            string folder = Path.GetDirectoryName(Path.GetFullPath(inputFile));
             int maxZ = 0;
             SystemStatus = new SystemStatusController();
             Module1.Reminders.Clear();
@@ -76,6 +80,12 @@ namespace ElanHost
                         tray = f[2];
                         maxZ = (int)Number(f[3]);
                         break;
+                    case "trayfile":
+                        trayFile = Path.Combine(folder, f[0]);
+                        break;
+                    case "method":
+                        ServiceLocator.MethodService.OpenMethod(Path.Combine(folder, f[0]));
+                        break;
                     case "tube":
                         tubes.Add(new Tube { Number = (int)Number(f[0]), X = Number(f[1]), Y = Number(f[2]) });
                         break;
@@ -112,7 +122,7 @@ namespace ElanHost
             manager.PumpControllers[PumpTypes.DRALAREN_PUMP] = new PKIPumpController(maxSpeed);
             manager.PumpControllers[PumpTypes.RPFQ12] = new MiniPulsPumpController(maxSpeed);
             manager.CurrentPumpType = PumpTypes.DRALAREN_PUMP;
-            manager.AutoSamplerControler = new AutoSamplerController(types, ports, tray, tubes, maxZ);
+            manager.AutoSamplerControler = new AutoSamplerController(types, ports, tray, tubes, maxZ, trayFile);
             manager.FIASControler = new FIASController(fias);
             manager.DiagnosticsController = new DiagnosticsController(diagnostics);
             manager.SystemStatusController = SystemStatus;
@@ -125,7 +135,8 @@ namespace ElanHost
             InstrumentDiagnosticsItem item = new InstrumentDiagnosticsItem
             {
                 SubSystem = f[0], Component = f[1], Status = f[2], IsFault = f[3] == "1",
-                MinValue = Number(f[5]), MaxValue = Number(f[6]), DefaultStepValue = 1
+                MinValue = Number(f[5]), MaxValue = Number(f[6]), DefaultStepValue = 1,
+                AlertMessage = f.Length > 8 ? f[8] : null
             };
             string[] values = f[7].Split(',');
             if (f[4] == "numeric")

@@ -1,6 +1,8 @@
 // Stand-in for the native instrument application's showing of the instrument panel (021): after PanelHost
-// has filled the services and DeviceManager, it shows the panel's views in one window. WPF: it compiles here
-// and runs on Windows only.
+// has filled the services and DeviceManager, it shows the panel's views in one window, a tab each: the
+// instrument window, the devices (pump, autosampler, PC3, FIAS), the schematic, the torch, maintenance,
+// diagnostics (a double click opens an item's details) and the system status. WPF: it compiles here and runs
+// on Windows only.
 using System;
 using System.Threading;
 using System.Windows;
@@ -8,6 +10,10 @@ using System.Windows.Controls;
 using DRALAREN.PelsaRa.InstrumentPanel.Properties;
 using DRALAREN.PelsaRa.InstrumentPanel.Views.Devices;
 using DRALAREN.PelsaRa.InstrumentPanel.Views.Diagnostics;
+using DRALAREN.PelsaRa.InstrumentPanel.Views.InstrumentWindow;
+using DRALAREN.PelsaRa.InstrumentPanel.Views.Maintenance;
+using DRALAREN.PelsaRa.InstrumentPanel.Views.SystemStatus;
+using DRALAREN.PelsaRa.InstrumentPanel.Views.Torch;
 
 namespace ElanHost
 {
@@ -35,10 +41,13 @@ namespace ElanHost
         {
             PanelHost.Start(inputFile);
             TabControl tabs = new TabControl();
-            tabs.Items.Add(new TabItem { Header = Resources.DevicesPumpTabTitle, Content = new PeristalticView() });
-            tabs.Items.Add(new TabItem { Header = Resources.DevicesAutosamplerTabTitle, Content = new AutoSamplerView() });
-            tabs.Items.Add(new TabItem { Header = Resources.DevicesPC3TabTitle, Content = new PC3View() });
+            tabs.Items.Add(new TabItem { Header = "Instrument", Content = new InstrumentWindowView() });
+            tabs.Items.Add(new TabItem { Header = Resources.Devices, Content = new DevicesView() });
             tabs.Items.Add(new TabItem { Header = Resources.SchematicPanelTitle, Content = new SchematicView() });
+            tabs.Items.Add(new TabItem { Header = Resources.TorchPositionPanelTitle, Content = new TorchView() });
+            tabs.Items.Add(new TabItem { Header = Resources.MaintenancePanelTitle, Content = new MaintenanceView() });
+            tabs.Items.Add(new TabItem { Header = Resources.DiagnosticsPanelTitle, Content = new DiagnosticsView() });
+            tabs.Items.Add(new TabItem { Header = Resources.SystemStatusPanelTitle, Content = new SystemStatusView() });
             Window window = new Window { Title = Resources.InstrumentControlPanelTitle, Content = tabs, Width = 800, Height = 600 };
             new Application().Run(window);
         }
