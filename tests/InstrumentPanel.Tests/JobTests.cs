@@ -81,6 +81,20 @@ namespace InstrumentPanel.Tests
         }
 
         [Fact]
+        public void DevicesShowTheFiasTabWhileTheMethodUsesFias()
+        {
+            var devices = new DevicesViewModel();
+            ServiceLocator.MethodService.OpenMethod(Method("fias.method", 1));
+            Assert.True(devices.ShowFias);
+            devices.SelectedIndex = 3;
+
+            ServiceLocator.MethodService.OpenMethod(Method("plain.method", 0));
+
+            Assert.False(devices.ShowFias);
+            Assert.Equal(0, devices.SelectedIndex);
+        }
+
+        [Fact]
         public void AutosamplerProbeGoesToATube()
         {
             IAutoSamplerController controller = DeviceManager.Instance.AutoSamplerControler;
@@ -239,6 +253,16 @@ namespace InstrumentPanel.Tests
             maintenance.RemoveCommand.Execute();
             Assert.Empty(CustomMaintenanceStorage.Instance.GetMaintenanceItems());
             Assert.Single(maintenance.MaintenanceItems);
+        }
+
+        /// <summary>
+        /// A method file as the instrument application saves it.
+        /// </summary>
+        private string Method(string name, int useFias)
+        {
+            string path = System.IO.Path.Combine(panel.Folder, name);
+            System.IO.File.WriteAllLines(path, new[] { "UseFias=" + useFias, "Replicates=3", "ReplicateTime=1.5", "SampleFlushTime=10", "ReadDelayTime=5", "WashTime=20" });
+            return path;
         }
 
         [Fact]
