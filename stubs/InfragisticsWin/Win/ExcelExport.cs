@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinGrid.ExcelExport
             }
 
             rowIndex++;
-            foreach (var childBand in row.ChildBands)
+            foreach (var childBand in row.ChildBands ?? new ChildBandsCollection())
             {
                 foreach (var childRow in childBand.Rows)
                 {

@@ -1,10 +1,18 @@
 // Stand-in for Infragistics WinForms (Infragistics.Win.UltraWinGrid): the hierarchical data grid, its layout,
-// bands, columns, headers, rows, cells, scroll regions, selection and events, at compile level. Layout and
-// appearance settings are plain property bags; the grid shows no rows of its own.
+// bands, columns, headers, rows, cells, scroll regions, selection and events. Setting DataSource (a DataSet)
+// builds the bands (the first table, then each relation's child table), the rows and cells from the data rows,
+// raises InitializeLayout and then InitializeRow for each row, and shows the rows in a DataGridView inside the
+// grid: each expanded row's child rows below it, a line of captions above the rows of a band that shows its
+// headers, hidden columns left out, cells as the column's editor formats them, with the back and fore colours
+// of the cell, row or column. Selecting there fills Selected and raises AfterSelectChange. Layout settings are
+// plain property bags; scroll regions do nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Shared;
 
@@ -237,6 +245,14 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private readonly Appearance _cellAppearance = new Appearance();
 
+        internal UltraGridColumn(UltraGridBand band, DataColumn column)
+        {
+            Band = band;
+            Key = column.ColumnName;
+            Index = column.Ordinal;
+            Header = new ColumnHeader { Band = band, Column = this, Caption = column.Caption };
+        }
+
         public string Key { get; private set; }
 
         public int Index { get; private set; }
@@ -272,6 +288,26 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class UltraGridBand : SubObjectBase
     {
+        internal UltraGridBand(UltraGridLayout layout, string key, UltraGridBand parentBand, DataTable table, DataRelation relation)
+        {
+            Layout = layout;
+            Key = key;
+            ParentBand = parentBand;
+            Relation = relation;
+            Override = new UltraGridOverride();
+            ColHeadersVisible = true;
+            Columns = new ColumnsCollection();
+            foreach (DataColumn column in table.Columns)
+            {
+                Columns.Add(new UltraGridColumn(this, column));
+            }
+        }
+
+        /// <summary>The relation that leads from the parent band's rows to this band's rows.</summary>
+        internal DataRelation Relation { get; private set; }
+
+        internal UltraGridLayout Layout { get; private set; }
+
         public string Key { get; private set; }
 
         public UltraGridBand ParentBand { get; private set; }
@@ -355,6 +391,24 @@ namespace Infragistics.Win.UltraWinGrid
         private readonly Appearance _appearance = new Appearance();
         private CellsCollection _cells;
 
+        internal UltraGridRow(UltraGridBand band, int index, UltraGridRow parentRow, DataRow dataRow)
+        {
+            Band = band;
+            Index = index;
+            ParentRow = parentRow;
+            foreach (var cell in Cells)
+            {
+                cell.Value = dataRow[cell.Column.Index];
+            }
+
+            // Rows of a band without child bands have none (null), as the reporter's IsRsdRow expects.
+            foreach (var childBand in band.Layout.Bands.Where(b => b.ParentBand == band))
+            {
+                ChildBands = ChildBands ?? new ChildBandsCollection();
+                ChildBands.Add(new UltraGridChildBand(childBand, new RowsCollection(null, childBand, dataRow.GetChildRows(childBand.Relation), this)));
+            }
+        }
+
         public UltraGridBand Band { get; private set; }
 
         public int Index { get; private set; }
@@ -394,27 +448,34 @@ namespace Infragistics.Win.UltraWinGrid
     public class RowsCollection : IEnumerable<UltraGridRow>
     {
         private readonly List<UltraGridRow> _rows = new List<UltraGridRow>();
+        private readonly UltraGrid _grid;
+
+        /// <summary>The rows of <paramref name="dataRows"/> in <paramref name="band"/>, with their child rows; the grid's own rows name the grid.</summary>
+        internal RowsCollection(UltraGrid grid, UltraGridBand band, IEnumerable<DataRow> dataRows, UltraGridRow parentRow)
+        {
+            _grid = grid;
+            foreach (var dataRow in dataRows.Where(r => r.RowState != DataRowState.Deleted))
+            {
+                _rows.Add(new UltraGridRow(band, _rows.Count, parentRow, dataRow));
+            }
+        }
 
         public int Count { get { return _rows.Count; } }
 
         public UltraGridRow this[int index] { get { return _rows[index]; } }
-
-        public void Clear()
-        {
-            _rows.Clear();
-        }
 
         public void CopyTo(UltraGridRow[] array, int index)
         {
             _rows.CopyTo(array, index);
         }
 
-        public void Refresh(RefreshRow action)
-        {
-        }
-
+        /// <summary>Raises InitializeRow again for the rows and their child rows, and shows them again.</summary>
         public void Refresh(RefreshRow action, bool recursive)
         {
+            if (_grid != null)
+            {
+                _grid.InitializeRows(this);
+            }
         }
 
         public IEnumerator<UltraGridRow> GetEnumerator()
@@ -430,6 +491,12 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class UltraGridChildBand
     {
+        internal UltraGridChildBand(UltraGridBand band, RowsCollection rows)
+        {
+            Band = band;
+            Rows = rows;
+        }
+
         public UltraGridBand Band { get; private set; }
 
         public string Key { get { return Band.Key; } }
@@ -511,6 +578,11 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeRowEventArgs : EventArgs
     {
+        internal InitializeRowEventArgs(UltraGridRow row)
+        {
+            Row = row;
+        }
+
         public UltraGridRow Row { get; private set; }
     }
 
@@ -521,6 +593,11 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class AfterSelectChangeEventArgs : EventArgs
     {
+        internal AfterSelectChangeEventArgs(Type type)
+        {
+            Type = type;
+        }
+
         public Type Type { get; private set; }
     }
 
@@ -540,13 +617,31 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class UltraGrid : Control, ISupportInitialize
     {
+        private readonly DataGridView _view = new DataGridView
+        {
+            Dock = DockStyle.Fill,
+            ReadOnly = true,
+            AllowUserToAddRows = false,
+            AllowUserToDeleteRows = false,
+            ColumnHeadersVisible = false,
+            SelectionMode = DataGridViewSelectionMode.RowHeaderSelect,
+            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.DisplayedCells,
+        };
+
         private object _dataSource;
+        private bool _showing;
 
         public UltraGrid()
         {
             DisplayLayout = new UltraGridLayout { Grid = this };
-            Rows = new RowsCollection();
+            Rows = new RowsCollection(this, null, new DataRow[0], null);
             Selected = new Selected();
+            Controls.Add(_view);
+            _view.CellFormatting += ViewCellFormatting;
+            _view.SelectionChanged += ViewSelectionChanged;
+            // The grid's own mouse events (the reporter's context menu) come from the view.
+            _view.MouseDown += (sender, e) => OnMouseDown(e);
+            _view.MouseUp += (sender, e) => OnMouseUp(e);
         }
 
         public event InitializeLayoutEventHandler InitializeLayout;
@@ -579,11 +674,174 @@ namespace Infragistics.Win.UltraWinGrid
             set
             {
                 _dataSource = value;
-                Rows.Clear();
-                if (value != null && InitializeLayout != null)
+                DisplayLayout.Bands.Clear();
+                Selected.Rows.Clear();
+                Selected.Cells.Clear();
+                var dataSet = value as DataSet;
+                var rows = new DataRow[0];
+                if (dataSet != null)
+                {
+                    AddBand(dataSet.Tables[0], dataSet.Tables[0].TableName, null, null);
+                    rows = dataSet.Tables[0].Rows.Cast<DataRow>().ToArray();
+                }
+
+                Rows = new RowsCollection(this, dataSet == null ? null : DisplayLayout.Bands[0], rows, null);
+                if (dataSet != null && InitializeLayout != null)
                 {
                     InitializeLayout(this, new InitializeLayoutEventArgs(DisplayLayout));
                 }
+
+                InitializeRows(Rows);
+            }
+        }
+
+        /// <summary>A band for the table, then (depth first) one for each of its child relations.</summary>
+        private void AddBand(DataTable table, string key, UltraGridBand parentBand, DataRelation relation)
+        {
+            var band = new UltraGridBand(DisplayLayout, key, parentBand, table, relation);
+            DisplayLayout.Bands.Add(band);
+            foreach (DataRelation childRelation in table.ChildRelations)
+            {
+                AddBand(childRelation.ChildTable, childRelation.RelationName, band, childRelation);
+            }
+        }
+
+        /// <summary>Raises InitializeRow for each row before its child rows, then shows the grid's rows.</summary>
+        internal void InitializeRows(IEnumerable<UltraGridRow> rows)
+        {
+            foreach (var row in rows)
+            {
+                if (InitializeRow != null)
+                {
+                    InitializeRow(this, new InitializeRowEventArgs(row));
+                }
+
+                InitializeRows(row.ChildBands == null ? new UltraGridRow[0] : row.ChildBands.SelectMany(b => b.Rows));
+            }
+
+            if (rows == Rows)
+            {
+                ShowRows();
+            }
+        }
+
+        /// <summary>
+        /// One view row a shown row (its cells in the view's cells, hidden columns left out), below each expanded
+        /// row its child rows, above the rows of a band that shows its headers a row of captions. The selection
+        /// kept in Selected is selected in the view again.
+        /// </summary>
+        private void ShowRows()
+        {
+            var lines = new List<object[]>();
+            AddLines(Rows, lines);
+            _showing = true;
+            _view.Rows.Clear();
+            _view.ColumnCount = lines.Count == 0 ? 0 : lines.Max(l => l.Length);
+            foreach (var line in lines)
+            {
+                var viewRow = _view.Rows[_view.Rows.Add(line)];
+                viewRow.Tag = line.Length > 0 && line[0] is UltraGridCell ? ((UltraGridCell)line[0]).Row : null;
+            }
+
+            _view.ClearSelection();
+            foreach (DataGridViewRow viewRow in _view.Rows)
+            {
+                viewRow.Selected = Selected.Rows.Contains(viewRow.Tag as UltraGridRow);
+                foreach (DataGridViewCell viewCell in viewRow.Cells)
+                {
+                    viewCell.Selected |= Selected.Cells.Contains(viewCell.Value as UltraGridCell);
+                }
+            }
+
+            _showing = false;
+        }
+
+        private static void AddLines(IEnumerable<UltraGridRow> rows, List<object[]> lines)
+        {
+            var headed = false;
+            foreach (var row in rows.Where(r => !r.HiddenResolved))
+            {
+                var columns = row.Band.Columns.Where(c => !c.Hidden).ToList();
+                if (!headed && row.Band.ColHeadersVisible && columns.Count > 0)
+                {
+                    lines.Add(columns.Select(c => (object)c.Header).ToArray());
+                }
+
+                headed = true;
+                if (columns.Count > 0)
+                {
+                    lines.Add(columns.Select(c => (object)row.Cells[c]).ToArray());
+                }
+
+                if (row.Expanded && row.ChildBands != null)
+                {
+                    foreach (var childBand in row.ChildBands)
+                    {
+                        AddLines(childBand.Rows, lines);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// A cell is drawn as the grid draws it: through its editor (the cell's, else the column's), in the
+        /// format that editor gives, with the cell's, else the row's, else the column's colours.
+        /// </summary>
+        private static void ViewCellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            var header = e.Value as ColumnHeader;
+            var cell = e.Value as UltraGridCell;
+            if (header != null)
+            {
+                e.Value = header.Caption;
+                e.CellStyle.BackColor = Pick(header.Appearance.BackColor, SystemColors.Control);
+                e.CellStyle.ForeColor = Pick(header.Appearance.ForeColor, SystemColors.ControlText);
+            }
+            else if (cell != null)
+            {
+                var editor = cell.Editor ?? cell.Column.Editor;
+                if (editor != null)
+                {
+                    editor.GetEmbeddableElement(null, null, new CellUIElement { Context = cell }, false, false, false, false, null);
+                }
+
+                var format = cell.Editor is EditorWithText ? ((EditorWithText)cell.Editor).Format : null;
+                e.Value = cell.Value is double && format != null ? ((double)cell.Value).ToString(format) : cell.Text;
+                e.CellStyle.BackColor = Pick(cell.Appearance.BackColor, Pick(cell.Row.Appearance.BackColor, Pick(cell.Column.CellAppearance.BackColor, e.CellStyle.BackColor)));
+                e.CellStyle.ForeColor = Pick(cell.Appearance.ForeColor, Pick(cell.Row.Appearance.ForeColor, Pick(cell.Column.CellAppearance.ForeColor, e.CellStyle.ForeColor)));
+            }
+
+            e.FormattingApplied = header != null || cell != null;
+        }
+
+        private static Color Pick(Color color, Color otherwise)
+        {
+            return color.IsEmpty ? otherwise : color;
+        }
+
+        /// <summary>
+        /// Whole rows selected (row headers) go to Selected.Rows, else the selected cells to Selected.Cells;
+        /// AfterSelectChange names which.
+        /// </summary>
+        private void ViewSelectionChanged(object sender, EventArgs e)
+        {
+            // Filling the view, or emptying it as the grid is disposed, is no selection of the user's.
+            if (_showing || Disposing)
+            {
+                return;
+            }
+
+            Selected.Rows.Clear();
+            Selected.Cells.Clear();
+            Selected.Rows.AddRange(_view.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index).Select(r => r.Tag).OfType<UltraGridRow>());
+            if (Selected.Rows.Count == 0)
+            {
+                Selected.Cells.AddRange(_view.SelectedCells.Cast<DataGridViewCell>().Select(c => c.Value).OfType<UltraGridCell>());
+            }
+
+            if (AfterSelectChange != null)
+            {
+                AfterSelectChange(this, new AfterSelectChangeEventArgs(Selected.Rows.Count > 0 ? typeof(UltraGridRow) : typeof(UltraGridCell)));
             }
         }
 

@@ -1,5 +1,6 @@
 // Stand-in for Infragistics WinForms (Infragistics.Win, Infragistics.Shared): appearances, the UI element
-// tree, draw filters and text editors, at compile level. Appearances are plain property bags.
+// tree, draw filters and text editors. Appearances are plain property bags; a text editor keeps its owner
+// settings' format, in which the grid (UltraWinGrid.cs) shows a cell's number.
 using System;
 using System.Drawing;
 
@@ -196,7 +197,12 @@ namespace Infragistics.Win
     {
         public EditorWithText(EmbeddableEditorOwnerBase defaultOwner)
         {
+            var owner = defaultOwner as UltraWinEditors.DefaultEditorOwner;
+            Format = owner == null ? null : owner.Settings.Format;
         }
+
+        /// <summary>The owner settings' number format, which the grid shows the cell's value in.</summary>
+        internal string Format { get; private set; }
     }
 }
 
