@@ -10,7 +10,7 @@ namespace DRALAREN.PelsaRa.LogBook.Views
     public partial class LogBookModeView : System.Windows.Controls.UserControl
     {
         /// <summary>
-        /// One instance per measurement-mode tab (Std, Ked, Drc, Lab) in LogBookDataView.
+        /// One instance per measurement-mode tab (Std, Ked, Drc) in LogBookDataView.
         /// </summary>
         public LogBookModeView()
         {
