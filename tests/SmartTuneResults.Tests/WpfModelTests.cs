@@ -1,9 +1,13 @@
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
+using System.Linq;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Media;
 using CommonControls;
 using DRALAREN.PelsaRa.Utility;
+using DRALAREN.PelsaRa.Views;
 using Infragistics.Controls.Charts;
 using Xunit;
 
@@ -11,7 +15,8 @@ namespace SmartTuneResults.Tests
 {
     /// <summary>
     /// The model's jobs on classes that hold WPF types: saving and loading results, the curves as the view model
-    /// propagates them, and a stored DAC value. Skipped under Mono (see WpfFactAttribute).
+    /// propagates them, a stored DAC value and the chart's series built from a graph. Skipped under Mono (see
+    /// WpfFactAttribute).
     /// </summary>
     public class WpfModelTests
     {
@@ -37,6 +42,27 @@ namespace SmartTuneResults.Tests
             }
 
             return result;
+        }
+
+        /// <summary>WPF controls are made on a single-threaded apartment.</summary>
+        private static void OnStaThread(Action action)
+        {
+            ExceptionDispatchInfo failure = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    failure = ExceptionDispatchInfo.Capture(e);
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            failure?.Throw();
         }
 
         [WpfFact]
@@ -136,6 +162,35 @@ namespace SmartTuneResults.Tests
             Assert.Equal(1, graph.DacValueIndex);
             Assert.Equal(6.00000001, graph.DacValue);
             Assert.Same(curve.Points[1], Assert.Single(curve.CurrentDacValueSeries));
+        }
+
+        [WpfFact]
+        public void AChartDrawsEachCurveWithItsOptimumAndDacValueOnTheGraphsScaleAndGrid()
+        {
+            OnStaThread(() =>
+            {
+                var mg = Curve("Mg", 0.8, 0.9, 1.0);
+                var inCurve = Curve("In", 0.8, 0.9, 1.0);
+                var graph = new Graph { Fit = CurveFit.Liniar, OptimumIndex = 1, DacValueIndex = 2, IsLogarithmic = true, GridOn = false, ResultCurves = new ObservableCollection<OptimizationResultCurve> { mg, inCurve } };
+                Result("Optimization Succeeded", graph).PropagateToCurves();
+
+                var chart = new SmartTuneChart { DataContext = graph };
+
+                var series = ((XamDataChart)chart.FindName("SmartTuneResult")).Series;
+                Assert.Equal(6, series.Count);
+                var line = (ScatterLineSeries)series[3];
+                Assert.Same(inCurve.Points, line.ItemsSource);
+                Assert.Equal(new[] { "X", "Y" }, new[] { line.XMemberPath, line.YMemberPath });
+                Assert.Equal(TrendLineType.LinearFit, line.TrendLineType);
+                Assert.Equal(0, line.Thickness);
+                Assert.Equal(MarkerType.Circle, line.MarkerType);
+                Assert.Same(inCurve.CurveBrush, line.Brush);
+                Assert.Same(inCurve.Points[1], series[4].ItemsSource.Cast<Point>().Single());
+                Assert.Same(inCurve.Points[2], series[5].ItemsSource.Cast<Point>().Single());
+                var yAxis = (NumericYAxis)chart.FindName("ScatterYAxis");
+                Assert.True(yAxis.IsLogarithmic);
+                Assert.Equal(Colors.Transparent, ((SolidColorBrush)yAxis.MajorStroke).Color);
+            });
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Infragistics WPF (Infragistics.Controls.Charts.Axis): the base of the chart's axes, with its label
-// template and label settings. Plain.
+// template, label settings and the stroke of its major grid lines. Plain.
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace Infragistics.Controls.Charts
 {
@@ -11,5 +12,7 @@ namespace Infragistics.Controls.Charts
         public AxisLabelSettings LabelSettings { get; set; }
 
         public double MajorStrokeThickness { get; set; }
+
+        public Brush MajorStroke { get; set; }
     }
 }

@@ -5,6 +5,7 @@ namespace Infragistics.Controls.Charts
     {
         None,
         Circle,
-        Triangle
+        Triangle,
+        Diamond
     }
 }

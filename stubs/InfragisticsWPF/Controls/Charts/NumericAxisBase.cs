@@ -1,5 +1,5 @@
 // Stand-in for Infragistics WPF (Infragistics.Controls.Charts.NumericAxisBase): a numeric axis; its maximum
-// is a dependency property, NaN (automatic range) unless set.
+// is a dependency property, NaN (automatic range) unless set; linear unless made logarithmic.
 using System.Windows;
 
 namespace Infragistics.Controls.Charts
@@ -16,5 +16,7 @@ namespace Infragistics.Controls.Charts
         }
 
         public double Interval { get; set; }
+
+        public bool IsLogarithmic { get; set; }
     }
 }

@@ -1,7 +1,10 @@
 namespace DRALAREN.PelsaRa.Views
 {
+    using System.Collections;
     using System.Windows;
     using System.Windows.Controls;
+    using System.Windows.Data;
+    using System.Windows.Media;
 
     using Infragistics.Controls.Charts;
 
@@ -21,6 +24,47 @@ namespace DRALAREN.PelsaRa.Views
         public SmartTuneChart()
         {
             InitializeComponent();
+            // The result view's list gives each chart its Graph; the series are built from it then.
+            DataContextChanged += (sender, e) => ShowGraph(e.NewValue as Graph);
+        }
+
+        /// <summary>
+        /// A line per result curve with the fit, thickness, markers and brush that Graph.PropagateToCurves gave
+        /// it, and the curve's optimum and current DAC value points; the Y scale and the grid as the graph has
+        /// them.
+        /// </summary>
+        private void ShowGraph(Graph graph)
+        {
+            SmartTuneResult.Series.Clear();
+            if (graph == null)
+            {
+                return;
+            }
+
+            foreach (var curve in graph.ResultCurves)
+            {
+                var line = AddSeries(new ScatterLineSeries { Thickness = curve.LineThickness }, curve, curve.Points, curve.Title, curve.MarkerType);
+                line.SetBinding(ScatterBase.TrendLineTypeProperty, new Binding(graph.FitPath) { Source = curve });
+                AddSeries(new ScatterSeries(), curve, curve.OptimumSeries, Strings.OptimalValue, MarkerType.Triangle);
+                AddSeries(new ScatterSeries(), curve, curve.CurrentDacValueSeries, Strings.DacValue, MarkerType.Diamond);
+            }
+
+            ScatterYAxis.IsLogarithmic = graph.IsLogarithmic;
+            ScatterXAxis.MajorStroke = ScatterYAxis.MajorStroke = (Brush)new BoolToBrushStrokeConverter().Convert(graph.GridOn, typeof(Brush), null, null);
+        }
+
+        private ScatterBase AddSeries(ScatterBase series, OptimizationResultCurve curve, IEnumerable points, string title, MarkerType markerType)
+        {
+            series.ItemsSource = points;
+            series.XMemberPath = curve.XPath;
+            series.YMemberPath = curve.YPath;
+            series.XAxis = ScatterXAxis;
+            series.YAxis = ScatterYAxis;
+            series.Title = title;
+            series.MarkerType = markerType;
+            series.Brush = curve.CurveBrush;
+            SmartTuneResult.Series.Add(series);
+            return series;
         }
 
         public event RoutedEventHandler SendDacValueToInstrument
