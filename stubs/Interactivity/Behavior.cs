@@ -1,28 +1,9 @@
 // Stand-in for System.Windows.Interactivity (Blend SDK): Behavior<T>, which is attached to one element through
-// Interaction.Behaviors and hooks it in OnAttached / unhooks it in OnDetaching. A Freezable, so that bindings on
-// it see the element's DataContext.
+// Interaction.Behaviors and hooks it in OnAttached / unhooks it in OnDetaching.
 namespace System.Windows.Interactivity
 {
-    public abstract class Behavior : Freezable, IAttachedObject
+    public abstract class Behavior : AttachedObject
     {
-        internal abstract void Attach(DependencyObject dependencyObject);
-
-        internal abstract void Detach();
-
-        void IAttachedObject.Attach(DependencyObject dependencyObject)
-        {
-            Attach(dependencyObject);
-        }
-
-        void IAttachedObject.Detach()
-        {
-            Detach();
-        }
-
-        protected override Freezable CreateInstanceCore()
-        {
-            return (Freezable)Activator.CreateInstance(GetType());
-        }
     }
 
     public abstract class Behavior<T> : Behavior where T : DependencyObject

@@ -38,13 +38,6 @@ namespace System.Windows.Interactivity
         }
     }
 
-    internal interface IAttachedObject
-    {
-        void Attach(DependencyObject dependencyObject);
-
-        void Detach();
-    }
-
     internal interface IAttachableCollection
     {
         void Attach(DependencyObject dependencyObject);
@@ -54,7 +47,7 @@ namespace System.Windows.Interactivity
     /// A collection whose items are attached to its element, those added later as soon as they are added.
     /// </summary>
     public abstract class AttachableCollection<T> : FreezableCollection<T>, IAttachableCollection
-        where T : DependencyObject
+        where T : AttachedObject
     {
         private DependencyObject _associatedObject;
 
@@ -66,7 +59,7 @@ namespace System.Windows.Interactivity
         void IAttachableCollection.Attach(DependencyObject dependencyObject)
         {
             _associatedObject = dependencyObject;
-            foreach (IAttachedObject item in this)
+            foreach (T item in this)
             {
                 item.Attach(dependencyObject);
             }
@@ -81,7 +74,7 @@ namespace System.Windows.Interactivity
 
             if (e.OldItems != null)
             {
-                foreach (IAttachedObject item in e.OldItems)
+                foreach (T item in e.OldItems)
                 {
                     item.Detach();
                 }
@@ -89,7 +82,7 @@ namespace System.Windows.Interactivity
 
             if (e.NewItems != null)
             {
-                foreach (IAttachedObject item in e.NewItems)
+                foreach (T item in e.NewItems)
                 {
                     item.Attach(_associatedObject);
                 }

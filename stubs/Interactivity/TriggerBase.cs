@@ -5,7 +5,7 @@ using System.Windows.Markup;
 namespace System.Windows.Interactivity
 {
     [ContentProperty("Actions")]
-    public abstract class TriggerBase : Freezable, IAttachedObject
+    public abstract class TriggerBase : AttachedObject
     {
         private static readonly DependencyPropertyKey ActionsPropertyKey = DependencyProperty.RegisterReadOnly(
             "Actions", typeof(TriggerActionCollection), typeof(TriggerBase), new FrameworkPropertyMetadata(null));
@@ -41,27 +41,22 @@ namespace System.Windows.Interactivity
         {
         }
 
-        void IAttachedObject.Attach(DependencyObject dependencyObject)
+        internal override void Attach(DependencyObject dependencyObject)
         {
             AssociatedObject = dependencyObject;
             ((IAttachableCollection)Actions).Attach(dependencyObject);
             OnAttached();
         }
 
-        void IAttachedObject.Detach()
+        internal override void Detach()
         {
             OnDetaching();
-            foreach (IAttachedObject action in Actions)
+            foreach (TriggerAction action in Actions)
             {
                 action.Detach();
             }
 
             AssociatedObject = null;
-        }
-
-        protected override Freezable CreateInstanceCore()
-        {
-            return (Freezable)Activator.CreateInstance(GetType());
         }
     }
 }
