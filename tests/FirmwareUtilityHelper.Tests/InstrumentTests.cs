@@ -21,7 +21,9 @@ namespace FirmwareUtilityHelper.Tests
                 var received = new ManualResetEventSlim();
                 helper.ConfigTableRecv += (sender, e) => { table = e.Value; received.Set(); };
                 helper.Connect("127.0.0.1");
-                Thread.Sleep(1000);
+                // The client connects on a pool thread, which comes late once this process holds the link monitors of
+                // the clients before it; the program itself runs once a process.
+                Assert.True(SpinWait.SpinUntil(() => helper.IsConnected, Wait));
 
                 helper.SendCmdGetConfigTable();
 
@@ -40,10 +42,10 @@ namespace FirmwareUtilityHelper.Tests
                 instrument.State.StateTable = "in1=0\r\nin2=3\r\n";
                 var helper = new FirmwareHelper();
                 helper.Connect("127.0.0.1");
-                Thread.Sleep(1000);
+                Assert.True(SpinWait.SpinUntil(() => helper.IsConnected, Wait));
 
                 helper.SendFirmwareCommand(PelsaRaFirmwareCommands.GetStateTable);
-                Thread.Sleep(1000);
+                SpinWait.SpinUntil(() => helper.GetStateTable() != "", Wait);
 
                 Assert.Equal("in1=0\r\nin2=3\r\n", helper.GetStateTable());
                 helper.CloseConnection();
