@@ -805,7 +805,7 @@ namespace Infragistics.Win.UltraWinGrid
                     editor.GetEmbeddableElement(null, null, new CellUIElement { Context = cell }, false, false, false, false, null);
                 }
 
-                var format = cell.Editor is EditorWithText ? ((EditorWithText)cell.Editor).Format : null;
+                var format = editor is EditorWithText ? ((EditorWithText)editor).Format : null;
                 e.Value = cell.Value is double && format != null ? ((double)cell.Value).ToString(format) : cell.Text;
                 e.CellStyle.BackColor = Pick(cell.Appearance.BackColor, Pick(cell.Row.Appearance.BackColor, Pick(cell.Column.CellAppearance.BackColor, e.CellStyle.BackColor)));
                 e.CellStyle.ForeColor = Pick(cell.Appearance.ForeColor, Pick(cell.Row.Appearance.ForeColor, Pick(cell.Column.CellAppearance.ForeColor, e.CellStyle.ForeColor)));
