@@ -26,7 +26,8 @@ namespace ElanHost
     ///                                                      of the filter list leaves it; "edit n"
     ///                                                      alone: it leaves none; an edit without
     ///                                                      such lines is cancelled)
-    ///   files      conditionFile massCalFile              (the application's current .dac and .tun)
+    ///   files      conditionFile massCalFile              (the application's current .dac and .tun,
+    ///                                                      found from FILE's folder)
     ///   check      mode(Std|Ked|Drc|Lab) sampleId time(ISO 8601) method   (starts a record)
     ///   analyte    name displayName unit intensity
     ///   intensity  name displayName analyte [comparer target]...
@@ -56,6 +57,7 @@ namespace ElanHost
             }
             var systemInfo = new SystemInfoProvider { IsUctType = true, IsInstrumentControlSession = true };
             var diagnostics = new DiagnosticParameterProvider();
+            string folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
             int written = 0;
             PerformanceCheck check = null;
             foreach (string line in File.ReadAllLines(args[0]))
@@ -71,7 +73,7 @@ namespace ElanHost
                     PerformanceCheckManager.Instance.AddPerformanceCheck(check);
                     written++;
                 }
-                check = Read(f, check, systemInfo, diagnostics);
+                check = Read(f, check, systemInfo, diagnostics, folder);
             }
             if (check != null)
             {
@@ -104,7 +106,7 @@ namespace ElanHost
             new System.Windows.Application().Run(window);
         }
 
-        private static PerformanceCheck Read(string[] f, PerformanceCheck check, SystemInfoProvider systemInfo, DiagnosticParameterProvider diagnostics)
+        private static PerformanceCheck Read(string[] f, PerformanceCheck check, SystemInfoProvider systemInfo, DiagnosticParameterProvider diagnostics, string folder)
         {
             switch (f[0])
             {
@@ -132,8 +134,8 @@ namespace ElanHost
                     }
                     break;
                 case "files":
-                    Module1.LoadFile(ELANFILE_TYPE.ELANFILE_CONDITION, f[1]);
-                    Module1.LoadFile(ELANFILE_TYPE.ELANFILE_MASSCAL, f[2]);
+                    LoadFile(ELANFILE_TYPE.ELANFILE_CONDITION, Path.Combine(folder, f[1]));
+                    LoadFile(ELANFILE_TYPE.ELANFILE_MASSCAL, Path.Combine(folder, f[2]));
                     break;
                 case "check":
                     return new PerformanceCheck
@@ -181,6 +183,14 @@ namespace ElanHost
                     throw new FormatException("unknown line: " + string.Join(" ", f));
             }
             return check;
+        }
+
+        private static void LoadFile(ELANFILE_TYPE fileType, string fileName)
+        {
+            if (!Module1.LoadFile(fileType, fileName))
+            {
+                Console.WriteLine("{0} could not be loaded: {1}", fileType, fileName);
+            }
         }
 
         private static DiagnosticParameterFilter Filter(IEnumerable<string> nameAndMnemonics)
