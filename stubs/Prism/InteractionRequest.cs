@@ -29,12 +29,7 @@ namespace Microsoft.Practices.Prism.Interactivity.InteractionRequest
         public Action Callback { get; private set; }
     }
 
-    public interface IInteractionRequest
-    {
-        event EventHandler<InteractionRequestedEventArgs> Raised;
-    }
-
-    public class InteractionRequest<T> : IInteractionRequest
+    public class InteractionRequest<T>
         where T : Notification
     {
         public event EventHandler<InteractionRequestedEventArgs> Raised;

@@ -19,14 +19,6 @@ namespace Microsoft.Practices.Prism.ViewModel
             }
         }
 
-        protected void RaisePropertyChanged(params string[] propertyNames)
-        {
-            foreach (var name in propertyNames)
-            {
-                RaisePropertyChanged(name);
-            }
-        }
-
         protected void RaisePropertyChanged<T>(Expression<Func<T>> propertyExpression)
         {
             RaisePropertyChanged(PropertySupport.ExtractPropertyName(propertyExpression));
