@@ -23,11 +23,10 @@ using FolderModel = DRALAREN.PelsaRa.UpgradeTool.Models.FolderModel;
 
 namespace ElanHost
 {
-    public class UpgradeHost : IDisposable
+    public class UpgradeHost
     {
         private readonly TextWriter output;
         private readonly string logFilePath;
-        private readonly IAuditTrailService previousAuditTrailService;
 
         /// <summary>
         /// folders: the folders the wizard starts with, none ticked. auditReason: null leaves
@@ -39,7 +38,6 @@ namespace ElanHost
             this.output = output;
             this.logFilePath = logFilePath;
             BrowseAnswers = new Queue<string>();
-            previousAuditTrailService = AuditTrailServiceLocator.AuditTrailService;
             AuditTrailServiceLocator.AuditTrailService = HostAuditTrailService.For(auditReason, output);
 
             UpgradeFilesModel model = new UpgradeFilesModel(true);
@@ -65,17 +63,21 @@ namespace ElanHost
         public Queue<string> BrowseAnswers { get; private set; }
 
         /// <summary>
-        /// Set when a browse comes and no answer is queued: it picks the folder itself (a dialog).
+        /// Set when a browse comes and no answer is queued: it answers the browse itself (a dialog).
         /// </summary>
-        public Func<string> BrowseDialog { get; set; }
+        public Action<BrowseFolderNotification> BrowseDialog { get; set; }
 
         public bool Closed { get; private set; }
 
         private void Browse(object sender, InteractionRequestedEventArgs e)
         {
             BrowseFolderNotification browse = (BrowseFolderNotification)e.Context;
-            string folder = BrowseAnswers.Count > 0 ? BrowseAnswers.Dequeue() : BrowseDialog != null ? BrowseDialog() : null;
-            if (folder != null && folder != "cancel")
+            string folder = BrowseAnswers.Count > 0 ? BrowseAnswers.Dequeue() : null;
+            if (folder == null && BrowseDialog != null)
+            {
+                BrowseDialog(browse);
+            }
+            else if (folder != null && folder != "cancel")
             {
                 browse.FileFolderName = folder;
                 browse.Successful = true;
@@ -182,11 +184,6 @@ namespace ElanHost
             File.WriteAllLines(logFilePath, log);
             model.LogFilePath = logFilePath;
             output.WriteLine("conversion: {0} file(s), log {1}", log.Count(l => l.StartsWith("upgraded ")), logFilePath);
-        }
-
-        public void Dispose()
-        {
-            AuditTrailServiceLocator.AuditTrailService = previousAuditTrailService;
         }
     }
 }

@@ -40,36 +40,34 @@ namespace ElanHost
             string folder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
             Func<string, string> full = path => Path.GetFullPath(Path.Combine(folder, path));
             string log = values("log").Select(full).LastOrDefault() ?? Path.Combine(Path.GetTempPath(), "upgrade.log");
-            using (UpgradeHost host = new UpgradeHost(values("folder").Select(full), lines.Contains("modelx"), values("audit").LastOrDefault(), log, Console.Out))
+            UpgradeHost host = new UpgradeHost(values("folder").Select(full), lines.Contains("modelx"), values("audit").LastOrDefault(), log, Console.Out);
+            foreach (string answer in values("browse"))
             {
-                foreach (string answer in values("browse"))
+                host.BrowseAnswers.Enqueue(answer == "cancel" ? answer : full(answer));
+            }
+            if (args.Contains("view"))
+            {
+                UpgradeWindow.Show(host);
+                return 0;
+            }
+            Print(host);
+            string[] hostKeys = { "folder", "browse", "modelx", "audit", "log" };
+            foreach (string step in lines.Where(l => !hostKeys.Contains(l.Split(' ')[0])))
+            {
+                if (host.Closed)
                 {
-                    host.BrowseAnswers.Enqueue(answer == "cancel" ? answer : full(answer));
+                    break;
                 }
-                if (args.Contains("view"))
+                Console.WriteLine("> " + step);
+                try
                 {
-                    UpgradeWindow.Show(host);
-                    return 0;
+                    Do(host.Wizard, step.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries));
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + e.Message);
                 }
                 Print(host);
-                string[] hostKeys = { "folder", "browse", "modelx", "audit", "log" };
-                foreach (string step in lines.Where(l => !hostKeys.Contains(l.Split(' ')[0])))
-                {
-                    if (host.Closed)
-                    {
-                        break;
-                    }
-                    Console.WriteLine("> " + step);
-                    try
-                    {
-                        Do(host.Wizard, step.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries));
-                    }
-                    catch (Exception e)
-                    {
-                        Console.WriteLine("error: " + e.Message);
-                    }
-                    Print(host);
-                }
             }
             return 0;
         }
@@ -226,13 +224,7 @@ namespace ElanHost
         {
             Thread ui = new Thread(() =>
             {
-                host.BrowseDialog = () =>
-                {
-                    using (System.Windows.Forms.FolderBrowserDialog dialog = new System.Windows.Forms.FolderBrowserDialog())
-                    {
-                        return CommonControls.FolderBrowserLauncher.ShowFolderBrowser(dialog, null) == System.Windows.Forms.DialogResult.OK ? dialog.SelectedPath : null;
-                    }
-                };
+                host.BrowseDialog = CommonControls.FileHelper.BrowseFolder;
                 // The help file (.chm) is not in these files.
                 host.Wizard.HelpFilePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpgradeTool.chm");
                 DRALAREN.PelsaRa.UpgradeTool.Views.WizardView view = new DRALAREN.PelsaRa.UpgradeTool.Views.WizardView { DataContext = host.Wizard };

@@ -183,7 +183,6 @@ namespace UpgradeTool.Tests
             WizardViewModel wizard = Start("reject");
             wizard.MoveNextCommand.Execute(null);
             Assert.IsType<FileTypeSelectionPageViewModel>(wizard.CurrentPage);
-            host.Dispose();
 
             wizard = Start("after service");
             ((FileTypeSelectionPageViewModel)wizard.CurrentPage).IsDac = true;
@@ -200,10 +199,6 @@ namespace UpgradeTool.Tests
 
         public void Dispose()
         {
-            if (host != null)
-            {
-                host.Dispose();
-            }
             Directory.Delete(root, true);
         }
     }
