@@ -537,24 +537,17 @@ namespace Infragistics.Win.UltraWinGrid
     {
     }
 
-    public class SelectedColumnsCollection : List<ColumnHeader>
-    {
-    }
-
     public class Selected
     {
         public Selected()
         {
             Rows = new SelectedRowsCollection();
             Cells = new SelectedCellsCollection();
-            Columns = new SelectedColumnsCollection();
         }
 
         public SelectedRowsCollection Rows { get; private set; }
 
         public SelectedCellsCollection Cells { get; private set; }
-
-        public SelectedColumnsCollection Columns { get; private set; }
     }
 
     public class CellUIElement : UIElement
