@@ -4,8 +4,9 @@
 // raises InitializeLayout and then InitializeRow for each row, and shows the rows in a DataGridView inside the
 // grid: each expanded row's child rows below it, a line of captions above the rows of a band that shows its
 // headers, hidden columns left out, cells as the column's editor formats them, with the back and fore colours
-// of the cell, row or column. Selecting there fills Selected and raises AfterSelectChange. Layout settings are
-// plain property bags; scroll regions do nothing.
+// of the cell, row or column. Selecting there (a click or key) fills Selected and raises AfterSelectChange once
+// when the selection changes to a row or cell; Expanded and a cell's Selected show in the view. Layout settings
+// are plain property bags; scroll regions do nothing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -351,7 +352,12 @@ namespace Infragistics.Win.UltraWinGrid
 
         public EmbeddableEditorBase Editor { get; set; }
 
-        public bool Selected { get; set; }
+        /// <summary>Whether the cell is in the grid's Selected.Cells; setting it puts it there (or takes it out) and selects it in the view.</summary>
+        public bool Selected
+        {
+            get { return Band.Layout.Grid.Selected.Cells.Contains(this); }
+            set { Band.Layout.Grid.SelectCell(this, value); }
+        }
 
     }
 
@@ -390,6 +396,7 @@ namespace Infragistics.Win.UltraWinGrid
     {
         private readonly Appearance _appearance = new Appearance();
         private CellsCollection _cells;
+        private bool _expanded;
 
         internal UltraGridRow(UltraGridBand band, int index, UltraGridRow parentRow, DataRow dataRow)
         {
@@ -432,7 +439,19 @@ namespace Infragistics.Win.UltraWinGrid
 
         public Appearance CellAppearance { get; } = new Appearance();
 
-        public bool Expanded { get; set; }
+        /// <summary>Setting it shows or hides the row's child rows in the grid's view.</summary>
+        public bool Expanded
+        {
+            get { return _expanded; }
+            set
+            {
+                if (_expanded != value)
+                {
+                    _expanded = value;
+                    Band.Layout.Grid.ShowRows();
+                }
+            }
+        }
 
         public UIElement GetUIElement(RowScrollRegion rowScrollRegion)
         {
@@ -622,7 +641,7 @@ namespace Infragistics.Win.UltraWinGrid
         };
 
         private object _dataSource;
-        private bool _showing;
+        private bool _initializing;
 
         public UltraGrid()
         {
@@ -631,10 +650,15 @@ namespace Infragistics.Win.UltraWinGrid
             Selected = new Selected();
             Controls.Add(_view);
             _view.CellFormatting += ViewCellFormatting;
-            _view.SelectionChanged += ViewSelectionChanged;
+            // The user's selection is read as the click or key that made it ends.
+            _view.KeyUp += (sender, e) => ReadSelection();
             // The grid's own mouse events (the reporter's context menu) come from the view.
             _view.MouseDown += (sender, e) => OnMouseDown(e);
-            _view.MouseUp += (sender, e) => OnMouseUp(e);
+            _view.MouseUp += (sender, e) =>
+            {
+                ReadSelection();
+                OnMouseUp(e);
+            };
         }
 
         public event InitializeLayoutEventHandler InitializeLayout;
@@ -702,6 +726,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Raises InitializeRow for each row before its child rows, then shows the grid's rows.</summary>
         internal void InitializeRows(IEnumerable<UltraGridRow> rows)
         {
+            _initializing |= rows == Rows;
             foreach (var row in rows)
             {
                 if (InitializeRow != null)
@@ -714,6 +739,7 @@ namespace Infragistics.Win.UltraWinGrid
 
             if (rows == Rows)
             {
+                _initializing = false;
                 ShowRows();
             }
         }
@@ -721,13 +747,17 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// One view row a shown row (its cells in the view's cells, hidden columns left out), below each expanded
         /// row its child rows, above the rows of a band that shows its headers a row of captions. The selection
-        /// kept in Selected is selected in the view again.
+        /// kept in Selected is selected in the view again. Rows being initialized are shown once, when done.
         /// </summary>
-        private void ShowRows()
+        internal void ShowRows()
         {
+            if (_initializing)
+            {
+                return;
+            }
+
             var lines = new List<object[]>();
             AddLines(Rows, lines);
-            _showing = true;
             _view.Rows.Clear();
             _view.ColumnCount = lines.Count == 0 ? 0 : lines.Max(l => l.Length);
             foreach (var line in lines)
@@ -745,8 +775,20 @@ namespace Infragistics.Win.UltraWinGrid
                     viewCell.Selected |= Selected.Cells.Contains(viewCell.Value as UltraGridCell);
                 }
             }
+        }
 
-            _showing = false;
+        internal void SelectCell(UltraGridCell cell, bool selected)
+        {
+            Selected.Cells.Remove(cell);
+            if (selected)
+            {
+                Selected.Cells.Add(cell);
+            }
+
+            foreach (var viewCell in _view.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Where(c => c.Value == cell))
+            {
+                viewCell.Selected = selected;
+            }
         }
 
         private static void AddLines(IEnumerable<UltraGridRow> rows, List<object[]> lines)
@@ -814,27 +856,24 @@ namespace Infragistics.Win.UltraWinGrid
 
         /// <summary>
         /// Whole rows selected (row headers) go to Selected.Rows, else the selected cells to Selected.Cells;
-        /// AfterSelectChange names which.
+        /// when that changes the user's selection and names a row or cell, AfterSelectChange names which.
         /// </summary>
-        private void ViewSelectionChanged(object sender, EventArgs e)
+        private void ReadSelection()
         {
-            // Filling the view, or emptying it as the grid is disposed, is no selection of the user's.
-            if (_showing || Disposing)
+            var rows = _view.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index).Select(r => r.Tag).OfType<UltraGridRow>().ToList();
+            var cells = rows.Count > 0 ? new List<UltraGridCell>() : _view.SelectedCells.Cast<DataGridViewCell>().Select(c => c.Value).OfType<UltraGridCell>().ToList();
+            if (rows.SequenceEqual(Selected.Rows) && cells.SequenceEqual(Selected.Cells))
             {
                 return;
             }
 
             Selected.Rows.Clear();
             Selected.Cells.Clear();
-            Selected.Rows.AddRange(_view.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index).Select(r => r.Tag).OfType<UltraGridRow>());
-            if (Selected.Rows.Count == 0)
+            Selected.Rows.AddRange(rows);
+            Selected.Cells.AddRange(cells);
+            if (AfterSelectChange != null && rows.Count + cells.Count > 0)
             {
-                Selected.Cells.AddRange(_view.SelectedCells.Cast<DataGridViewCell>().Select(c => c.Value).OfType<UltraGridCell>());
-            }
-
-            if (AfterSelectChange != null)
-            {
-                AfterSelectChange(this, new AfterSelectChangeEventArgs(Selected.Rows.Count > 0 ? typeof(UltraGridRow) : typeof(UltraGridCell)));
+                AfterSelectChange(this, new AfterSelectChangeEventArgs(rows.Count > 0 ? typeof(UltraGridRow) : typeof(UltraGridCell)));
             }
         }
 
