@@ -11,6 +11,7 @@ using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Views;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
+using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 
 namespace DRALAREN.Lanritro.AcquisitionEnvironment
 {
@@ -43,6 +44,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment
             AcquisitionEnvironmentViewModel = new AcquisitionEnvironmentViewModel(numGasChannels,
                 (instrumentType == InstrumentType.I_SeriesQQQ) || (instrumentType == InstrumentType.I_SeriesQQQplus),
                 ((instrumentType == InstrumentType.I_SeriesSQplus) || (instrumentType == InstrumentType.I_SeriesQQQplus)));
+            AcquisitionEnvironmentViewModel.AddAcqEnvItemRequest.Raised += AnswerAddAcqEnvItemRequest;
 
             AcquisitionEnvironmentView = new AcquisitionEnvironmentView();
             AcquisitionEnvironmentView.Loaded += AcquisitionEnvironmentViewOnLoaded;
@@ -220,6 +222,17 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment
                 // with NotifyOnValidationError set.
                 AcquisitionEnvironmentView.AddHandler(Validation.ErrorEvent, _uiErrorEventRoutedEventHandler, true);
             }
+        }
+
+        /// <summary>
+        /// Asks for the new environment in the add dialog, owned by the window that shows the editor.
+        /// </summary>
+        private void AnswerAddAcqEnvItemRequest(object sender, InteractionRequestedEventArgs e)
+        {
+            var request = (AddAcqEnvNotification)e.Context;
+            var dialog = new AddAcqEnvView(request.AcqEnvNames, request.IsModelX, request.Mode) { Owner = Window.GetWindow(AcquisitionEnvironmentView) };
+            if (dialog.ShowDialog() == true)
+                dialog.AddAcqEnvViewModel.Answer(request, e.Callback);
         }
 
         private void ExceptionValidationErrorHandler(object sender, RoutedEventArgs e)

@@ -1,7 +1,8 @@
 // Stand-in for the instrument application's part in the acquisition environment editor (015): it
 // sets the audit trail service, creates AcquisitionEnvironmentController, loads it with the
-// environments of a file, shows its view, answers its add and confirmation requests, and writes the
-// environments and the audit trail when the window closes. WPF: compiles here, runs on Windows only.
+// environments of a file, shows its view in a window (015 itself asks for added environments and
+// confirms removals), and writes the environments and the audit trail when the window closes.
+// WPF: compiles here, runs on Windows only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,10 +14,7 @@ using CommonControls;
 using CommonControls.EnhancedSecurity;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
-using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
-using DRALAREN.Lanritro.AcquisitionEnvironment.Views;
 using DRALAREN.PelsaRa.Utility;
-using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 
 namespace ElanHost
 {
@@ -86,17 +84,6 @@ namespace ElanHost
                     string.Join(", ", flowDelays.Select(d => d.Key + " " + d.Value)));
             viewModel.OnAssigedGasesChanged += assigned =>
                 Console.WriteLine("assigned: " + string.Join(", ", assigned.Select(i => i.AcqName + " " + i.Channel)));
-            viewModel.AddAcqEnvItemRequest.Raised += (s, e) => AnswerAdd(window, (AddAcqEnvNotification)e.Context, e.Callback);
-            foreach (var list in viewModel.AcqEnvListsViewModel.AcqEnvLists.Values)
-            {
-                list.ConfirmationRequest.Raised += (s, e) =>
-                {
-                    var confirmation = (Confirmation)e.Context;
-                    confirmation.Confirmed = MessageBox.Show(window, (string)confirmation.Content, confirmation.Title,
-                        MessageBoxButton.YesNo) == MessageBoxResult.Yes;
-                    e.Callback();
-                };
-            }
             window.Closing += (s, e) => controller.ForceUpdates();
             new Application().Run(window);
 
@@ -116,24 +103,6 @@ namespace ElanHost
             else
                 File.WriteAllLines(output, lines);
             return 0;
-        }
-
-        /// <summary>
-        /// Shows the add dialog; OK adds the environment only when the dialog allows it, so a name
-        /// already in use is refused.
-        /// </summary>
-        private static void AnswerAdd(Window owner, AddAcqEnvNotification request, Action callback)
-        {
-            var dialog = new AddAcqEnvView(request.AcqEnvNames, request.IsModelX, request.Mode) { Owner = owner };
-            var added = dialog.AddAcqEnvViewModel;
-            if (dialog.ShowDialog() != true || !added.OkCommand.CanExecute(null))
-                return;
-            request.AcqEnvName = added.AcqEnvName;
-            request.GasName = added.SelectedGas;
-            request.Mode = added.SelectedMode;
-            request.CustomQid = added.CustomQid;
-            request.DacsUnlinked = added.DacsUnlinked;
-            callback();
         }
     }
 }

@@ -67,9 +67,9 @@ namespace AcquisitionEnvironment.Tests
         }
 
         /// <summary>
-        /// Answers the add request as the host's dialog does: the dialog's view model gets the
-        /// request's names and mode, the user picks a gas and options, and OK is taken only when
-        /// the dialog enables it. Returns the name the dialog composed.
+        /// Answers the add request as the controller's dialog does: the dialog's view model gets the
+        /// request's names and mode, the user picks a gas and options and presses OK, which the
+        /// dialog takes only while it enables OK. Returns the name the dialog composed.
         /// </summary>
         public string Add(Mode mode, string gas, bool dacsUnlinked = false, bool customQid = false)
         {
@@ -83,14 +83,7 @@ namespace AcquisitionEnvironment.Tests
                 dialog.DacsUnlinked |= dacsUnlinked;
                 dialog.CustomQid |= customQid;
                 composed = dialog.AcqEnvName;
-                if (!dialog.OkCommand.CanExecute(null))
-                    return;
-                request.AcqEnvName = dialog.AcqEnvName;
-                request.GasName = dialog.SelectedGas;
-                request.Mode = dialog.SelectedMode;
-                request.CustomQid = dialog.CustomQid;
-                request.DacsUnlinked = dialog.DacsUnlinked;
-                e.Callback();
+                dialog.Answer(request, e.Callback);
             };
             ViewModel.AddAcqEnvItemRequest.Raised += answer;
             List(mode).AddAcqEnvItemCommand.Execute(List(mode));

@@ -293,6 +293,23 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
                 _appendedString = Strings.CustomQID;
             }
         }
+
+        /// <summary>
+        /// The dialog's answer to the add request once OK is pressed: the request takes the name,
+        /// gas, mode and options and goes on (its callback) only while OK is enabled, so a name
+        /// already in use is refused.
+        /// </summary>
+        public void Answer(AddAcqEnvNotification request, Action callback)
+        {
+            if (!OkCommand.CanExecute(null))
+                return;
+            request.AcqEnvName = AcqEnvName;
+            request.GasName = SelectedGas;
+            request.Mode = SelectedMode;
+            request.CustomQid = CustomQid;
+            request.DacsUnlinked = DacsUnlinked;
+            callback();
+        }
         #endregion
     }
 }
