@@ -26,7 +26,8 @@ namespace ElanHost
     /// the upgrade verb takes it (enhanced security on, each change challenged and answered with
     /// REASON or rejected; without the line security is off). Closing the window writes
     /// the environments in the same form (to the output file, else to the console) and the audit
-    /// trail, or, when they have errors, discards the audit trail and writes nothing.
+    /// trail, or, when they have errors, discards the audit trail and writes nothing. An I_SeriesSQ
+    /// has no gas cell and the editor loads nothing for it, so the verb refuses it (exit code 2).
     /// </summary>
     internal static class AcqEnvVerb
     {
@@ -40,6 +41,11 @@ namespace ElanHost
                 return 2;
             }
             var instrumentType = (InstrumentType)Enum.Parse(typeof(InstrumentType), args[0]);
+            if (instrumentType == InstrumentType.I_SeriesSQ)
+            {
+                Console.Error.WriteLine("acqenv: an I_SeriesSQ has no gas cell; the acquisition environment editor loads nothing for it.");
+                return 2;
+            }
             var numGasChannels = int.Parse(args[1], Invariant);
             var delays = new[] { 60, 60, 60 };
             var items = new List<AcqEnvItemModel>();
