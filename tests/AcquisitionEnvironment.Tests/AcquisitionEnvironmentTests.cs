@@ -1,24 +1,26 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using CommonControls.EnhancedSecurity;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.Lanritro.AcquisitionEnvironment.UIUtil;
 using DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels;
 using DRALAREN.PelsaRa.Utility;
-using ElanHost;
 using Xunit;
 
 namespace AcquisitionEnvironment.Tests
 {
-    public class AcquisitionEnvironmentTests
+    public class AcquisitionEnvironmentTests : IDisposable
     {
-        public AcquisitionEnvironmentTests()
+        // Enhanced security on, every change accepted: AuditTrailTests' audit double, whose
+        // Dispose drops what a test queued.
+        private readonly AuditTrailTests _audit = new AuditTrailTests();
+
+        public void Dispose()
         {
-            // Enhanced security off, as the host sets it where its input names no audit service.
-            AuditTrailServiceLocator.AuditTrailService = new SecurityOffAuditTrailService();
+            _audit.Dispose();
         }
 
         [Fact]

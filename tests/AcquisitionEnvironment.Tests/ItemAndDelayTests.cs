@@ -1,22 +1,24 @@
+using System;
 using System.Collections.Generic;
-using CommonControls.EnhancedSecurity;
 using CommonControls.Gases;
 using DRALAREN.Lanritro.AcquisitionEnvironment;
 using DRALAREN.Lanritro.AcquisitionEnvironment.Models;
 using DRALAREN.PelsaRa.Utility;
-using ElanHost;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace AcquisitionEnvironment.Tests
 {
-    public class ItemAndDelayTests
+    public class ItemAndDelayTests : IDisposable
     {
-        public ItemAndDelayTests()
+        // Enhanced security on, every change accepted: AuditTrailTests' audit double, whose
+        // Dispose drops what a test queued.
+        private readonly AuditTrailTests _audit = new AuditTrailTests();
+
+        public void Dispose()
         {
-            // Enhanced security off, as the host sets it where its input names no audit service.
-            AuditTrailServiceLocator.AuditTrailService = new SecurityOffAuditTrailService();
+            _audit.Dispose();
         }
 
         [Theory]
