@@ -10,7 +10,8 @@ namespace AcquisitionEnvironment.Tests
 {
     /// <summary>
     /// The view model as AcquisitionEnvironmentController builds and loads it (the controller
-    /// itself holds WPF types that Mono cannot load), with the host's answers to its requests.
+    /// itself holds WPF types that Mono cannot load), its confirmations answered Yes or No and its add
+    /// request through the add dialog's view model, as the controller's views answer them.
     /// </summary>
     internal class Host
     {
