@@ -1,6 +1,8 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 using Microsoft.Practices.Prism.Interactivity.InteractionRequest;
 using DRALAREN.PelsaRa.InstrumentPanel.Interactivity;
 using DRALAREN.PelsaRa.InstrumentPanel.Utility;
@@ -24,6 +26,18 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Views.Devices
 
             DataContext = new AutoSamplerViewModel();
             ((AutoSamplerViewModel)DataContext).DisplayUiComponentRequest.Raised += EnableUiRequest;
+            ((AutoSamplerViewModel)DataContext).Probe.FitTrayViewRequest.Raised += FitTrayView;
+        }
+
+        /// <summary>
+        /// Fits the tray to its view: the tubes stand at their tray coordinates, so the tray is moved to
+        /// start at the view's corner, and the view box scales its width and height to the view.
+        /// </summary>
+        private void FitTrayView(object sender, InteractionRequestedEventArgs e)
+        {
+            var tubes = ((AutoSamplerViewModel)DataContext).Probe.Tubes.Select(x => x.Tube).ToList();
+            TrayView.RenderTransform = new TranslateTransform(-tubes.Select(t => t.X - t.Radius).DefaultIfEmpty().Min(),
+                                                              -tubes.Select(t => t.Y - t.Radius).DefaultIfEmpty().Min());
         }
 
         /// <summary>
