@@ -19,7 +19,8 @@ namespace ElanHost
     /// separated by ';'):
     ///   family gama|pelsara            torch x|y|z;min;max       pressure TORR
     ///   pc3 available                  security on
-    ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby)
+    ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby:
+    ///                                                              both needed, else the input is refused)
     ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled)
     ///   method FILE                    a method file (Module1's Key=Value lines) opened as the current method;
     ///                                  its UseFias=1 shows the FIAS tab. FILEs are found from the input's folder.
@@ -111,6 +112,12 @@ namespace ElanHost
                     default:
                         throw new InvalidDataException("unknown line: " + raw);
                 }
+            }
+
+            // The probe's rinse and standby go to these tubes.
+            if (!tubes.Any(t => t.Number == -1) || !tubes.Any(t => t.Number == -2))
+            {
+                throw new InvalidDataException("the tray needs a rinse (tube -1) and a standby (tube -2) line");
             }
 
             double maxSpeed = settings.IsGamaFamily ? 150 : 48;

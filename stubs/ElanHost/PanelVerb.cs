@@ -4,6 +4,7 @@
 // diagnostics (a double click opens an item's details) and the system status. WPF: it compiles here and runs
 // on Windows only.
 using System;
+using System.IO;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,7 +20,7 @@ namespace ElanHost
 {
     /// <summary>
     /// Verb "panel FILE": sets the instrument up from FILE (see PanelHost) and shows the panel's
-    /// views until the window is closed.
+    /// views until the window is closed; input PanelHost refuses is reported and nothing is shown.
     /// </summary>
     internal static class PanelVerb
     {
@@ -30,16 +31,25 @@ namespace ElanHost
                 Console.Error.WriteLine("usage: ElanHost panel FILE");
                 return 2;
             }
-            Thread thread = new Thread(() => Show(args[0]));
+            int result = 0;
+            Thread thread = new Thread(() => result = Show(args[0]));
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             thread.Join();
-            return 0;
+            return result;
         }
 
-        private static void Show(string inputFile)
+        private static int Show(string inputFile)
         {
-            PanelHost.Start(inputFile);
+            try
+            {
+                PanelHost.Start(inputFile);
+            }
+            catch (InvalidDataException e)
+            {
+                Console.Error.WriteLine("{0}: {1}", inputFile, e.Message);
+                return 1;
+            }
             TabControl tabs = new TabControl();
             tabs.Items.Add(new TabItem { Header = "Instrument", Content = new InstrumentWindowView() });
             tabs.Items.Add(new TabItem { Header = Resources.Devices, Content = new DevicesView() });
@@ -50,6 +60,7 @@ namespace ElanHost
             tabs.Items.Add(new TabItem { Header = Resources.SystemStatusPanelTitle, Content = new SystemStatusView() });
             Window window = new Window { Title = Resources.InstrumentControlPanelTitle, Content = tabs, Width = 800, Height = 600 };
             new Application().Run(window);
+            return 0;
         }
     }
 }
