@@ -17,11 +17,12 @@ namespace ElanHost
     /// <summary>
     /// Lines of the input file ('#' starts a comment; numbers invariant; fields after the keyword
     /// separated by ';'):
-    ///   family gama|pelsara            torch x|y|z;min;max       pressure TORR
+    ///   family gama|pelsara            torch x|y;min;max         pressure TORR
     ///   pc3 available                  security on
     ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby:
     ///                                                              both needed, else the input is refused)
-    ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled)
+    ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled); only its name
+    ///                                  is taken, as the tray's name: the file is not read, the tubes stay the tube lines
     ///   method FILE                    a method file (Module1's Key=Value lines) opened as the current method;
     ///                                  its UseFias=1 shows the FIAS tab. FILEs are found from the input's folder.
     ///   fias STEP,STEP,...             status SHORT;LONG
@@ -71,7 +72,7 @@ namespace ElanHost
                         ((DiagnosticsService)ServiceLocator.DiagnosticsService).CurrentPressure = Number(f[0]);
                         break;
                     case "torch":
-                        int axis = "xyz".IndexOf(f[0], StringComparison.Ordinal);
+                        int axis = "xy".IndexOf(f[0], StringComparison.Ordinal);
                         Module1.TorchMinimum[axis] = Number(f[1]);
                         Module1.TorchMaximum[axis] = Number(f[2]);
                         break;
