@@ -6,11 +6,13 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DRALAREN.PelsaRa.ElanServices;
 using DRALAREN.PelsaRa.InstrumentPanel;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Diagnostics;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Maintenance;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Torch;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
 
 namespace ElanHost
 {
@@ -26,11 +28,18 @@ namespace ElanHost
     ///   method FILE                    a method file (Module1's Key=Value lines) opened as the current method;
     ///                                  its UseFias=1 shows the FIAS tab. FILEs are found from the input's folder.
     ///   fias STEP,STEP,...             status SHORT;LONG
+    ///   acquire AFTER;SECONDS          an acquisition, AFTER seconds after the panel shows (or the acquisition
+    ///                                  before ends), that runs SECONDS seconds (see Acquire)
     ///   diagnostic SUBSYSTEM;COMPONENT;STATUS;FAULT(0|1);none|numeric|select;MIN;MAX;VALUE[,OPTION...][;ALERT]
     ///   reminder ID;COMPONENT;DESCRIPTION;CRITERIA;UNIT;CURRENT;ALERT;THRESHOLD;ON(0|1)
     /// </summary>
     public static class PanelHost
     {
+        /// <summary>Each acquisition's wait before it and its length, in seconds.</summary>
+        private static readonly List<double[]> acquisitions = new List<double[]>();
+
+        private static string methodFile;
+
         public static SystemStatusController SystemStatus { get; private set; }
 
         public static void Start(string inputFile)
@@ -45,6 +54,8 @@ namespace ElanHost
             int maxZ = 0;
             SystemStatus = new SystemStatusController();
             Module1.Reminders.Clear();
+            acquisitions.Clear();
+            methodFile = null;
 
             foreach (string raw in File.ReadAllLines(inputFile))
             {
@@ -86,7 +97,11 @@ namespace ElanHost
                         trayFile = Path.Combine(folder, f[0]);
                         break;
                     case "method":
-                        ServiceLocator.MethodService.OpenMethod(Path.Combine(folder, f[0]));
+                        methodFile = Path.Combine(folder, f[0]);
+                        ServiceLocator.MethodService.OpenMethod(methodFile);
+                        break;
+                    case "acquire":
+                        acquisitions.Add(new[] { Number(f[0]), Number(f[1]) });
                         break;
                     case "tube":
                         tubes.Add(new Tube { Number = (int)Number(f[0]), X = Number(f[1]), Y = Number(f[2]) });
@@ -136,6 +151,24 @@ namespace ElanHost
             manager.SystemStatusController = SystemStatus;
             manager.MaintenanceController = new MaintenanceController();
             manager.TorchController = new InstrumentTorchController();
+        }
+
+        /// <summary>
+        /// Runs the input's acquisitions one after the other, as the instrument application runs a sample
+        /// batch: each, after its wait, hands the method file of the input to the external device UI
+        /// (AutoSamplerViewModel.StoreMethodDataReference) and keeps DeviceManager.IsAcquiring on for its
+        /// length. The panel verb calls it off the UI thread once the panel shows.
+        /// </summary>
+        public static void Acquire()
+        {
+            foreach (double[] acquisition in acquisitions)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(acquisition[0]));
+                AutoSamplerViewModel.StoreMethodDataReference(new MethodInfoData(methodFile));
+                DeviceManager.Instance.IsAcquiring = true;
+                Thread.Sleep(TimeSpan.FromSeconds(acquisition[1]));
+                DeviceManager.Instance.IsAcquiring = false;
+            }
         }
 
         private static InstrumentDiagnosticsItem Diagnostic(string[] f)

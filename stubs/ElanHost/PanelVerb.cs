@@ -1,8 +1,8 @@
 // Stand-in for the native instrument application's showing of the instrument panel (021): after PanelHost
 // has filled the services and DeviceManager, it shows the panel's views in one window, a tab each: the
 // instrument window, the devices (pump, autosampler, PC3, FIAS), the schematic, the torch, maintenance,
-// diagnostics (a double click opens an item's details) and the system status. WPF: it compiles here and runs
-// on Windows only.
+// diagnostics (a double click opens an item's details) and the system status; once the window shows, the input's
+// acquisitions run. WPF: it compiles here and runs on Windows only.
 using System;
 using System.IO;
 using System.Threading;
@@ -59,6 +59,7 @@ namespace ElanHost
             tabs.Items.Add(new TabItem { Header = Resources.DiagnosticsPanelTitle, Content = new DiagnosticsView() });
             tabs.Items.Add(new TabItem { Header = Resources.SystemStatusPanelTitle, Content = new SystemStatusView() });
             Window window = new Window { Title = Resources.InstrumentControlPanelTitle, Content = tabs, Width = 800, Height = 600 };
+            window.ContentRendered += (sender, e) => new Thread(PanelHost.Acquire) { IsBackground = true }.Start();
             new Application().Run(window);
             return 0;
         }
