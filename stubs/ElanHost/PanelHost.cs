@@ -1,6 +1,7 @@
 // Stand-in for the native instrument application's part in the instrument panel (021): at start it fills
 // the ServiceLocator (HostServices) and DeviceManager with 022's torch and maintenance controllers and the
-// plain controllers of this host, set up from an input file. Holds no WPF type, so it loads under Mono.
+// plain controllers of this host, set up from an input file. Holds no WPF type, so it loads under Mono; only
+// Acquire reaches AutoSamplerViewModel, whose Visibility properties need WPF's PresentationCore.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
