@@ -1,34 +1,46 @@
 // Stand-in for the native instrument application's part in the instrument panel (021): at start it fills
 // the ServiceLocator (HostServices) and DeviceManager with 022's torch and maintenance controllers and the
-// plain controllers of this host, set up from an input file. Holds no WPF type, so it loads under Mono.
+// plain controllers of this host, set up from an input file. Holds no WPF type, so it loads under Mono; only
+// Acquire reaches AutoSamplerViewModel, whose Visibility properties need WPF's PresentationCore.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using DRALAREN.PelsaRa.ElanServices;
 using DRALAREN.PelsaRa.InstrumentPanel;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Diagnostics;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Maintenance;
 using DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Torch;
+using DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices;
 
 namespace ElanHost
 {
     /// <summary>
     /// Lines of the input file ('#' starts a comment; numbers invariant; fields after the keyword
     /// separated by ';'):
-    ///   family gama|pelsara            torch x|y|z;min;max       pressure TORR
+    ///   family gama|pelsara            torch x|y;min;max         pressure TORR
     ///   pc3 available                  security on
-    ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby)
-    ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled)
+    ///   autosampler TYPE,TYPE;PORT,PORT;TRAY;MAXZ                 tube NUMBER;X;Y   (-1 rinse, -2 standby:
+    ///                                                              both needed, else the input is refused)
+    ///   trayfile FILE                  the tray file a browse picks (none: the browse is cancelled); only its name
+    ///                                  is taken, as the tray's name: the file is not read, the tubes stay the tube lines
     ///   method FILE                    a method file (Module1's Key=Value lines) opened as the current method;
     ///                                  its UseFias=1 shows the FIAS tab. FILEs are found from the input's folder.
     ///   fias STEP,STEP,...             status SHORT;LONG
+    ///   acquire AFTER;SECONDS          an acquisition, AFTER seconds after the panel shows (or the acquisition
+    ///                                  before ends), that runs SECONDS seconds (see Acquire)
     ///   diagnostic SUBSYSTEM;COMPONENT;STATUS;FAULT(0|1);none|numeric|select;MIN;MAX;VALUE[,OPTION...][;ALERT]
     ///   reminder ID;COMPONENT;DESCRIPTION;CRITERIA;UNIT;CURRENT;ALERT;THRESHOLD;ON(0|1)
     /// </summary>
     public static class PanelHost
     {
+        /// <summary>Each acquisition's wait before it and its length, in seconds.</summary>
+        private static readonly List<double[]> acquisitions = new List<double[]>();
+
+        private static string methodFile;
+
         public static SystemStatusController SystemStatus { get; private set; }
 
         public static void Start(string inputFile)
@@ -43,6 +55,8 @@ namespace ElanHost
             int maxZ = 0;
             SystemStatus = new SystemStatusController();
             Module1.Reminders.Clear();
+            acquisitions.Clear();
+            methodFile = null;
 
             foreach (string raw in File.ReadAllLines(inputFile))
             {
@@ -70,7 +84,7 @@ namespace ElanHost
                         ((DiagnosticsService)ServiceLocator.DiagnosticsService).CurrentPressure = Number(f[0]);
                         break;
                     case "torch":
-                        int axis = "xyz".IndexOf(f[0], StringComparison.Ordinal);
+                        int axis = "xy".IndexOf(f[0], StringComparison.Ordinal);
                         Module1.TorchMinimum[axis] = Number(f[1]);
                         Module1.TorchMaximum[axis] = Number(f[2]);
                         break;
@@ -84,7 +98,11 @@ namespace ElanHost
                         trayFile = Path.Combine(folder, f[0]);
                         break;
                     case "method":
-                        ServiceLocator.MethodService.OpenMethod(Path.Combine(folder, f[0]));
+                        methodFile = Path.Combine(folder, f[0]);
+                        ServiceLocator.MethodService.OpenMethod(methodFile);
+                        break;
+                    case "acquire":
+                        acquisitions.Add(new[] { Number(f[0]), Number(f[1]) });
                         break;
                     case "tube":
                         tubes.Add(new Tube { Number = (int)Number(f[0]), X = Number(f[1]), Y = Number(f[2]) });
@@ -113,6 +131,12 @@ namespace ElanHost
                 }
             }
 
+            // The probe's rinse and standby go to these tubes.
+            if (!tubes.Any(t => t.Number == -1) || !tubes.Any(t => t.Number == -2))
+            {
+                throw new InvalidDataException("the tray needs a rinse (tube -1) and a standby (tube -2) line");
+            }
+
             double maxSpeed = settings.IsGamaFamily ? 150 : 48;
             DeviceManager manager = DeviceManager.Instance;
             manager.IsInstrumentControlSession = true;
@@ -128,6 +152,24 @@ namespace ElanHost
             manager.SystemStatusController = SystemStatus;
             manager.MaintenanceController = new MaintenanceController();
             manager.TorchController = new InstrumentTorchController();
+        }
+
+        /// <summary>
+        /// Runs the input's acquisitions one after the other, as the instrument application runs a sample
+        /// batch: each, after its wait, hands the method file of the input to the external device UI
+        /// (AutoSamplerViewModel.StoreMethodDataReference) and keeps DeviceManager.IsAcquiring on for its
+        /// length. The panel verb calls it off the UI thread once the panel shows.
+        /// </summary>
+        public static void Acquire()
+        {
+            foreach (double[] acquisition in acquisitions)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(acquisition[0]));
+                AutoSamplerViewModel.StoreMethodDataReference(new MethodInfoData(methodFile));
+                DeviceManager.Instance.IsAcquiring = true;
+                Thread.Sleep(TimeSpan.FromSeconds(acquisition[1]));
+                DeviceManager.Instance.IsAcquiring = false;
+            }
         }
 
         private static InstrumentDiagnosticsItem Diagnostic(string[] f)
