@@ -325,6 +325,10 @@ namespace Torsano.Elan.MNexusLayer
                     {
                         massIntensityDataGrid.Invoke(new DoDataUpdate(this.DoDataGridUpdate));
                     }
+                    else
+                    {
+                        DoDataGridUpdate();
+                    }
 				}
 				responseDataSet.Clear();
 			}
