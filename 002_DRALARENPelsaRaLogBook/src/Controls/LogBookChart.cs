@@ -196,7 +196,11 @@ namespace DRALAREN.PelsaRa.LogBook.Controls {
       }
 
       private void SeriesSource_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e) {
-         // As with groups, a Reset carries no item lists and leaves the series unchanged.
+         // A Reset carries no item lists, so every tagged series is checked against the source.
+         if(e.Action == NotifyCollectionChangedAction.Reset) {
+            UpdateSeries(this.Series.Select(x => x.Tag).Where(x => x != null).ToArray( ), SeriesSource);
+            return;
+         }
          UpdateSeries(e.OldItems, e.NewItems);
       }
 
