@@ -310,7 +310,7 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
         {
             var newSelectedColumns = e.SelectedColumnNames.Where(x => _conditionPresentionInfos.Any(y => y.Name == x));
            
-            var selectedMode = (ConditionModes)SelectedMode.Value;
+            var selectedMode = SelectedMode != null ? (ConditionModes)SelectedMode.Value : ConditionModes.AllModes;
 
             List<Tuple<string, ConditionModes>> addList = new List<Tuple<string, ConditionModes>>();
             List<Tuple<string,ConditionModes>> removeList = new List<Tuple<string,ConditionModes>>();
