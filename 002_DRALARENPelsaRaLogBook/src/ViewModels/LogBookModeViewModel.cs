@@ -153,6 +153,11 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
                         (pc, vm) => pc == vm.PerformanceCheck,
                         pc => new PerformanceCheckViewModel(pc),
                         vm => vm.Dispose());
+
+                    if (!Options.Instance.ShowFailedRecords)
+                    {
+                        CollectionViewSource.GetDefaultView(_performanceCheckViewModels).Filter = x => ((PerformanceCheckViewModel)x).IsPassed;
+                    }
                 }
                 return _performanceCheckViewModels;
             }
