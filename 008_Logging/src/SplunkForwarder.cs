@@ -53,7 +53,7 @@ namespace Logging
 
         private static void GetStatusWhenInstalled(out string text, out string toolTip)
         {
-            // Converted to UTC below because ExtractTime returns UTC. Comparing against local time
+            // Converted to UTC below because TryExtractTime returns UTC. Comparing against local time
             // would shift the window by the UTC offset.
             var oldest = DateTime.Now.AddMinutes(-StatusCheckFrequencyInMinutes);
             if (!IsRunning())
@@ -103,20 +103,23 @@ namespace Logging
         {
             // TakeWhile stops at the first line older than oldest, which is correct only for
             // newest-first input. A line shorter than 29 characters, or without a parsable
-            // timestamp, throws.
+            // timestamp, does not stop the scan.
             return lines.TakeWhile(line => IsLineRecent(line, oldest)).Any(line => line.Contains(tag));
         }
 
         private static bool IsLineRecent(string line, DateTime oldest)
         {
-            return ExtractTime(line) >= oldest;
+            DateTime time;
+            return !TryExtractTime(line, out time) || time >= oldest;
         }
 
-        private static DateTime ExtractTime(string line)
+        private static bool TryExtractTime(string line, out DateTime time)
         {
             // AdjustToUniversal uses the parsed offset to convert the time to UTC.
-            return DateTime.ParseExact(line.Substring(0, TimestampLength), TimestampFormat, CultureInfo.InvariantCulture,
-                DateTimeStyles.AdjustToUniversal);
+            time = DateTime.MinValue;
+            return line.Length >= TimestampLength
+                && DateTime.TryParseExact(line.Substring(0, TimestampLength), TimestampFormat, CultureInfo.InvariantCulture,
+                    DateTimeStyles.AdjustToUniversal, out time);
         }
 
         public static bool Start(out string message)
