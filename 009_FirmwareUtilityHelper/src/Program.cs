@@ -75,8 +75,8 @@ namespace FirmwareUtilityHelper
         {
             try
             {
-                // An unknown or missing command name throws here and is swallowed below, so no
-                // ReturnCode.txt is written for that run.
+                // An unknown or missing command name throws here and is caught below, which writes
+                // a failure code to ReturnCode.txt for that run.
                 switch ((Command)Enum.Parse(typeof(Command), cmdLine[0]))
                 {
                     case Command.TestDotNet4:
@@ -131,10 +131,17 @@ namespace FirmwareUtilityHelper
             }
             catch (Exception)
             {
+                try
+                {
+                    OutputReturnCode(0);
+                }
+                catch (Exception)
+                {
+                }
             }
 
-            // Always 0: callers must read ReturnCode.txt, and a thrown exception leaves either no
-            // file or whatever an earlier write left.
+            // Always 0: callers must read ReturnCode.txt, and a thrown exception leaves a failure
+            // code of 0 there.
             return 0;
         }
 

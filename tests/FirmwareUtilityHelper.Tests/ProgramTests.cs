@@ -214,7 +214,7 @@ namespace FirmwareUtilityHelper.Tests
             {
                 installer.Write("serial.txt", "SN-1234\n");
                 var config = installer.Write("config.xml", "<Config><Name>x</Name></Config>");
-                Assert.Null(installer.Run("EnableFlexMode", installer.PathOf("serial.txt"), config));
+                Assert.Equal("0", installer.Run("EnableFlexMode", installer.PathOf("serial.txt"), config));
                 Guid random;
                 Assert.True(Guid.TryParse(installer.Read("ReturnId.txt").Trim(), out random));
                 Assert.DoesNotContain("InstallAddress", installer.Read("config.xml"));
@@ -226,10 +226,10 @@ namespace FirmwareUtilityHelper.Tests
         [InlineData("")]
         [InlineData("BackupDirectory r.txt from to yes")]
         [InlineData("GenerateDiagnosticsXml config.dat yes")]
-        public void AFailingCommandLineWritesNoReturnCode(string commandLine)
+        public void AFailingCommandLineAnswers0(string commandLine)
         {
             using (var installer = new Installer())
-                Assert.Null(installer.Run(commandLine.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)));
+                Assert.Equal("0", installer.Run(commandLine.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)));
         }
 
         [Theory]
