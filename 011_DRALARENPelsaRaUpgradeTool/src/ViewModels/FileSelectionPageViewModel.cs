@@ -309,6 +309,10 @@ namespace DRALAREN.PelsaRa.UpgradeTool.ViewModels
                     _filesViewModel.Add(new SmartTuneFileViewModel(fileModel));
                 }
             }
+            OnPropertyChanged(() => FilesViewModel);
+            OnPropertyChanged(() => HasData);
+            OnPropertyChanged(() => HasNoData);
+
             // The first file becomes current so keyboard toggling has a target. With no files,
             // CurrentFile is null.
             CurrentFile = _filesViewModel.Count > 0 ? _filesViewModel.First() : null;
