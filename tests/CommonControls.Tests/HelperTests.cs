@@ -138,6 +138,12 @@ namespace CommonControls.Tests
             Assert.Equal(new[] { "c", "b" }, targets);
             Assert.Equal(new[] { "a" }, destroyed);
 
+            sources.Clear();
+            Assert.Empty(targets);
+            Assert.Equal(new[] { "a", "c", "b" }, destroyed);
+            sources.Add("C");
+            sources.Add("B");
+
             synchronizer.Disconnect();
             sources.Add("D");
             Assert.Equal(2, targets.Count);

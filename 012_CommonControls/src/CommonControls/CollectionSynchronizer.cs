@@ -196,9 +196,18 @@ namespace CommonControls
 
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
-                // Reset only empties the targets. Destructor is not called, and nothing is rebuilt
-                // from the sources.
+                // Reset only empties the targets, giving each removed one to Destructor, and nothing
+                // is rebuilt from the sources.
+                List<TTarget> removed = Targets.ToList();
                 Targets.Clear();
+
+                if (Destructor != null)
+                {
+                    foreach (TTarget target in removed)
+                    {
+                        Destructor(target);
+                    }
+                }
                 return;
             }
 
