@@ -273,6 +273,11 @@ namespace CommonControls.GridHelper
 
       foreach (DataRecord record in _xamDataGrid.Records)
       {
+        if (_xamDataGrid.ViewableRecords.IndexOf(record) == -1)
+        {
+          continue;
+        }
+
         foreach (Field field in _xamDataGrid.SelectedItems.Fields)
         {
           if (!topValues.Contains(record.Cells[field].Field))
@@ -291,6 +296,11 @@ namespace CommonControls.GridHelper
 
       foreach (DataRecord record in _xamDataGrid.Records)
       {
+        if (_xamDataGrid.ViewableRecords.IndexOf(record) == -1)
+        {
+          continue;
+        }
+
         foreach (Field field in _xamDataGrid.SelectedItems.Fields)
         {
           SetCellValue(record.Cells[field], topValues.Keys, topValues[record.Cells[field].Field]);
