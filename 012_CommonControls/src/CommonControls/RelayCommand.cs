@@ -31,7 +31,7 @@ namespace CommonControls
 		public void Dispose()
 		{
 			// This detaches every handler that this command added to RequerySuggested.
-			this._canExecuteSubscribers.ForEach(h => this.CanExecuteChanged -= h);
+			new List<EventHandler>(this._canExecuteSubscribers).ForEach(h => this.CanExecuteChanged -= h);
 			this._canExecuteSubscribers.Clear();
 		}
 
