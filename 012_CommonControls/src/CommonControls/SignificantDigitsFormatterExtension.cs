@@ -29,7 +29,9 @@ namespace CommonControls
                     MaxSignificantDigits);
             }
 
-            var digits = ExtractSignificantDigits(value, requestedSignificantDigits);
+            var digits = ExtractSignificantDigits(value, requestedSignificantDigits)
+                .Replace(CultureInfo.InvariantCulture.NumberFormat.NegativeSign, numberFormatInfo.NegativeSign)
+                .Replace(CultureInfo.InvariantCulture.NumberFormat.NumberDecimalSeparator, numberFormatInfo.NumberDecimalSeparator);
             var count = GetSignificantDigitsCount(digits, numberFormatInfo.NumberDecimalSeparator, numberFormatInfo.NegativeSign);
 
             if (requestedSignificantDigits == count)
@@ -61,7 +63,7 @@ namespace CommonControls
             // G rounds to the significant digits, possibly in exponent form such as "1.23E+03".
             // Reparsing and writing with F99 expands that to plain fixed-point, and trailing zeros
             // are trimmed back to the separator.
-            return Convert.ToDouble(value.ToString(roundingFormat)).ToString(MaxFixedPointFormatString).TrimEnd('0');
+            return Convert.ToDouble(value.ToString(roundingFormat, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture).ToString(MaxFixedPointFormatString, CultureInfo.InvariantCulture).TrimEnd('0');
         }
 
         private static int GetSignificantDigitsCount(string number, string decimalSeparator, string minusSign)
