@@ -40,10 +40,10 @@ namespace CommonControls
             // For example, First 0, Last 10 and Intervals 4 give a step of 2.5 and ticks at 0,
             // 2.5, 5, 7.5 and 10.
             double increment = (this.Last - this.First) / this.Intervals;
-            while (current <= this.Last)
+            for (int i = 1; current <= this.Last; i++)
             {
                 yield return current;
-                current += increment;
+                current = (i == this.Intervals) ? this.Last : this.First + i * increment;
             }
         }
     }
