@@ -77,6 +77,10 @@ namespace CommonControls.Tests
             gases.CellGasAName = "Helium-1";
             Assert.Equal("Helium-2", gases.CellGasBName);
             Assert.False(gases.GasesDiffer);
+
+            gases.CellGasAName = "He-Mix";
+            gases.CellGasBName = "He-Mix";
+            Assert.Equal("He-Mix-1", gases.CellGasAName);
         }
 
         [Theory]

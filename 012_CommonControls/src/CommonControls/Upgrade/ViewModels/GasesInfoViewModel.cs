@@ -151,8 +151,8 @@ namespace CommonControls.Upgrade.ViewModels
         }
 
         /// <summary>
-        /// Text after the last '-' must parse as an integer, or Convert.ToInt32 throws
-        /// FormatException. Examples: "Helium" -&gt; "Helium-1", "Helium-1" -&gt; "Helium-2".
+        /// Text after the last '-' is incremented when it parses as an integer; otherwise "-1" is
+        /// appended. Examples: "Helium" -&gt; "Helium-1", "Helium-1" -&gt; "Helium-2".
         /// </summary>
         private string SetUniqueSuffix(string gasName)
         {
@@ -162,7 +162,10 @@ namespace CommonControls.Upgrade.ViewModels
             {
                 return gasName + "-" + suffix;
             }
-            suffix = Convert.ToInt32(gasName.Substring(pos + 1));
+            if (!int.TryParse(gasName.Substring(pos + 1), out suffix))
+            {
+                return gasName + "-1";
+            }
             return gasName.Substring(0, pos) + "-" + ++suffix;
         }
 
