@@ -375,7 +375,8 @@ namespace CommonControls
         }
 
         /// <summary>
-        /// Measures the child element without size limits and takes the whole available size.
+        /// Measures the child element without size limits and takes the whole available size, or
+        /// the child's natural size along an unbounded dimension.
         /// </summary>
         /// <param name="constraint">The maximum size that the method can return. </param>
         protected override Size MeasureOverride(Size constraint)
@@ -388,7 +389,16 @@ namespace CommonControls
                 internalChild.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             }
 
-            return constraint;
+            var size = constraint;
+            if (double.IsInfinity(size.Width))
+            {
+                size.Width = internalChild != null ? internalChild.DesiredSize.Width : 0.0;
+            }
+            if (double.IsInfinity(size.Height))
+            {
+                size.Height = internalChild != null ? internalChild.DesiredSize.Height : 0.0;
+            }
+            return size;
         }
 
         /// <summary>
@@ -425,12 +435,13 @@ namespace CommonControls
         }
 
         /// <summary>
-        /// A new box size changes the offset bounds, so the offsets are re-clamped.
+        /// A new box size changes the scale and offset bounds, so the scale and offsets are re-clamped.
         /// </summary>
         protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
         {
             base.OnRenderSizeChanged(sizeInfo);
 
+            this.CoerceValue(ScaleProperty);
             this.CoerceValue(HorizontalOffsetProperty);
             this.CoerceValue(VerticalOffsetProperty);
         }
