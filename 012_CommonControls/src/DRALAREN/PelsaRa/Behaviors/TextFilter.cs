@@ -17,7 +17,7 @@ namespace DRALAREN.PelsaRa.Behaviors
             "RegularExpression",
             typeof (string),
             typeof (TextFilter<T>),
-            new FrameworkPropertyMetadata("*"));
+            new FrameworkPropertyMetadata(".*"));
 
         /// <summary>
         /// Each typed composition (usually one character) and each whole pasted string is tested on
