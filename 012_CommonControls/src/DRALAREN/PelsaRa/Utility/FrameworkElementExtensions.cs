@@ -19,9 +19,9 @@ namespace DRALAREN.PelsaRa.Utility
 
             var result = element;
 
-            while (result.Parent != null)
+            while (result.Parent is FrameworkElement)
             {
-                result = result.Parent as FrameworkElement;
+                result = (FrameworkElement)result.Parent;
             }
 
             return result;
@@ -39,7 +39,10 @@ namespace DRALAREN.PelsaRa.Utility
             if (window != null && ownerElement != null)
             {
                 var ownerWindow = PresentationSource.FromVisual(ownerElement) as HwndSource;
-                var helper = new WindowInteropHelper(window) { Owner = ownerWindow.Handle };
+                if (ownerWindow != null)
+                {
+                    var helper = new WindowInteropHelper(window) { Owner = ownerWindow.Handle };
+                }
             }
         }
     }
