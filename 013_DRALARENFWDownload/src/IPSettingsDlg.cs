@@ -147,8 +147,11 @@ namespace DRALAREN.FWDownload
             {
             var instrumentIp = XmlReader.ExtractNodeFromXml(PelsaraRegistry.GetProgramDirectory() +
                                              PelsaraXmlWriter.PelsaraXmlFileName,InstrumentIpXmlNodeName, "").Split(".".ToCharArray());
-            _instThirdOctet.Text = instrumentIp[2];
-            _instFourthOctet.Text = instrumentIp[3];
+            if (instrumentIp.Length >= 4)
+                {
+                _instThirdOctet.Text = instrumentIp[2];
+                _instFourthOctet.Text = instrumentIp[3];
+                }
             }
 
         private void LoadNetworkAdapterCaptions()
