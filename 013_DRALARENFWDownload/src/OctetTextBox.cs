@@ -32,7 +32,8 @@ namespace DRALAREN.FWDownload
 
         private void CheckNumber()
             {
-            var number = int.Parse(Text);
+            int number;
+            if (!int.TryParse(Text, out number)) { return; }
             if (number > _max) { Text = _max.ToString(); }
             else if (number < _min) { Text = _min.ToString(); }
             }
