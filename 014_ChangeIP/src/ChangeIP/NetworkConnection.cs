@@ -23,6 +23,7 @@ namespace ChangeIP
 		private const int EnableSleep = 5000;
 		private readonly ManagementObject _managementObject;
 		private ManagementObject _adapterObject;
+		private bool _enable;
 
 		#endregion Fields
 
@@ -79,7 +80,7 @@ namespace ChangeIP
 					Cast<ManagementObject>()
 					.Where(managementObject => (bool)managementObject["IPEnabled"])
 					.Where(managementObject => ((string[])managementObject["IpAddress"])[0]
-						.StartsWith(FirstThreeOctets(ipProperties)))
+						.StartsWith(FirstThreeOctets(ipProperties) + "."))
 					.FirstOrDefault();
 		}
 
@@ -122,6 +123,7 @@ namespace ChangeIP
 				{
 					// Shell COM objects need a single-threaded apartment. The join waits at most
 					// two seconds.
+					_enable = enable;
 					var thread = new Thread(EnableNetworkAdapterForWindowsXp);
 					thread.SetApartmentState(ApartmentState.STA);
 					thread.Start();
@@ -143,28 +145,25 @@ namespace ChangeIP
 			if (lanConnection == null) return;
 			Shell32.FolderItemVerb enableVerb = null;
 			Shell32.FolderItemVerb disableVerb = null;
-			var disable = true;
-			// The verb offered decides the action: En&able present means enable, and Disa&ble
-			// means disable. Names must match exactly, including the ampersand.
+			// The requested state decides the action: En&able is used to enable, and Disa&ble
+			// to disable. Names must match exactly, including the ampersand.
 			foreach (Shell32.FolderItemVerb fi in lanConnection.Verbs())
 			{
 				if (fi.Name == "En&able")
 				{
 					enableVerb = fi;
-					disable = false;
 				}
 				if (fi.Name == "Disa&ble")
 				{
 					disableVerb = fi;
-					disable = true;
 				}
 			}
-			if (disable)
+			if (!_enable)
 			{
 				if (disableVerb != null)
 					disableVerb.DoIt();
 			}
-			else
+			else if (enableVerb != null)
 				enableVerb.DoIt();
 			Thread.Sleep(1000);
 		}
