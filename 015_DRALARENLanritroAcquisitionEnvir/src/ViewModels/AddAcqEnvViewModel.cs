@@ -224,7 +224,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
                 // remove any extra whitespace and trim, then compare
                 var profileName = string.Join(" ", AcqEnvName.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
                 // Standard needs no gas. Other modes need a selected gas or a typed gas name.
-                if (SelectedMode == Mode.Std || (SelectedGas != null || !string.IsNullOrEmpty(GasName)))
+                if (SelectedMode == Mode.Std || (!string.IsNullOrEmpty(SelectedGas) || !string.IsNullOrEmpty(GasName)))
                 {
                     if (!String.IsNullOrEmpty(AcqEnvName))
                     {
