@@ -114,7 +114,10 @@ namespace Torsano.Elan.CommandClient
         {
             // Runs on the receiver worker until the socket disconnects or a read yields zero
             // bytes. Each pass uses a fresh buffer.
-            while (_clientSocket.Connected)
+            var args = (object[])e.Argument;
+            var socket = (Socket)args[0];
+            var stream = (NetworkStream)args[1];
+            while (socket.Connected)
             {
                 var receiveBuffer = new byte[MaxBytes];
                 var totalBytesRead = 0;
@@ -122,12 +125,12 @@ namespace Torsano.Elan.CommandClient
                 {
                     // Polls until data arrives. A disconnect during the wait throws; the catch
                     // below swallows it and totalBytesRead stays 0.
-                    while (!_networkStream.DataAvailable)
+                    while (!stream.DataAvailable)
                     {
-                        if (!_clientSocket.Connected)
+                        if (!socket.Connected)
                             throw new IOException();
                     }
-                    totalBytesRead = _networkStream.Read(receiveBuffer, 0, receiveBuffer.Length);
+                    totalBytesRead = stream.Read(receiveBuffer, 0, receiveBuffer.Length);
                 }
                 catch
                 {
@@ -269,7 +272,7 @@ namespace Torsano.Elan.CommandClient
 
                 _bwReceiver.DoWork += StartReceive;                
                 // The receiver runs for as long as the socket stays connected.
-                _bwReceiver.RunWorkerAsync();
+                _bwReceiver.RunWorkerAsync(new object[] { _clientSocket, _networkStream });
             }
             catch (Exception)
             {
@@ -290,15 +293,16 @@ namespace Torsano.Elan.CommandClient
         }
 
         /// <summary>
-        /// Retargets the shared endpoint and the monitor, then connects, reporting through the
-        /// Reconnecting events. IPAddress.Parse throws on a malformed string on the caller's
-        /// thread.
+        /// Retargets the shared endpoint, drops the current connection so that its receiver stops,
+        /// retargets the monitor, then connects, reporting through the Reconnecting events.
+        /// IPAddress.Parse throws on a malformed string on the caller's thread.
         /// </summary>
         public void ReconnectToServer(string instrumentIpAddress)
         {
             // The field is readonly but the IPEndPoint's Address is settable, so the same endpoint
             // object is reused.
             _serverEp.Address = IPAddress.Parse(instrumentIpAddress);
+            Disconnect();
             _connectionMonitor.ServerIp = _serverEp.Address.ToString();
             var bwConnector = new BackgroundWorker();
             bwConnector.DoWork += BwConnectorDoWork;
