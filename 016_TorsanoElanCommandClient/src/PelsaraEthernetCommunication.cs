@@ -310,11 +310,14 @@ namespace Torsano.Elan.CommandClient
                 {
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Firmware upload failed: " + ex.Message);
+                ftp.Disconnect();
+                return;
             }
 
-            // Disconnect and the update command run even when connecting or uploading threw inside
+            // The update command is sent only when connecting and uploading completed inside
             // the try. The command is the update prefix, the file name and a trailing space, for
             // example "uPDATE app.bin ".
             ftp.Disconnect();

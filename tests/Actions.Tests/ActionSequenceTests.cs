@@ -101,7 +101,11 @@ namespace Actions.Tests
             Assert.Equal(ActionResultType.TimeoutConfig, result.ResultType);
             Assert.Equal(20, _updates.Count(update => update.GetType() == typeof(EventArgs)));
             lock (_instrument.State)
+            {
                 Assert.Equal(0, _instrument.State.Resets);
+                // A file that could not be uploaded is not named for installing.
+                Assert.DoesNotContain(_instrument.State.Commands, command => command.StartsWith("uPDATE"));
+            }
         }
 
         [Fact]
