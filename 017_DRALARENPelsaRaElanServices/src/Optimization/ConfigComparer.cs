@@ -12,11 +12,11 @@ namespace DRALAREN.PelsaRa.ElanServices.Optimization
     {
         public static int Compare(List<T> x, List<T> y)
         {
-            if ((x == null && y == null) || (x.Count == 0 && y.Count == 0))
+            if ((x == null && y == null) || (x != null && y != null && x.Count == 0 && y.Count == 0))
             {
                 return 0;
             }
-            else if (x.Count != y.Count)
+            else if (x == null || y == null || x.Count != y.Count)
             {
                 return -1;
             }
