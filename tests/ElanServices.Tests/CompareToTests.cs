@@ -81,6 +81,29 @@ namespace ElanServices.Tests
             dacB.AddValue(0, "Ar", 0.9);
             dacB.DacId = 8;
             Assert.Equal(-1, a.CompareTo(b));
+            dacB.DacId = 7;
+
+            // The same modes, gases and DACs added in another order compare equal; one more of any
+            // of them is a difference.
+            dacA.AddValue(1, "He", 4.5);
+            dacA.AddValue(1, "O2", 0.3);
+            dacB.AddValue(1, "O2", 0.3);
+            dacB.AddValue(1, "He", 4.5);
+            DacOptimizeDataData rpqA = new DacOptimizeDataData { DacId = 2, DisplayName = "RPq" };
+            DacOptimizeDataData rpqB = new DacOptimizeDataData { DacId = 2, DisplayName = "RPq" };
+            rpqA.AddValue(1, "He", 0.25);
+            rpqA.AddValue(0, "Ar", 0.45);
+            rpqB.AddValue(0, "Ar", 0.45);
+            rpqB.AddValue(1, "He", 0.25);
+            a.DacOptimizeData.Insert(0, rpqA);
+            b.DacOptimizeData.Add(rpqB);
+            Assert.Equal(0, a.CompareTo(b));
+            Assert.Equal(0, b.CompareTo(a));
+            dacB.AddValue(2, "He", 4.5);
+            Assert.Equal(-1, a.CompareTo(b));
+            Assert.Equal(-1, b.CompareTo(a));
+            b.DacOptimizeData.RemoveAt(0);
+            Assert.Equal(-1, a.CompareTo(b));
         }
     }
 }

@@ -46,20 +46,25 @@ namespace DRALAREN.PelsaRa.ElanServices.Optimization
                 return -1;
             }
 
-            if ((Values == null && item.Values == null) || (Values.Count == 0 && item.Values.Count == 0))
+            if ((Values == null && item.Values == null) || (Values != null && item.Values != null && Values.Count == 0 && item.Values.Count == 0))
             {
                 return 0;
             }
 
-            Values.OrderBy(x => x.Key);
-            item.Values.OrderBy(x => x.Key);
+            if (Values == null || item.Values == null || Values.Count != item.Values.Count)
+            {
+                return -1;
+            }
 
-            // Mode entries are paired by their position in enumeration. Keys must match, and every
+            var myValues = Values.OrderBy(x => x.Key).ToList();
+            var itemValues = item.Values.OrderBy(x => x.Key).ToList();
+
+            // Mode entries are paired by their position in key order. Keys must match, and every
             // gas value must match exactly.
             for (int i = 0; i < Values.Count; ++i)
             {
-                var myValue = Values.ElementAt(i);
-                var itemValue = item.Values.ElementAt(i);
+                var myValue = myValues.ElementAt(i);
+                var itemValue = itemValues.ElementAt(i);
 
                 if (myValue.Key != itemValue.Key)
                 {
@@ -73,13 +78,18 @@ namespace DRALAREN.PelsaRa.ElanServices.Optimization
                     // compare my dictionary with other dictionary
                     if (myDic.Count != 0 || itemDic.Count != 0)
                     {
-                        myDic.OrderBy(x => x.Key);
-                        itemDic.OrderBy(x => x.Key);
+                        if (myDic.Count != itemDic.Count)
+                        {
+                            return -1;
+                        }
+
+                        var myGas = myDic.OrderBy(x => x.Key).ToList();
+                        var itemGas = itemDic.OrderBy(x => x.Key).ToList();
 
                         for (int j = 0; j < myDic.Count; ++j)
                         {
-                            var myKeyValue = myDic.ElementAt(j);
-                            var itemKeyValue = itemDic.ElementAt(j);
+                            var myKeyValue = myGas.ElementAt(j);
+                            var itemKeyValue = itemGas.ElementAt(j);
 
                             if (myKeyValue.Key != itemKeyValue.Key || myKeyValue.Value != itemKeyValue.Value)
                             {
