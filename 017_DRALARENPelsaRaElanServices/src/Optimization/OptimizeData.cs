@@ -17,7 +17,7 @@ namespace DRALAREN.PelsaRa.ElanServices.Optimization
         public IList<DacOptimizeDataData> DacOptimizeData { get; private set; }
 
         /// <summary>
-        /// Entries are compared pairwise by list position. The result is 0 only when every pair
+        /// Entries are compared pairwise in DisplayName order. The result is 0 only when every pair
         /// compares equal.
         /// </summary>
         public int CompareTo(object obj)
@@ -28,12 +28,17 @@ namespace DRALAREN.PelsaRa.ElanServices.Optimization
                 return 0;
             }
 
-            this.DacOptimizeData.OrderBy(x => x.DisplayName);
-            item.DacOptimizeData.OrderBy(x => x.DisplayName);
+            var myData = this.DacOptimizeData.OrderBy(x => x.DisplayName).ToList();
+            var itemData = item.DacOptimizeData.OrderBy(x => x.DisplayName).ToList();
+
+            if (this.DacOptimizeData.Count != item.DacOptimizeData.Count)
+            {
+                return -1;
+            }
 
             for (int i = 0; i < this.DacOptimizeData.Count; ++i)
             {
-                if (this.DacOptimizeData[i].CompareTo(item.DacOptimizeData[i]) != 0)
+                if (myData[i].CompareTo(itemData[i]) != 0)
                 {
                     return -1;
                 }
