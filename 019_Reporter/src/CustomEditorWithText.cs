@@ -51,8 +51,7 @@ namespace Reporter
                     }
                     else
                     {
-                        // The formatter chosen here is stored in a field, so later cells reuse it
-                        // until another row's QC type replaces it.
+                        // The formatter is chosen again for each cell from its row's QC type.
                         if (null != _reporterPersistenceType)
                         {
                             GetDecimalFormat(cell.Cell.Row.Cells[_ultraGridFormatter.QcTypeColumn].Value);
@@ -85,7 +84,7 @@ namespace Reporter
         /// <summary>
         /// Chooses a formatter from the row's QC type text, matched case-insensitively: Blank uses
         /// SD decimals, Standard uses RSD decimals, anything else uses concentration decimals. Text
-        /// that does not parse leaves the current formatter in place.
+        /// that does not parse also uses concentration decimals.
         /// </summary>
         private void GetDecimalFormat(object cellValue)
         {
@@ -108,6 +107,10 @@ namespace Reporter
                         _gridFormatter = new GridFormatter(ReporterControl.MaxCharacters, decimals);
                         break;
                 }
+            }
+            else
+            {
+                _gridFormatter = new GridFormatter(ReporterControl.MaxCharacters, decimals);
             }
         }
 
