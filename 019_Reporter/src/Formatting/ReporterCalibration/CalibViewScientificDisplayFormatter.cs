@@ -63,6 +63,10 @@ namespace Reporter.Formatting.ReporterCalibration
             }
         
 	        string[] parts = data.Split('e');
+	        if (parts.Length < 2)
+	        {
+	            return data;
+	        }
 	        string prefix = parts[0];
 	        isPositive = !parts[1].StartsWith("-");
 	        // Sign and leading zeros are stripped, so "1.2e+004" becomes "1.2e4" and "1.2e-004"
