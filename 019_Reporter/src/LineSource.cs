@@ -68,7 +68,7 @@ namespace Reporter
 
         public bool HasOneValidPoint()
         {
-            return Data.Rows.Cast<DataRow>().Any(row => row.ItemArray.Length != 0);
+            return Data.Rows.Cast<DataRow>().Any(row => row.ItemArray.Any(item => item != null && item != System.DBNull.Value));
         }
     }
 }
