@@ -627,6 +627,7 @@ namespace Reporter
                 // are expanded when a match is found.
                 if (ReporterBandHelper.IsQcStandardsCategoryBand(categoryChildBand.Key))
                 {
+                    if (categoryChildBand.Rows.Count == 0) continue;
                     foreach (UltraGridChildBand qcStdCaptionBand in categoryChildBand.Rows[0].ChildBands)
                     {
                         if (!FindRowFromCategory(qcStdCaptionBand, ref row, tableName, rowIndex)) continue;
