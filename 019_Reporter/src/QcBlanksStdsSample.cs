@@ -143,9 +143,9 @@ namespace Reporter
             row.Insert(0, sample.SampleType);
             row.Insert(0, Strings.CalibrationCurve);
             row.Insert(0, Strings.QcStatusFailed);
-            // Offset by one from the sample's own index, so the calibration row does not share the
-            // sample's row index.
-            row.Insert(0, sample.SampleRowIndex + 1);
+            // Uses the sample's own index, as AddRow does, since this row stands in place of the
+            // sample's row.
+            row.Insert(0, sample.SampleRowIndex);
             row.Insert(0, QcBlankStdSampleTableDefinitions.ParentColumnId);
         }
 
