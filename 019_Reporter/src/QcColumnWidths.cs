@@ -55,30 +55,20 @@ namespace Reporter
         }
 
         /// <summary>
-        /// Maps a visible column index onto the stored list. At most two positions are skipped. For
-        /// example, with reprocess hidden and every other optional column hidden, visible 3 maps to
-        /// 5.
+        /// Maps a visible column index onto the stored list. Each hidden optional column skips one
+        /// position. For example, with reprocess hidden and every other optional column hidden,
+        /// visible 3 maps to 8.
         /// </summary>
         private static int AdjustVisibleIndex(int visibleIndex, bool displayReprocessedColumn, bool displayAcquisitionDateTime, bool displaySignedBy = false, bool displayReviewedBy = false, bool displayApprovalStatus =  false)
         {
             int index = visibleIndex;
             // Once the reprocess column is hidden, every column from index 2 on moves one place
             // left in the visible layout.
-            if (visibleIndex >= ReprocessColumnIndex && !displayReprocessedColumn)
+            int[] optionalColumns = { ReprocessColumnIndex, AcquisitionDataTimeColumnIndex, SignedByColumnIndex, ReviewedByColumnIndex, ApprovalStatusColumnIndex };
+            bool[] shown = { displayReprocessedColumn, displayAcquisitionDateTime, displaySignedBy, displayReviewedBy, displayApprovalStatus };
+            for (int i = 0; i < optionalColumns.Length; i++)
             {
-                index++;
-            }
-
-            if (visibleIndex == ReprocessColumnIndex)
-            {
-                if (!displayReprocessedColumn && !displayAcquisitionDateTime && !displaySignedBy && !displayReviewedBy && !displayApprovalStatus)
-                {
-                    index++;
-                }
-            }
-            else if (visibleIndex > ReprocessColumnIndex)
-            {
-                if (!displayAcquisitionDateTime && !displaySignedBy && !displayReviewedBy && !displayApprovalStatus)
+                if (!shown[i] && index >= optionalColumns[i])
                 {
                     index++;
                 }
