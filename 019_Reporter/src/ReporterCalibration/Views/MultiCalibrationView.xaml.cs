@@ -24,7 +24,7 @@ namespace Reporter.ReporterCalibration.Views
 
         public void SetSize(double calibPanelHeaderHeight, double width, double height)
         {
-            Width = width;
+            Width = Math.Max(0, width);
             // The scroll viewer gets what is left below the header plus an 18-unit margin, floored
             // at zero; e.g. 600 high with a 40 header leaves 542.
             MutliCalibScrollViewer.Height = Math.Max(0, height - calibPanelHeaderHeight - 18);
