@@ -141,6 +141,7 @@ namespace Reporter
 
             DrawCalibLine(calibrationLinePoints, pixelOffsetFromAxes, concScalingFactor, intensityScalingFactor, graphics);
             DrawCalibPoints(calibrationPoints, pixelOffsetFromAxes, concScalingFactor, intensityScalingFactor, graphics);
+            graphics.Dispose();
 
             // All drawing uses y growing downward from the top-left corner, and this vertical flip
             // turns that into a bottom-left origin for the background and the plot together. It
