@@ -120,6 +120,7 @@ namespace Reporter
         {
             _measurementUnit = headerData.MeasurementUnit;
             _sampleUnit = headerData.SampleUnit;
+            IsInternalStandard = headerData.IsInternalStandard;
         }
 
         public HeaderData(double mass, string analyteName, string measurementUnit, string sampleUnit,
