@@ -86,7 +86,7 @@ namespace Reporter
                                                      UnfactoredConcentration = analyte.UnfactoredConcentrationSpecified ? analyte.UnfactoredConcentration : Double.NaN,
                                                      UnfactoredConcentrationRSD = analyte.UnfactoredConcentrationRsdSpecified ? analyte.UnfactoredConcentrationRsd : Double.NaN,
                                                      IsInternalStandard = analyte.IsInternalStandardSpecified ? analyte.IsInternalStandard : false,
-                                                     InternalStandardIntensity = analyte.InternalStandardIntensitySpecified ? analyte.InternalStandardIntensity : Double.MaxValue
+                                                     InternalStandardIntensity = analyte.InternalStandardIntensitySpecified ? analyte.InternalStandardIntensity : Double.NaN
                                                  });
                 }
 
