@@ -353,6 +353,10 @@ namespace Reporter
 					continue;
 				}
 
+				if (offsetFromFirstRow >= rows.Count)
+				{
+					return null;
+				}
 				var offsetRow = rows[offsetFromFirstRow];
 				if (offsetRow == null)
 				{
