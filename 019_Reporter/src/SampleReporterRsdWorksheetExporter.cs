@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Infragistics.Documents.Excel;
 using Infragistics.Win.UltraWinGrid;
@@ -15,6 +16,7 @@ namespace Reporter
         private string _signedBy;
         private string _approvedBy;
         private string _reviewedBy;
+        private readonly Dictionary<UltraGridColumn, string> _originalCaptions = new Dictionary<UltraGridColumn, string>();
 
         public SampleReporterRsdWorksheetExporter(ReporterController reporterController, bool esEnabled)
             : base(reporterController, esEnabled)
@@ -39,6 +41,9 @@ namespace Reporter
         /// </summary>
         protected override void ExporterRowExporting(object sender, RowExportingEventArgs e)
         {
+            foreach (var pair in _originalCaptions)
+                pair.Key.Header.Caption = pair.Value;
+            _originalCaptions.Clear();
             if (ReporterBandHelper.IsRsdBand(e.GridRow.Band.Key))
             {
                 RowHasFailedQc = CommonGridControl.RowHasQcFailure(e.GridRow, SampleTableDefinitions.RsdQcStatusColumn);
@@ -99,7 +104,9 @@ namespace Reporter
         protected override void ExporterHeaderCellExporting(object sender, HeaderCellExportingEventArgs e)
         {
             base.ExporterHeaderCellExporting(sender, e);
-            // This runs after the base call and changes the grid column's own caption.
+            // This runs after the base call and changes the grid column's own caption until the next row exports.
+            if (!_originalCaptions.ContainsKey(e.GridHeader.Column))
+                _originalCaptions[e.GridHeader.Column] = e.GridHeader.Column.Header.Caption;
             e.GridHeader.Column.Header.Caption = RemoveCaptionUnits(e.GridHeader.Column.Header.Caption);
         }
 
