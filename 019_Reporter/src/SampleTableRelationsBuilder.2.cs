@@ -116,16 +116,16 @@ namespace Reporter
 
 				if (columnsFailedQc.Count != 0)
 				{
-					// Dictionary.Add throws on an existing key. A second entry for the same index
-					// is stored under index + 1, and that Add still throws if index + 1 is also
-					// taken.
+					// Dictionary.Add throws on an existing key, so a second entry for the same
+					// index adds its new columns to the existing list.
 					if (!SampleIndexFailedQcColumns.ContainsKey(sample.SampleRowIndex))
 					{
 						SampleIndexFailedQcColumns.Add(sample.SampleRowIndex, columnsFailedQc);
 					}
 					else
 					{
-						SampleIndexFailedQcColumns.Add(sample.SampleRowIndex + 1, columnsFailedQc);
+						var failedColumns = SampleIndexFailedQcColumns[sample.SampleRowIndex];
+						failedColumns.AddRange(columnsFailedQc.Except(failedColumns).ToList());
 					}
 				}
 			}
