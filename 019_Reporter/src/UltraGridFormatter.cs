@@ -69,7 +69,7 @@ namespace Reporter
 		protected void TranslateSampleTypeToSingleChar(UltraGridRow row)
 		{
 			SampleDataType type;
-			if (!Enum.TryParse((string)row.Cells[SampleTypeColumn].Value, out type))
+			if (!Enum.TryParse(row.Cells[SampleTypeColumn].Value as string, out type))
 			{
 				return;
 			}
