@@ -18,14 +18,17 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
         {
             if (window != null && ownerElement != null)
             {
-                // Null when the owner visual is not yet shown in an HwndSource window; reading
-                // Handle on it then throws.
+                // Null when the owner visual is not yet shown in an HwndSource window; the window
+                // then gets no owner.
                 var ownerHandle = PresentationSource.FromVisual(ownerElement) as HwndSource;
                 var helper = new WindowInteropHelper(window);
 
                 // Setting the Win32 owner keeps the window above the owner and lets it minimise
                 // with it, even across WPF and Win32 boundaries.
-                helper.Owner = ownerHandle.Handle;
+                if (ownerHandle != null)
+                {
+                    helper.Owner = ownerHandle.Handle;
+                }
             }
         }
 
