@@ -222,11 +222,10 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
 
                     // calculate tube radius, it's minimal distance * 0.45
                     double distance = double.MaxValue;
-                    // The outer loop starts at index 1, so the first tube in the controller's list
-                    // never takes part as the first element of a pair. Tubes numbered -1 and -2
+                    // Every pair of tubes in the controller's list is compared. Tubes numbered -1 and -2
                     // are the rinse and standby stations (see TubeViewModel.GoTo) and are left out
                     // of the spacing.
-                    for (int i = 1; i < tubes.Count - 1; i++)
+                    for (int i = 0; i < tubes.Count - 1; i++)
                     {
                         Tube t = tubes[i];
                         if ((t.Number == -1) || (t.Number == -2)) continue;
@@ -339,9 +338,12 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
 
         private void TextViewAutoSamplerGotoCommandProc()
         {
-            // The tube number is used as a list index, not matched against Tube.Number. The two
-            // agree only when tubes are stored in number order starting at 0.
-            var tubeViewModel = this.Tubes.ElementAt(this.TextViewAutoSamplerTubeNumber);
+            // The tube number is matched against Tube.Number, whatever order the tubes are stored in.
+            var tubeViewModel = this.Tubes.FirstOrDefault(x => x.Tube.Number == this.TextViewAutoSamplerTubeNumber);
+            if (tubeViewModel == null)
+            {
+                return;
+            }
             tubeViewModel.GoToCommand.Execute();
         }
         #endregion
