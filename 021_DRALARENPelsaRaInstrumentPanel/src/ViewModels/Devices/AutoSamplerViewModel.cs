@@ -83,14 +83,16 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
                 return;
             }
 
-            IDeviceUiExtension uiPlugin = FindDeviceUiExtension(autosamplerName);
+            IDeviceUiExtension uiPlugin = GetIDeviceUiExtensions == null ? null : GetIDeviceUiExtensions.Select(x => x.Value).FirstOrDefault(x => x != null && UserSelectionSupported(x, autosamplerName));
             if (uiPlugin == null)
             {
                 return;
             }
 
-            // FindDeviceUiExtension is also called here, so it can also change the stored
-            // delegates, the subscription and the standard element visibility.
+            // The lookup here only reads the plugin list. The closing plugin gets no more method
+            // data, and the standard controls come back until a plugin is selected again.
+            RegisterForAcqStatusChange(false);
+            HideStandardUiElements(false);
             uiPlugin.SynClosingNotification();
         }
 
