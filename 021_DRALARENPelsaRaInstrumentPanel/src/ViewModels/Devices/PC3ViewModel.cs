@@ -191,13 +191,14 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
         {
             if (this.TemperaturePointCollection.Count < Max)
             {
-                // Both branches add a point, so Max never stops the plot from growing. It is
-                // cleared only by Reset or by switching on.
+                // Below Max a point is added. At Max the oldest point is dropped first, so the plot
+                // keeps at most Max points until cleared by Reset or by switching on.
                 this.TemperaturePointCollection.Add(new TemperaturePoint(this.TemperaturePointCollection.Count / 6f, this.CurrentTemperature));
             }
             else
             {
-                this.TemperaturePointCollection.Add(new TemperaturePoint(this.TemperaturePointCollection.Count / 6f, this.CurrentTemperature));
+                this.TemperaturePointCollection.RemoveAt(0);
+                this.TemperaturePointCollection.Add(new TemperaturePoint(this.TemperaturePointCollection.Last().X + 1 / 6f, this.CurrentTemperature));
             }
 
             // After 60 points (ten minutes) the axis tracks the newest X. Before that it stays at
