@@ -196,14 +196,6 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.InstrumentControl.Maintenance
         }
 
         /// <summary>
-        /// The threshold the application keeps for a built-in reminder is its warning value.
-        /// </summary>
-        public double AlertThreshold
-        {
-            get { return AlertWarningValue; }
-        }
-
-        /// <summary>
         /// How far the count has come towards the alert value, as a fraction (0.25 is a quarter).
         /// </summary>
         public double UsagePercentage

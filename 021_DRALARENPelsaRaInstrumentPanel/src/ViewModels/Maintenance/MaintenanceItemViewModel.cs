@@ -174,9 +174,9 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Maintenance
             //the item is from dll
             if (!IsCustom)
             {
-                // Built-in items are pushed by Id with their current threshold, then the item is
+                // Built-in items are pushed by Id with their current warning value, then the item is
                 // refreshed from the controller.
-                DeviceManager.Instance.MaintenanceController.SetReminderItemValues(Item.Id, this.AlertValue, Item.AlertThreshold, this.IsAlertOn);
+                DeviceManager.Instance.MaintenanceController.SetReminderItemValues(Item.Id, this.AlertValue, this.AlertWarningValue, this.IsAlertOn);
 
                 DeviceManager.Instance.MaintenanceController.UpdateReminderItem(_item);
             }
