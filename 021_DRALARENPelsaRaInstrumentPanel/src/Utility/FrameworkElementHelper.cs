@@ -17,10 +17,10 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
             if (element == null)
                 return null;
 
-            // Walks the logical parent chain; a parent that is not a FrameworkElement becomes
-            // null, and reading its Parent then throws.
-            while (element.Parent != null)
-                element = element.Parent as FrameworkElement;
+            // Walks the logical parent chain and stops below a parent that is not a
+            // FrameworkElement.
+            while (element.Parent is FrameworkElement)
+                element = (FrameworkElement)element.Parent;
 
             return element as FrameworkElement;
         }
