@@ -82,7 +82,7 @@ namespace DRALAREN.PelsaRa.LogBook.Models.Operators
         public override double Calculate(double a, double b)
         {
             // a as a percentage of b, e.g. 25 and 200 give 12.5. A zero b gives infinity or NaN.
-            return ((double) a/b)*100;
+            return (a/b)*100;
         }
     }
 
