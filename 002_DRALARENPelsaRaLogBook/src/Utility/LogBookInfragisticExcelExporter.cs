@@ -125,8 +125,7 @@ namespace DRALAREN.PelsaRa.LogBook.Utility
             for (int rowIndex = 0; rowIndex < pcs.Count; ++rowIndex)
             {
                 int columnIndex = 0;
-                var csv = pcs[rowIndex];
-                var performanceCheck = csv.PerformanceCheck;
+                var performanceCheck = pcs[rowIndex].PerformanceCheck;
                 if (!performanceCheck.IsPassed)
                 {
                     // Colours the font of the whole row, so every cell of a failed check shows
