@@ -362,7 +362,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // rejects hex. A non-numeric token records the mnemonic as invalid.
             if (!int.TryParse(valueAsString, out result))
             {
-                ValidMnemonicIndeterminantValue(mnemonic);
+                AddInvalidMnemonic(mnemonic);
                 return false;
             }
 
@@ -380,7 +380,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             {
                 if (mnemonicValueInvalid)
                 {
-                    ValidMnemonicIndeterminantValue(mnemonic);
+                    AddInvalidMnemonic(mnemonic);
                 }
                 return false;
             }
@@ -424,7 +424,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             return CommonGetMnemonicValue(configFragment, mnemonic, identifierPosn, ref value);
         }
 
-        private void ValidMnemonicIndeterminantValue(string mnemonic)
+        private void AddInvalidMnemonic(string mnemonic)
         {
             // The list is space-separated with a trailing space, and the same mnemonic can appear
             // more than once.
