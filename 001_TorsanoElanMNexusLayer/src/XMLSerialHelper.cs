@@ -71,7 +71,7 @@ namespace Torsano.Elan.MNexusLayer
         command.CommandHeader.Type = (Int32)type;
         // Every command built through this helper is stamped "1.0", whatever its type or payload.
         // This method never varies the version per command.
-        command.CommandHeader.Version = "1.0";
+        command.CommandHeader.Version = NexusDefines.currentXMLVersion;
         // Stays empty when the switch finds no case for the type. This covers a newly added enum
         // member without a case, and a cast integer that names no member. Such a command is still
         // built and serialized, only with an empty Description, and nothing fails at compile time
