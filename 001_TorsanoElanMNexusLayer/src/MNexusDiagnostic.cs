@@ -318,7 +318,7 @@ namespace Torsano.Elan.MNexusLayer
 					inputXML.Refresh();
 				}
 
-				if (nType == 1)
+				if (nType == (int)EnumResponseType.rspAcqDataReady)
 				{
                     // We got a new row of data - time to put it in the grid
                     if (massIntensityDataGrid.InvokeRequired)
@@ -431,7 +431,7 @@ namespace Torsano.Elan.MNexusLayer
 		{
             // we must fake the test command now
             string s = "junk";
-            mNexus.ElanCommand(FormatCommand(1, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStartAcquisition, s));
             ScanHasStarted();
             cmdTable.Clear();
         }
@@ -440,7 +440,7 @@ namespace Torsano.Elan.MNexusLayer
         private void onStopPump(object sender, System.EventArgs e)
         {
             string s = "junk";
-            mNexus.ElanCommand(FormatCommand(4, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStopPump, s));
             cmdTable.Clear();
         }
 
@@ -448,7 +448,7 @@ namespace Torsano.Elan.MNexusLayer
         private void onClose(object sender, System.EventArgs e)
         {
             string s = "junk";
-            mNexus.ElanCommand(FormatCommand(10, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdRemoteClientGone, s));
             cmdTable.Clear();
         }
 		private void onResetData(object sender, System.EventArgs e)
