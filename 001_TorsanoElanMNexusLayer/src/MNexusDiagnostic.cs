@@ -430,8 +430,7 @@ namespace Torsano.Elan.MNexusLayer
 		private void startScan(object sender, System.EventArgs e)
 		{
             // we must fake the test command now
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStartAcquisition, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStartAcquisition, "junk"));
             ScanHasStarted();
             cmdTable.Clear();
         }
@@ -439,16 +438,14 @@ namespace Torsano.Elan.MNexusLayer
         // do to nothing
         private void onStopPump(object sender, System.EventArgs e)
         {
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStopPump, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStopPump, "junk"));
             cmdTable.Clear();
         }
 
         // do to Terrapin
         private void onClose(object sender, System.EventArgs e)
         {
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdRemoteClientGone, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdRemoteClientGone, "junk"));
             cmdTable.Clear();
         }
 		private void onResetData(object sender, System.EventArgs e)
