@@ -295,8 +295,7 @@ namespace Torsano.Elan.MNexusLayer
                         if(e.Status == WebExceptionStatus.UnknownError 
                             || e.Status == WebExceptionStatus.ConnectionClosed)
                         {
-                            string s = CreateCommand(EnumCommandType.cmdRemoteClientGone);
-                            ElanCommand(s);
+                            ElanCommand(CreateCommand(EnumCommandType.cmdRemoteClientGone));
                         }
                     }
 				}
