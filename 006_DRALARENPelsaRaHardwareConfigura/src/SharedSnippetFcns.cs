@@ -77,8 +77,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
             var newLines = configTableLines + snippetLines;
 
-            var configTableUpdatedSize = AppendNewLinesAndCmd(configTable, newLines);
-            return configTableUpdatedSize;
+            return AppendNewLinesAndCmd(configTable, newLines);
         }
 
         /// <summary>
@@ -103,8 +102,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
             var indexOfLastLine = configTableUpdatedSize.IndexOf("mPL");
             
-            var updatedConfigFile = InsertSnippet(snippet, configTableUpdatedSize, indexOfLastLine);
-            return updatedConfigFile;
+            return InsertSnippet(snippet, configTableUpdatedSize, indexOfLastLine);
         }
 
         private static string InsertSnippet(string snippet, string configTableUpdatedSize, int indexOfLastLine)
@@ -115,8 +113,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
             // Trailing whitespace is trimmed and CRLF added, so the snippet ends on its own line
             // right ahead of "mPL".
-            string updatedConfigFile = configTableUpdatedSize.Insert(offset, snippet.TrimEnd() + "\r\n");
-            return updatedConfigFile;
+            return configTableUpdatedSize.Insert(offset, snippet.TrimEnd() + "\r\n");
         }
 
         private static string AppendNewLinesAndCmd(string configTable, int newNumLines)
@@ -126,8 +123,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // space separates the two; otherwise " dCT " is added, so "12 rest" becomes "15 dCT
             // rest".
             var startsWithCmd = configTableWithoutLineCount.StartsWith(" dCT ".Trim());
-            var updatedConfigTable = String.Concat(newNumLines, startsWithCmd ? " " : " dCT ", configTableWithoutLineCount);
-            return updatedConfigTable;
+            return String.Concat(newNumLines, startsWithCmd ? " " : " dCT ", configTableWithoutLineCount);
         }
 
         /// <summary>
@@ -140,8 +136,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             string configNumberStr = splitStrSet[0].Trim();
             int charCount = configNumberStr.Length;
             string configTableWithoutLineCount = configTable.Remove(0, charCount);
-            var trimmedConfigTable = configTableWithoutLineCount.TrimStart();
-            return trimmedConfigTable;
+            return configTableWithoutLineCount.TrimStart();
         }
 
         /// <summary>
@@ -161,8 +156,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
         private static string[] SplitCfgTable(string configTable)
         {
             // A null separator array splits on any whitespace, and empty entries are dropped.
-            string[] splitStrSet = configTable.Split(default(char[]), StringSplitOptions.RemoveEmptyEntries);
-            return splitStrSet;
+            return configTable.Split(default(char[]), StringSplitOptions.RemoveEmptyEntries);
         }
 
         private static int SnippetLines(string snippet)
@@ -170,9 +164,7 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
             // Counts non-empty pieces after splitting on '\n', so a blank CRLF line still counts
             // because "\r" is left: "a\r\n\r\nb" gives 3.
             var lines = snippet.Split('\n');
-            var numLines = lines.Count(snpLine => !String.IsNullOrEmpty(snpLine));
-
-            return numLines;
+            return lines.Count(snpLine => !String.IsNullOrEmpty(snpLine));
         }
 
         public static bool AppendToFile(string value, string pathToFile)
