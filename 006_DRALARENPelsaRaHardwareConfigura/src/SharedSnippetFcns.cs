@@ -85,8 +85,8 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
         /// </summary>
         public static string CreateCfgTable(string configTable, string snippet)
         {
-            var configTableUpdatedSize = CreateCfgTableNewLinesWithCmd(configTable, snippet);
-            return configTableUpdatedSize + snippet;
+            var renumberedConfigTable = CreateCfgTableNewLinesWithCmd(configTable, snippet);
+            return renumberedConfigTable + snippet;
         }
 
         /// <summary>
@@ -97,23 +97,23 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
         {
             if (!configTable.Contains("mPL")) return "";
 
-            string configTableUpdatedSize = CreateCfgTableNewLinesWithCmd(configTable, snippet);
-            if (String.IsNullOrEmpty(configTableUpdatedSize)) return "";
+            string renumberedConfigTable = CreateCfgTableNewLinesWithCmd(configTable, snippet);
+            if (String.IsNullOrEmpty(renumberedConfigTable)) return "";
 
-            var indexOfLastLine = configTableUpdatedSize.IndexOf("mPL");
+            var indexOfLastLine = renumberedConfigTable.IndexOf("mPL");
             
-            return InsertSnippet(snippet, configTableUpdatedSize, indexOfLastLine);
+            return InsertSnippet(snippet, renumberedConfigTable, indexOfLastLine);
         }
 
-        private static string InsertSnippet(string snippet, string configTableUpdatedSize, int indexOfLastLine)
+        private static string InsertSnippet(string snippet, string renumberedConfigTable, int indexOfLastLine)
         {
             int offset = indexOfLastLine;
-            if (configTableUpdatedSize.Length < offset)
+            if (renumberedConfigTable.Length < offset)
                 return "";
 
             // Trailing whitespace is trimmed and CRLF added, so the snippet ends on its own line
             // right ahead of "mPL".
-            return configTableUpdatedSize.Insert(offset, snippet.TrimEnd() + "\r\n");
+            return renumberedConfigTable.Insert(offset, snippet.TrimEnd() + "\r\n");
         }
 
         private static string AppendNewLinesAndCmd(string configTable, int newNumLines)
