@@ -182,9 +182,9 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
         {
             try
             {
-                using (var arrowWriter = new StreamWriter(pathToFile, appendMode))
+                using (var writer = new StreamWriter(pathToFile, appendMode))
                 {
-                    arrowWriter.Write(value);
+                    writer.Write(value);
                 }
             }
             catch (Exception)
