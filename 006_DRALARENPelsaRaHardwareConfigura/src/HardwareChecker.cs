@@ -18,9 +18,9 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
         /// </summary>
         public bool MakeupGasConfigurationMatches(string installDir, string configTableFromInsrument)
         {
-            bool isMakeupGasOptionInstalled = false, isRoughPumpUpgradedHardware = false;
-            int turboPumpUpgradeValue = 0;
-            ConfigDatHelper.ReadOptions(installDir, ref isMakeupGasOptionInstalled, ref isRoughPumpUpgradedHardware, ref turboPumpUpgradeValue);
+            bool isMakeupGasOptionInstalled = false, isCellGasBInstalled = false;
+            int elevation = 0;
+            ConfigDatHelper.ReadOptions(installDir, ref isMakeupGasOptionInstalled, ref isCellGasBInstalled, ref elevation);
 
             var configTableReader = new ConfigTableReader();
             configTableReader.DetermineMakeupGasType(configTableFromInsrument);
