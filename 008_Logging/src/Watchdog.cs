@@ -57,8 +57,7 @@ namespace Logging
             // last written over a day ago.
             _oldDate = DateTime.Now.AddMilliseconds(-_oldFileAgeInMilliseconds);
             // Lists top-level files only; subdirectories are never scanned.
-            var directory = Directory.GetFiles(_path);
-            foreach (var fileName in directory)
+            foreach (var fileName in Directory.GetFiles(_path))
             {
                 var file = new FileInfo(fileName);
                 if (IsOld(file.LastWriteTime))
