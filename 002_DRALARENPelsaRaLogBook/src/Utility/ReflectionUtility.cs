@@ -1,5 +1,3 @@
-using System.Reflection;
-
 namespace DRALAREN.PelsaRa.LogBook.Utility
 {
     internal static class ReflectionUtility
@@ -12,8 +10,7 @@ namespace DRALAREN.PelsaRa.LogBook.Utility
                 return obj;
             }
 
-            PropertyInfo pi = obj.GetType().GetProperty(name);
-            return pi.GetValue(obj, null);
+            return obj.GetType().GetProperty(name).GetValue(obj, null);
         }
     }
 }

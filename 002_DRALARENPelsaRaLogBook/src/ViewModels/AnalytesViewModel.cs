@@ -215,8 +215,7 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
         {
             PerformanceCheckViewModel viewModel = parameters[0] as PerformanceCheckViewModel;
             int index = Convert.ToInt32(parameters[1]);
-            string titleFormat = Resources.EditNoteTitle;
-            string title = String.Format("{0}{1}", titleFormat, index.ToString());
+            string title = String.Format("{0}{1}", Resources.EditNoteTitle, index.ToString());
             UpdateNoteRequest.Raise(new UpdateNoteNotification()
             {
                 Title = title,

@@ -54,10 +54,9 @@ namespace DRALAREN.PelsaRa.LogBook.ViewModels
                 (item, column) => item.Column.Name == column.Name,
                 item =>
                 {
-                    var col = item.Column;
                     return new GridColumnSelectionDefinition()
                                {
-                                   Name = col.Name,
+                                   Name = item.Column.Name,
                                    Brush = item.Brush,
                                };
                 },

@@ -65,8 +65,7 @@ namespace DRALAREN.PelsaRa.LogBook.Models.Selection
         {
             get
             {
-                var checks = Filter.AvailablePerformanceChecks;
-                return ValueChooser.GetValues(checks);
+                return ValueChooser.GetValues(Filter.AvailablePerformanceChecks);
             }
         }
         /// <summary>
