@@ -15,10 +15,9 @@ namespace DRALAREN.PelsaRa.HardwareConfiguration
 
         public ConfigurationTable(string text)
         {
-            var m = new Regex(LineSeparator);
             // Splits into at most two parts. The header comes from the text after the first CR CR
             // LF, and stays null when that separator is missing.
-            var lines = m.Split(text, 2);
+            var lines = new Regex(LineSeparator).Split(text, 2);
             if (lines.GetLength(0) > 1)
             {
                 _header = ExtractHeaderFrom(lines[HeaderLineIndex]);
