@@ -68,14 +68,14 @@ namespace DRALAREN.PelsaRa.LogBook.Views
                 var oldViewModel = e.OldValue as ViewModels.LogBookViewModel;
                 if (oldViewModel != null)
                 {
-                    oldViewModel.ChooseExportFileRequest.Raised -= ChooseExportFileRequest;
+                    oldViewModel.ChooseExportFileRequest.Raised -= OnChooseExportFile;
                     oldViewModel.ProgressBarRequest.Raised -= OnProgressBarNotification;
                 }
 
                 var newViewModel = e.NewValue as ViewModels.LogBookViewModel;
                 if (newViewModel != null)
                 {
-                    newViewModel.ChooseExportFileRequest.Raised += ChooseExportFileRequest;
+                    newViewModel.ChooseExportFileRequest.Raised += OnChooseExportFile;
                     newViewModel.ProgressBarRequest.Raised += OnProgressBarNotification;
                 }
             };
@@ -113,7 +113,7 @@ namespace DRALAREN.PelsaRa.LogBook.Views
             get { return !CommonControls.ExcelHelper.IsExcelInstalled() || !CommonControls.ExcelHelper.IsXlsxSupported(); }
         }
 
-        public void ChooseExportFileRequest(object sender, InteractionRequestedEventArgs e)
+        public void OnChooseExportFile(object sender, InteractionRequestedEventArgs e)
         {
             Microsoft.Win32.SaveFileDialog saveFileDialog = new Microsoft.Win32.SaveFileDialog();
             saveFileDialog.Filter = DRALAREN.PelsaRa.LogBook.Properties.Resources.ExportExcelFileFilter;
