@@ -56,7 +56,7 @@ namespace Torsano.Elan.INexusLayer
   /// </summary>
   public interface ITerrapinToNexus
   {
-    void ElanRemoteResponse(string cmd);
+    void ElanRemoteResponse(string rsp);
   }
   #endregion
 }
