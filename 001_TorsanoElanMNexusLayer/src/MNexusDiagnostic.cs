@@ -318,7 +318,7 @@ namespace Torsano.Elan.MNexusLayer
 					inputXML.Refresh();
 				}
 
-				if (nType == 1)
+				if (nType == (int)EnumResponseType.rspAcqDataReady)
 				{
                     // We got a new row of data - time to put it in the grid
                     if (massIntensityDataGrid.InvokeRequired)
@@ -430,8 +430,7 @@ namespace Torsano.Elan.MNexusLayer
 		private void startScan(object sender, System.EventArgs e)
 		{
             // we must fake the test command now
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand(1, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStartAcquisition, "junk"));
             ScanHasStarted();
             cmdTable.Clear();
         }
@@ -439,16 +438,14 @@ namespace Torsano.Elan.MNexusLayer
         // do to nothing
         private void onStopPump(object sender, System.EventArgs e)
         {
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand(4, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdStopPump, "junk"));
             cmdTable.Clear();
         }
 
         // do to Terrapin
         private void onClose(object sender, System.EventArgs e)
         {
-            string s = "junk";
-            mNexus.ElanCommand(FormatCommand(10, s));
+            mNexus.ElanCommand(FormatCommand((int)EnumCommandType.cmdRemoteClientGone, "junk"));
             cmdTable.Clear();
         }
 		private void onResetData(object sender, System.EventArgs e)
