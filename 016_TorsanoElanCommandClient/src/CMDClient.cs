@@ -204,7 +204,7 @@ namespace Torsano.Elan.CommandClient
 
                 // The count 20 + length matches the array from CreateEthernetPacket only while
                 // each character encodes to one ASCII byte.
-                _networkStream.Write(EthernetHelper.CreateEthernetPacket(cmd.SendBuffer), 0, 20 + cmd.SendBuffer.Length);
+                _networkStream.Write(EthernetHelper.CreateEthernetPacket(cmd.SendBuffer), 0, EthernetConstants.HeaderLength + cmd.SendBuffer.Length);
                 _networkStream.Flush();
                 _semaphor.Release();
 

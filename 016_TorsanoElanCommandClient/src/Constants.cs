@@ -30,7 +30,7 @@ namespace Torsano.Elan.CommandClient
         {
             //Length = const (20) Header + sCommand Length
             
-            var ethernetPacket = new byte[20 + sCommand.Length];
+            var ethernetPacket = new byte[EthernetConstants.HeaderLength + sCommand.Length];
 
             ethernetPacket[0] = (byte)(0x80);
             ethernetPacket[1] = (byte)0x00;
@@ -53,12 +53,12 @@ namespace Torsano.Elan.CommandClient
 
 
             var nLenOfInput = System.BitConverter.GetBytes(IPAddress.HostToNetworkOrder(sCommand.Length));
-            nLenOfInput.CopyTo(ethernetPacket, 16);
+            nLenOfInput.CopyTo(ethernetPacket, EthernetConstants.PacketRecordLengthOffset);
 
             // ASCII gives one byte per character, keeping the array size exact; non-ASCII
             // characters become '?'.
             var bStr = System.Text.Encoding.ASCII.GetBytes(sCommand);
-            bStr.CopyTo(ethernetPacket, 20);
+            bStr.CopyTo(ethernetPacket, EthernetConstants.HeaderLength);
 
             return ethernetPacket;
         }

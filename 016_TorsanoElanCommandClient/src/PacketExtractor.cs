@@ -69,22 +69,22 @@ namespace Torsano.Elan.CommandClient
             {
                 // The header is checked only at the start of a packet. Continuation calls carry no
                 // header.
-                if (bufferOffset < 0 || receiveBuffer.Length - bufferOffset < 20)
+                if (bufferOffset < 0 || receiveBuffer.Length - bufferOffset < EthernetConstants.HeaderLength)
                 {
                     throw new ProtocolViolationException("Incomplete packet header.");
                 }
 
                 // Network byte order: bytes 00 00 00 2A give a length of 42. A negative length is
                 // rejected.
-                var dataLength = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(receiveBuffer, 16 + bufferOffset));
+                var dataLength = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(receiveBuffer, EthernetConstants.PacketRecordLengthOffset + bufferOffset));
                 if (dataLength < 0)
                 {
                     throw new ProtocolViolationException("Invalid packet data length.");
                 }
                 // The type text is padded with leading spaces to four characters, for example "
                 // CT".
-                SetPacketType(Encoding.ASCII.GetString(receiveBuffer, 12 + bufferOffset, 4));
-                Packet = ExtractPacketData(receiveBuffer, availableDataLength, ref bufferOffset, dataLength, 20);
+                SetPacketType(Encoding.ASCII.GetString(receiveBuffer, EthernetConstants.PacketTypeOffset + bufferOffset, 4));
+                Packet = ExtractPacketData(receiveBuffer, availableDataLength, ref bufferOffset, dataLength, EthernetConstants.HeaderLength);
             }
             else
             {
