@@ -1500,11 +1500,11 @@ namespace DRALAREN.FWDownload
 
         private void ReadMakeupGas()
         {
-            bool cellGasOption = false, altGasOption = false;
-            int calibrationGasOption = 0;
-            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, ref cellGasOption, ref altGasOption, ref calibrationGasOption))
+            bool makeupGasEnabled = false, cellGasB = false;
+            int elevation = 0;
+            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, ref makeupGasEnabled, ref cellGasB, ref elevation))
             {
-                _currentHardwareOptionsData.MakeupGasType = cellGasOption ? MakeupGasValue.Mfc : MakeupGasValue.Default;
+                _currentHardwareOptionsData.MakeupGasType = makeupGasEnabled ? MakeupGasValue.Mfc : MakeupGasValue.Default;
             }
         }
 

@@ -166,27 +166,27 @@ namespace DRALAREN.FWDownload
                                               ? System.Drawing.SystemColors.ControlText
                                               : System.Drawing.SystemColors.InactiveCaptionText;
             chanelBOptionInstalled.Enabled = optionSelectable;
-            // The checked state comes from the HTSIS flag read from the configuration file, not
+            // The checked state comes from the cell gas B flag read from the configuration file, not
             // from hardwareOptions; if the read fails it shows unchecked.
             chanelBOptionInstalled.Checked = ReadGasBOption();
         }
         
         private bool ReadGasBOption()
         {
-            bool hasIonLens = false;
-            int numOfMasses = 0;
-            bool hasHtsis = false;
+            bool makeupGasEnabled = false;
+            int elevation = 0;
+            bool cellGasB = false;
 
             if (!ConfigDatHelper.ReadOptions(_installedDirectory, 
-                                             ref hasIonLens,
-                                             ref hasHtsis,
-                                             ref numOfMasses))
+                                             ref makeupGasEnabled,
+                                             ref cellGasB,
+                                             ref elevation))
             {
                 WarningCouldNotGetConfigOptions();
                 return false;
             }
 
-            return hasHtsis;
+            return cellGasB;
         }
         private void UpdateAltGas(AltGasValue altGasType)
         {
@@ -647,14 +647,14 @@ namespace DRALAREN.FWDownload
 
         private void UpdateConfigDatFile()
         {
-            bool hasIonLens = false;
-            bool hasHtsis = false;
-            int monitoredMassCount = 0;
+            bool makeupGasEnabled = false;
+            bool cellGasB = false;
+            int elevation = 0;
 
             if (!ConfigDatHelper.ReadOptions(_installedDirectory, 
-                                             ref hasIonLens,
-                                             ref hasHtsis,
-                                             ref monitoredMassCount))
+                                             ref makeupGasEnabled,
+                                             ref cellGasB,
+                                             ref elevation))
             {
                 // If reading the file fails, this returns without writing and without a warning.
                 return;
@@ -667,14 +667,14 @@ namespace DRALAREN.FWDownload
             // for channel B.
             bool chB = (chanelBOptionInstalled.Checked && chanelBOptionInstalled.Enabled);
             
-            // monitoredMassCount is written back exactly as it was read; only the gas and channel
+            // elevation is written back exactly as it was read; only the gas and channel
             // B flags come from this dialog.
             if (!ConfigDatHelper.WriteOptions(_installedDirectory,
                                               altGasOptionInstalled,
                                               makeupGasOptInstalled,
                                               plasmaAuxMfcOptionInstalled,
                                               chB,
-                                              monitoredMassCount))
+                                              elevation))
             {
                 WarningCouldNotSetConfigOptions();
             }
