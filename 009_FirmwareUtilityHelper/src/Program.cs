@@ -198,13 +198,13 @@ namespace FirmwareUtilityHelper
             var pathToFwUtil = cmdLine[2];
             var pathToTempCfgTable = cmdLine[3];
 
-            // Here 1 means success and 0 failure, the reverse of what the variable name suggests.
-            var failureCode = SendConfigTableUpdateToInstrument(pathToTempCfgTable, pathToFwUtil, pathToSnippetFile) ? 1 : 0;
-            if (failureCode == 0)
+            // Here 1 means success and 0 failure.
+            var resultCode = SendConfigTableUpdateToInstrument(pathToTempCfgTable, pathToFwUtil, pathToSnippetFile) ? 1 : 0;
+            if (resultCode == 0)
             {
                 System.Windows.Forms.MessageBox.Show("SendConfigTableUpdateToInstrument failed: ");
             }
-            return failureCode;
+            return resultCode;
         }
 
         // In case the user's ip address differs from the instrument's factory default ip address
