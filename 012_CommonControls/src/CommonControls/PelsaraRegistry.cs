@@ -152,37 +152,37 @@ namespace CommonControls {
 
 	public static string BatchFolder {
 	  get {
-		string methodDirectory = string.Empty;
+		string batchDirectory = string.Empty;
 		RegistryKey key = Registry.CurrentUser.OpenSubKey(PelsaraRegistryKey);
 		if (key != null) {
-		  methodDirectory = (string)key.GetValue(SampleDirectory);
+		  batchDirectory = (string)key.GetValue(SampleDirectory);
 		}
 
-		return methodDirectory;
+		return batchDirectory;
 	  }
 	}
 
 	public static string ReportOptionsFolder {
 	  get {
-		string methodDirectory = string.Empty;
+		string reportOptionsDirectory = string.Empty;
 		RegistryKey key = Registry.CurrentUser.OpenSubKey(PelsaraRegistryKey);
 		if (key != null) {
-		  methodDirectory = (string)key.GetValue(ReportOptionsDirectory);
+		  reportOptionsDirectory = (string)key.GetValue(ReportOptionsDirectory);
 		}
 
-		return methodDirectory;
+		return reportOptionsDirectory;
 	  }
 	}
 
 	public static string ReportOutputFolder {
 	  get {
-		string methodDirectory = string.Empty;
+		string reportOutputDirectory = string.Empty;
 		RegistryKey key = Registry.CurrentUser.OpenSubKey(PelsaraRegistryKey);
 		if (key != null) {
-		  methodDirectory = (string)key.GetValue(ReportOutputDirectory);
+		  reportOutputDirectory = (string)key.GetValue(ReportOutputDirectory);
 		}
 
-		return methodDirectory;
+		return reportOutputDirectory;
 	  }
 	}
 
