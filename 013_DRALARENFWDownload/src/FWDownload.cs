@@ -675,7 +675,7 @@ namespace DRALAREN.FWDownload
             progressBarDownload.Tag = progressBarDownload.Position;
         }
 
-        private delegate void ChangeButtonTextDelegate(Control control);
+        private delegate void ClearControlTextDelegate(Control control);
 
         /// <summary>
         /// Called from several threads, so non-UI callers are marshalled through Invoke. Only
@@ -689,7 +689,7 @@ namespace DRALAREN.FWDownload
                 // We must take care to avoid a threading illegal error
                 if (InvokeRequired)
                 {
-                    Invoke(new ChangeButtonTextDelegate(ChangeButtonText), new object[] { control });
+                    Invoke(new ClearControlTextDelegate(ClearControlText), new object[] { control });
                 }
                 else
                 {
@@ -698,7 +698,7 @@ namespace DRALAREN.FWDownload
             }
         }
 
-        private static void ChangeButtonText(Control control)
+        private static void ClearControlText(Control control)
         {
             control.Text = "";
         }
@@ -1329,8 +1329,8 @@ namespace DRALAREN.FWDownload
 
             if (FirmwareFileLogic.IsFreedomFpga(currentFpgaFilename))
             {
-                string path;
-                FirmwareFileLogic.IcmVersion version = FirmwareFileLogic.GetBoardVersion01(currentFpgaFilename, out path);
+                string allowedFileTypes;
+                FirmwareFileLogic.IcmVersion version = FirmwareFileLogic.GetBoardVersion01(currentFpgaFilename, out allowedFileTypes);
                 if (version == FirmwareFileLogic.IcmVersion.Icm1)
                 {
                     return FirmwareFileLogic.PadFilterName("frp02".ToLower());
@@ -1379,7 +1379,7 @@ namespace DRALAREN.FWDownload
         /// Returns one tab-indented line per missing file; empty means all four exist. Boot code is
         /// checked even when its browse button is disabled.
         /// </summary>
-        private string FilesExist()
+        private string ListMissingFiles()
         {
             string ret;
 
@@ -1404,7 +1404,7 @@ namespace DRALAREN.FWDownload
 
         private bool ValidateFileExistance()
         {
-            string strNotExist = FilesExist();
+            string strNotExist = ListMissingFiles();
 
             if (strNotExist.Length != 0)
             {
@@ -1434,14 +1434,14 @@ namespace DRALAREN.FWDownload
 
         private static void BrowseFileOk(object sender, CancelEventArgs e)
         {
-            IsValidFileType((OpenFileDialog)sender, e);
+            CancelIfInvalidFileType((OpenFileDialog)sender, e);
         }
 
         /// <summary>
         /// Tag holds '|'-separated prefixes. The name is upper-cased before the prefix test, and a
         /// failed test sets e.Cancel so the dialog stays open.
         /// </summary>
-        private static void IsValidFileType(OpenFileDialog dlg, CancelEventArgs e)
+        private static void CancelIfInvalidFileType(OpenFileDialog dlg, CancelEventArgs e)
         {
             string[] fileTypes = dlg.Tag.ToString().Split('|');
 
