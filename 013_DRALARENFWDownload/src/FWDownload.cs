@@ -1450,8 +1450,7 @@ namespace DRALAREN.FWDownload
                 if (FileUtility.GetFileName(dlg.FileName).ToUpper().StartsWith(fileType))
                     return;
             }
-            string orSeparator = String.Join(Strings.OrSeparator, fileTypes);
-            MessageBox.Show(Strings.InvalidFile + orSeparator);
+            MessageBox.Show(Strings.InvalidFile + String.Join(Strings.OrSeparator, fileTypes));
 
             e.Cancel = true;
 
