@@ -8,7 +8,7 @@ namespace DRALAREN.FWDownload
     public class ServiceModeDialog : Form
     {
         private const string DefaultServicePassword = "<default-service-password>";
-        private const string ServiceMode = "ServicePassword";
+        private const string ServicePasswordNodeName = "ServicePassword";
 
         private readonly string _systemSettingsXml;
 
@@ -27,7 +27,7 @@ namespace DRALAREN.FWDownload
 
         private void ServiceModeOK_Click( object sender, EventArgs e )
             {
-            var systemPassword = XmlReader.ExtractNodeFromXml(_systemSettingsXml, ServiceMode, DefaultServicePassword);
+            var systemPassword = XmlReader.ExtractNodeFromXml(_systemSettingsXml, ServicePasswordNodeName, DefaultServicePassword);
 
             if (ServiceModePassword.Text != systemPassword)
             {
