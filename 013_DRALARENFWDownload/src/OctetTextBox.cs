@@ -50,7 +50,7 @@ namespace DRALAREN.FWDownload
 
             }
 
-    //    6.7 Instrument IP Configuration: 
+    //    Instrument IP Configuration: 
     // Allow numbers from 0 – 9, Backspace and the copy, cut and paste shortcut keys
     protected bool IsValid(Char keyChar)
             {
