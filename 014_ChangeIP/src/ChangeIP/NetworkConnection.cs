@@ -138,10 +138,10 @@ namespace ChangeIP
 		{
 			Type tShellApp = Type.GetTypeFromProgID("Shell.Application");
 			object shellApp = Activator.CreateInstance(tShellApp);
-			Shell32.Folder controlPanelFolders = GetNetFolder((Shell32.Folder)tShellApp.InvokeMember(
+			Shell32.Folder networkConnectionsFolder = GetNetFolder((Shell32.Folder)tShellApp.InvokeMember(
                 "NameSpace", BindingFlags.InvokeMethod, null, shellApp, new object[] { 3 }));
-			if (controlPanelFolders == null) return;
-			Shell32.FolderItem lanConnection = GetLanConnection(controlPanelFolders, (string)_adapterObject["NetConnectionId"]);
+			if (networkConnectionsFolder == null) return;
+			Shell32.FolderItem lanConnection = GetLanConnection(networkConnectionsFolder, (string)_adapterObject["NetConnectionId"]);
 			if (lanConnection == null) return;
 			Shell32.FolderItemVerb enableVerb = null;
 			Shell32.FolderItemVerb disableVerb = null;
