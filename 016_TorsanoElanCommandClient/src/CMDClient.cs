@@ -200,7 +200,7 @@ namespace Torsano.Elan.CommandClient
                 // A null or empty buffer is replaced by a lone newline so a terminator is still
                 // sent. This changes the caller's Command object.
                 if (string.IsNullOrEmpty(cmd.SendBuffer))
-                    SetMetaDataIfIsNull(cmd);            
+                    UseNewlineForEmptyBuffer(cmd);            
 
                 // The count 20 + length matches the array from CreateEthernetPacket only while
                 // each character encodes to one ASCII byte.
@@ -217,7 +217,7 @@ namespace Torsano.Elan.CommandClient
             }
         }
 
-        private static void SetMetaDataIfIsNull(Command cmd)
+        private static void UseNewlineForEmptyBuffer(Command cmd)
         {
             // Send command termination.
             cmd.SendBuffer = "\n";
