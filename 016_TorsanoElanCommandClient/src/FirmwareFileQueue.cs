@@ -43,8 +43,7 @@ namespace Torsano.Elan.CommandClient
             // Empty file names are silently skipped; a null FileName throws here.
             if (fileType.FileName.Length == 0)
                 return;
-            var downloaderFileQueueItem = new FirmwareFileQueueItem(fileType);
-            m_Queue.Enqueue(downloaderFileQueueItem);
+            m_Queue.Enqueue(new FirmwareFileQueueItem(fileType));
         }
 
         public void Dequeue()

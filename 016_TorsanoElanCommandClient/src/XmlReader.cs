@@ -15,9 +15,7 @@ namespace Torsano.Elan.CommandClient
                 reader.XmlResolver = null;
                 while (reader.Read())
                 {
-                    XmlNodeType nType = reader.NodeType;
-
-                    if (nType == XmlNodeType.Element)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         if (reader.Name == nodeName)
                         {
