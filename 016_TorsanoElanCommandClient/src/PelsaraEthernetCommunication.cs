@@ -323,7 +323,7 @@ namespace Torsano.Elan.CommandClient
             ftp.Disconnect();
 
             //Send read/write firmware update command to nex with append file name
-            SendCommand("uPDATE " + sName + " ");
+            SendCommand(PelsaraCommunicationConstants.UpdateFirmware + sName + " ");
         }
 
         /// <summary>
