@@ -186,7 +186,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
 		{
 			if (-1 < e.OldIndex)
 			{
-				_acqEnvItems.Move((int) e.OldIndex, (int) e.NewIndex);
+				_acqEnvItems.Move(e.OldIndex, e.NewIndex);
 			}
 
 			SortAcqEnvItems();
