@@ -371,7 +371,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
 						_acqEnvListsViewModel.AddAcqEnvItem(new AcqEnvItemModel(acqEnvId,
 							acqEnv.AcqEnvName, acqEnv.GasName, ChannelEnum.NoChannel, acqEnv.Mode,
 							0, MinChannelDelay, 0, 
-							acqEnv.Mode == Mode.Drc ? .45 : .25,
+							acqEnv.Mode == Mode.Drc ? .45 : AcqEnvItemModel.DefaultRpq,
 							!acqEnv.CustomQid, !acqEnv.DacsUnlinked,
 							acqEnv.DacsUnlinked ? AcqEnvItemModel.DefaultSettlingDelay : 0.0 ));
 					}
