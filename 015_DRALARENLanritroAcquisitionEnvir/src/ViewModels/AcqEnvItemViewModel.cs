@@ -350,7 +350,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
 
         private string ValidateGas()
         {
-            if (!IsAmmoniaOnChannelA)
+            if (!IsAmmoniaChannelValid)
                 return Strings.AmmoniaNotChannelA;
             if (!IsOxygenNotOnChannelA)
                 return Strings.OxygenChannelA;
@@ -361,7 +361,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
 
         #region Channel Properties
 
-        private bool IsAmmoniaOnChannelA
+        private bool IsAmmoniaChannelValid
         {
             get
             {
@@ -445,7 +445,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         {
             get
             {
-                return !IsAmmoniaOnChannelA ||
+                return !IsAmmoniaChannelValid ||
                        !IsOxygenNotOnChannelA ||
                        !IsMethaneNotOnChannelA ||
                        !IsValidFlow ||
