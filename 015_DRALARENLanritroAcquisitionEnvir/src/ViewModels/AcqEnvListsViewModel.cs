@@ -225,7 +225,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
             {
                 // Channels are made consistent before the DRC list is re-sorted and
                 // GasChannelChanged is raised.
-                ValidateGasChannels((AcqEnvItemViewModel)sender);
+                AlignGasChannels((AcqEnvItemViewModel)sender);
                 DrcAcqEnvListViewModel.SortAcqEnvItems();
                 OnPropertyChanged("GasChannelChanged");
             }
@@ -237,7 +237,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         /// channel X also moves the other Oxygen items to X and clears an Ammonia item that was on
         /// X.
         /// </summary>
-        private void ValidateGasChannels(AcqEnvItemViewModel currentAcqEnvItem)
+        private void AlignGasChannels(AcqEnvItemViewModel currentAcqEnvItem)
         {
             foreach (var acqEnvItem in AllAcqEnvItems)
             {
