@@ -171,9 +171,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         private ChannelEnum ChannelGasIsOn(string gasName)
         {
             // gasName must not be null, because Equals is called on it.
-            var acqEnvWithSameGas = AllAcqEnvItems.Where(acqEnvItem => gasName.Equals(acqEnvItem.GasName));
-
-            return (acqEnvWithSameGas.Select(acqEnvItem => acqEnvItem.Channel).FirstOrDefault());
+            return (AllAcqEnvItems.Where(acqEnvItem => gasName.Equals(acqEnvItem.GasName)).Select(acqEnvItem => acqEnvItem.Channel).FirstOrDefault());
         }
 
         #endregion Methods
