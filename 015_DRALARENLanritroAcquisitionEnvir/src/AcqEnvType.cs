@@ -164,7 +164,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment
 
         private bool AllowAcqProfileChange(string acqEnvName, AcqEnvProfileAction profileAction, string actionInfo)
         {
-            var writeAuditTrail = true;
+            var changeAllowed = true;
             // With enhanced security off, every change is allowed and nothing is queued.
             if (AuditTrailServiceLocator.AuditTrailService.IsSecurityEnabled)
             {
@@ -184,11 +184,11 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment
                 }
                 else
                 {
-                    writeAuditTrail = false;
+                    changeAllowed = false;
                 }
             }
 
-            return writeAuditTrail;
+            return changeAllowed;
         }
 
         public bool AllowCreateAcquisitionProfile(string profile)
