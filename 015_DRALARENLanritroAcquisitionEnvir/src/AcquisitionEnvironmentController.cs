@@ -237,9 +237,9 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment
 
         private void ExceptionValidationErrorHandler(object sender, RoutedEventArgs e)
         {
-            // RoutedEventArgs cannot be cast straight to ValidationErrorEventArgs, so the cast
-            // goes through object.
-            var validationErrorEventArgs = (ValidationErrorEventArgs)(object)e;
+            // The handler is registered for Validation.ErrorEvent, whose arguments are
+            // ValidationErrorEventArgs.
+            var validationErrorEventArgs = (ValidationErrorEventArgs)e;
 
             // Only errors from exceptions thrown while updating the source are tracked here.
             // Errors from other validation rules are ignored.
