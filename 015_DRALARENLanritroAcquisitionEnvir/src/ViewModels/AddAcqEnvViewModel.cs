@@ -265,32 +265,32 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
                 AcqEnvName = GasName + " " + modeString;
             }
 
-            if (!string.IsNullOrEmpty(_appendedString))
+            if (!string.IsNullOrEmpty(_modifier))
             {
                 // Adds the modifier only when a base name was composed above.
                 if (SelectedMode == Mode.Std || (SelectedMode != Mode.Std && (!string.IsNullOrEmpty(SelectedGas) || !string.IsNullOrEmpty(GasName))))
                 {
-                    AcqEnvName += " " + _appendedString;
+                    AcqEnvName += " " + _modifier;
                 }
             }
         }
 
-        private string _appendedString = string.Empty;
+        private string _modifier = string.Empty;
 
         /// <summary>
         /// DacsUnlinked takes precedence over CustomQid; at most one modifier is appended.
         /// </summary>
         private void SetModifier()
         {
-            _appendedString = string.Empty;
+            _modifier = string.Empty;
 
             if (DacsUnlinked)
             {
-                _appendedString = Strings.Unlinked;
+                _modifier = Strings.Unlinked;
             }
             else if (CustomQid)
             {
-                _appendedString = Strings.CustomQID;
+                _modifier = Strings.CustomQID;
             }
         }
 
