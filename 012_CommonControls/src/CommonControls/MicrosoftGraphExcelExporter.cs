@@ -144,7 +144,7 @@ namespace CommonControls
         }
 
         /// <summary>
-        /// CreateScatterBarChart creates a clustered column chart using the range in the worksheet
+        /// CreateClusteredColumnChart creates a clustered column chart using the range in the worksheet
         /// </summary>
         /// <param name="worksheet">Where to place the chart</param>
         /// <param name="range">Where in the worksheet to pull for data</param>
@@ -153,12 +153,11 @@ namespace CommonControls
         /// <param name="valueTitle">The title text to use on the WorkBook</param>
         /// <param name="size">The size of the Scatter Chart in pixels</param>
         // ReSharper disable once UnusedMember.Local
-        protected static ChartObject CreateScatterBarChart(Worksheet worksheet, Range range, Point topLeft,
+        protected static ChartObject CreateClusteredColumnChart(Worksheet worksheet, Range range, Point topLeft,
                                                  string categoryTitle, string valueTitle,
                                                  Point size)
         {
-            // Despite the method name, this builds a clustered column chart through the scatter
-            // path.
+            // The clustered column chart is built through the scatter path.
             return CreateScatterChart(worksheet, range, topLeft, categoryTitle, valueTitle, "",
                                XlChartType.xlColumnClustered, size);
         }
