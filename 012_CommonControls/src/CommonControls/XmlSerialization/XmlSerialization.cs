@@ -28,7 +28,7 @@ namespace CommonControls.XmlSerialization
             catch (Exception e)
             {
                 // Closes the stream and rethrows a plain Exception that carries only the messages.
-                CreateException(fs, e);
+                CloseStreamAndThrow(fs, e);
             }
         }
 
@@ -67,12 +67,12 @@ namespace CommonControls.XmlSerialization
             }
             catch (Exception e)
             {
-                CreateException(reader, e);
+                CloseStreamAndThrow(reader, e);
             }
             return null;
         }
 
-        private static void CreateException(Stream fs, Exception e)
+        private static void CloseStreamAndThrow(Stream fs, Exception e)
         {
             // Closes the given stream, including one passed in by the caller.
             if (fs != null) fs.Close();
