@@ -142,11 +142,11 @@ namespace CommonControls.Upgrade.ViewModels
 
             if (cellGasA)
             {
-                CellGasAName = SetUniqueSuffix(CellGasBName);
+                CellGasAName = WithUniqueSuffix(CellGasBName);
             }
             else
             {
-                CellGasBName = SetUniqueSuffix(CellGasAName);
+                CellGasBName = WithUniqueSuffix(CellGasAName);
             }
         }
 
@@ -154,7 +154,7 @@ namespace CommonControls.Upgrade.ViewModels
         /// Text after the last '-' is incremented when it parses as an integer; otherwise "-1" is
         /// appended. Examples: "Helium" -&gt; "Helium-1", "Helium-1" -&gt; "Helium-2".
         /// </summary>
-        private string SetUniqueSuffix(string gasName)
+        private string WithUniqueSuffix(string gasName)
         {
             var suffix = 1;
             var pos = gasName.LastIndexOf('-');
