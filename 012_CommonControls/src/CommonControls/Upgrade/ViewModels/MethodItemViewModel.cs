@@ -118,8 +118,7 @@ namespace CommonControls.Upgrade.ViewModels
                 case DRALAREN.PelsaRa.Utility.Mode.KED:
                     // Cell A wins when its flow is above zero. Otherwise B is returned, even if
                     // B's flow is also zero.
-                    var result = (_methodItemModel.CellGasA > 0) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
-                    return result;
+                    return (_methodItemModel.CellGasA > 0) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
             }
 
             return "";
@@ -130,11 +129,9 @@ namespace CommonControls.Upgrade.ViewModels
             switch (_methodItemModel.Mode)
             {
                 case DRALAREN.PelsaRa.Utility.Mode.DRC:
-                    var resultDrc = (_gasesInfoViewModel.CellGasAMode == DRALAREN.PelsaRa.Utility.Mode.DRC) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
-                    return resultDrc;
+                    return (_gasesInfoViewModel.CellGasAMode == DRALAREN.PelsaRa.Utility.Mode.DRC) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
                 case DRALAREN.PelsaRa.Utility.Mode.KED:
-                    var resultKed = (_gasesInfoViewModel.CellGasAMode == DRALAREN.PelsaRa.Utility.Mode.KED) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
-                    return resultKed;
+                    return (_gasesInfoViewModel.CellGasAMode == DRALAREN.PelsaRa.Utility.Mode.KED) ? _gasesInfoViewModel.CellGasAName : _gasesInfoViewModel.CellGasBName;
             }
 
             return "";
@@ -166,8 +163,7 @@ namespace CommonControls.Upgrade.ViewModels
                 var isCellGasBUsed = Convert.ToDouble(CellGasB) > 0;
                 // When both flows are positive, the line is valid without checking names. When
                 // neither is positive, it is also valid.
-                var bothCellsGasUsed = isCellGasAUsed && isCellGasBUsed;
-                if (bothCellsGasUsed)
+                if (isCellGasAUsed && isCellGasBUsed)
                 {
                     return true;
                 }
