@@ -65,8 +65,7 @@ namespace CommonControls {
     // Raising of Routed Events
 
     private void RaiseChangeSizeRequiringEvent() {
-      var newEventArgs = new RoutedEventArgs(ChangeSizeRequiringEvent);
-      RaiseEvent(newEventArgs);
+      RaiseEvent(new RoutedEventArgs(ChangeSizeRequiringEvent));
     }
 
     #region Overrides
