@@ -562,7 +562,7 @@ namespace CommonControls.GridHelper
     {
 
             // ActiveDataItem is set to null when the click is not on a record.
-            _xamDataGrid.ActiveDataItem = Utilities.GetAncestorFromType(e.OriginalSource as DependencyObject, typeof(DataRecordPresenter), false) is DataRecordPresenter recordPresenter ? recordPresenter.DataRecord.DataItem :  (object)null;
+            _xamDataGrid.ActiveDataItem = Utilities.GetAncestorFromType(e.OriginalSource as DependencyObject, typeof(DataRecordPresenter), false) is DataRecordPresenter recordPresenter ? recordPresenter.DataRecord.DataItem : null;
 
             if (Utilities.GetAncestorFromType(e.OriginalSource as DependencyObject, typeof(CellValuePresenter), false) is CellValuePresenter cellPresenter &&
                 cellPresenter.Record.Index != -1)
