@@ -144,8 +144,7 @@ namespace DRALAREN.PelsaRa.PelsaRaSettings
 
                 // RemoveChild returns the node it removed, so the name check holds whenever the
                 // call succeeds.
-                var removedNode = rootNode.RemoveChild(childNode);
-                return removedNode.Name == childNode.Name;
+                return rootNode.RemoveChild(childNode).Name == childNode.Name;
             }
             catch (Exception ex)
             {
@@ -166,8 +165,7 @@ namespace DRALAREN.PelsaRa.PelsaRaSettings
                 // rpa and rpq are changed only when the text splits into exactly four parts, and
                 // the node is removed only after that parse succeeds; foundNode is set even when a
                 // later step fails.
-                bool getRpx = GetRpx(innerText, ref rpa, ref rpq);
-                if (!getRpx) return false;
+                if (!GetRpx(innerText, ref rpa, ref rpq)) return false;
 
                 return RemoveXmlNode(pelsaraXmlNode);
             }
