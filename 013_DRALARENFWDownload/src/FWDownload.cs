@@ -551,8 +551,7 @@ namespace DRALAREN.FWDownload
 
             CreateActionList(_downloadCfgTableOnly, actions, networkAdapter);
 
-            var actionSequence = new FwDownloadProcActionSequence(actions);
-            StartActions(actionSequence);
+            StartActions(new FwDownloadProcActionSequence(actions));
         }
 
         /// <summary>
@@ -1176,8 +1175,7 @@ namespace DRALAREN.FWDownload
         private bool IsGamaInstrument(string installedInstrumentFamily)
         {
             // The family is trimmed, then compared exactly with "500".
-            string productNumber = installedInstrumentFamily.Trim();
-            return productNumber == "500";
+            return installedInstrumentFamily.Trim() == "500";
         }
 
         private static PlasmaAuxValue  DeterminePelsaRaInstrumentPlasmaAux(bool isPlasmaAuxGas)
@@ -1585,8 +1583,7 @@ namespace DRALAREN.FWDownload
                                 : new FakeNetworkAdapter(networkAdapterCaption, networkAdapterIpAddress),
                                 instrumentIpAddress, PelsaraXmlWriter.Instance));
             
-            var actionSequence = new IpChangeActionSequence(ipChangeActions);
-            StartActions(actionSequence);
+            StartActions(new IpChangeActionSequence(ipChangeActions));
         }
 
         /// <summary>

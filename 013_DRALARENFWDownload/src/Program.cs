@@ -64,8 +64,7 @@ namespace DRALAREN.FWDownload
 
         private static bool UserEnteredServiceMode()
         {
-            var serviceModeDlg = new ServiceModeDialog(FWDownload.GetPelsaraInstalledDirectory() + DRALAREN.PelsaRa.PelsaRaSettings.PelsaraXmlWriter.PelsaraXmlFileName);
-            return serviceModeDlg.ShowDialog() == DialogResult.OK;
+            return new ServiceModeDialog(FWDownload.GetPelsaraInstalledDirectory() + DRALAREN.PelsaRa.PelsaRaSettings.PelsaraXmlWriter.PelsaraXmlFileName).ShowDialog() == DialogResult.OK;
         }
     }
 }
