@@ -215,8 +215,7 @@ namespace FirmwareUtilityHelper
             // Index 0 is the executable and indexes 1 to 3 become its arguments; the snippet path
             // at index 4 is never passed on by LaunchAndUpdateConfigTable.
             var cmdLine = new[] { pathToFwUtil, "/silent", "/cfgtable", pathToTempCfgTable, pathToSnippetFile };
-            var fwUtilHelper = new FirmwareHelper();
-            return (fwUtilHelper.LaunchAndUpdateConfigTable(cmdLine));
+            return (new FirmwareHelper().LaunchAndUpdateConfigTable(cmdLine));
         }
 
         private static int SetOwnerForDataFolderToCurrentUser(string[] cmdLine)
