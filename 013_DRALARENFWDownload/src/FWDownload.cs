@@ -551,8 +551,7 @@ namespace DRALAREN.FWDownload
 
             CreateActionList(_downloadCfgTableOnly, actions, networkAdapter);
 
-            var actionSequence = new FwDownloadProcActionSequence(actions);
-            StartActions(actionSequence);
+            StartActions(new FwDownloadProcActionSequence(actions));
         }
 
         /// <summary>
@@ -675,7 +674,7 @@ namespace DRALAREN.FWDownload
             progressBarDownload.Tag = progressBarDownload.Position;
         }
 
-        private delegate void ChangeButtonTextDelegate(Control control);
+        private delegate void ClearControlTextDelegate(Control control);
 
         /// <summary>
         /// Called from several threads, so non-UI callers are marshalled through Invoke. Only
@@ -689,7 +688,7 @@ namespace DRALAREN.FWDownload
                 // We must take care to avoid a threading illegal error
                 if (InvokeRequired)
                 {
-                    Invoke(new ChangeButtonTextDelegate(ChangeButtonText), new object[] { control });
+                    Invoke(new ClearControlTextDelegate(ClearControlText), new object[] { control });
                 }
                 else
                 {
@@ -698,7 +697,7 @@ namespace DRALAREN.FWDownload
             }
         }
 
-        private static void ChangeButtonText(Control control)
+        private static void ClearControlText(Control control)
         {
             control.Text = "";
         }
@@ -1176,8 +1175,7 @@ namespace DRALAREN.FWDownload
         private bool IsGamaInstrument(string installedInstrumentFamily)
         {
             // The family is trimmed, then compared exactly with "500".
-            string productNumber = installedInstrumentFamily.Trim();
-            return productNumber == "500";
+            return installedInstrumentFamily.Trim() == "500";
         }
 
         private static PlasmaAuxValue  DeterminePelsaRaInstrumentPlasmaAux(bool isPlasmaAuxGas)
@@ -1329,8 +1327,8 @@ namespace DRALAREN.FWDownload
 
             if (FirmwareFileLogic.IsFreedomFpga(currentFpgaFilename))
             {
-                string path;
-                FirmwareFileLogic.IcmVersion version = FirmwareFileLogic.GetBoardVersion01(currentFpgaFilename, out path);
+                string allowedFileTypes;
+                FirmwareFileLogic.IcmVersion version = FirmwareFileLogic.GetBoardVersion01(currentFpgaFilename, out allowedFileTypes);
                 if (version == FirmwareFileLogic.IcmVersion.Icm1)
                 {
                     return FirmwareFileLogic.PadFilterName("frp02".ToLower());
@@ -1379,7 +1377,7 @@ namespace DRALAREN.FWDownload
         /// Returns one tab-indented line per missing file; empty means all four exist. Boot code is
         /// checked even when its browse button is disabled.
         /// </summary>
-        private string FilesExist()
+        private string ListMissingFiles()
         {
             string ret;
 
@@ -1404,7 +1402,7 @@ namespace DRALAREN.FWDownload
 
         private bool ValidateFileExistance()
         {
-            string strNotExist = FilesExist();
+            string strNotExist = ListMissingFiles();
 
             if (strNotExist.Length != 0)
             {
@@ -1434,14 +1432,14 @@ namespace DRALAREN.FWDownload
 
         private static void BrowseFileOk(object sender, CancelEventArgs e)
         {
-            IsValidFileType((OpenFileDialog)sender, e);
+            CancelIfInvalidFileType((OpenFileDialog)sender, e);
         }
 
         /// <summary>
         /// Tag holds '|'-separated prefixes. The name is upper-cased before the prefix test, and a
         /// failed test sets e.Cancel so the dialog stays open.
         /// </summary>
-        private static void IsValidFileType(OpenFileDialog dlg, CancelEventArgs e)
+        private static void CancelIfInvalidFileType(OpenFileDialog dlg, CancelEventArgs e)
         {
             string[] fileTypes = dlg.Tag.ToString().Split('|');
 
@@ -1450,8 +1448,7 @@ namespace DRALAREN.FWDownload
                 if (FileUtility.GetFileName(dlg.FileName).ToUpper().StartsWith(fileType))
                     return;
             }
-            string orSeparator = String.Join(Strings.OrSeparator, fileTypes);
-            MessageBox.Show(Strings.InvalidFile + orSeparator);
+            MessageBox.Show(Strings.InvalidFile + String.Join(Strings.OrSeparator, fileTypes));
 
             e.Cancel = true;
 
@@ -1500,11 +1497,11 @@ namespace DRALAREN.FWDownload
 
         private void ReadMakeupGas()
         {
-            bool cellGasOption = false, altGasOption = false;
-            int calibrationGasOption = 0;
-            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, ref cellGasOption, ref altGasOption, ref calibrationGasOption))
+            bool makeupGasEnabled = false, cellGasB = false;
+            int elevation = 0;
+            if (ConfigDatHelper.ReadOptions(_pelsaraInstalledDirectory, ref makeupGasEnabled, ref cellGasB, ref elevation))
             {
-                _currentHardwareOptionsData.MakeupGasType = cellGasOption ? MakeupGasValue.Mfc : MakeupGasValue.Default;
+                _currentHardwareOptionsData.MakeupGasType = makeupGasEnabled ? MakeupGasValue.Mfc : MakeupGasValue.Default;
             }
         }
 
@@ -1586,8 +1583,7 @@ namespace DRALAREN.FWDownload
                                 : new FakeNetworkAdapter(networkAdapterCaption, networkAdapterIpAddress),
                                 instrumentIpAddress, PelsaraXmlWriter.Instance));
             
-            var actionSequence = new IpChangeActionSequence(ipChangeActions);
-            StartActions(actionSequence);
+            StartActions(new IpChangeActionSequence(ipChangeActions));
         }
 
         /// <summary>

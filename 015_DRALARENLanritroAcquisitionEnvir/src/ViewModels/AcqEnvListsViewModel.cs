@@ -171,9 +171,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         private ChannelEnum ChannelGasIsOn(string gasName)
         {
             // gasName must not be null, because Equals is called on it.
-            var acqEnvWithSameGas = AllAcqEnvItems.Where(acqEnvItem => gasName.Equals(acqEnvItem.GasName));
-
-            return (acqEnvWithSameGas.Select(acqEnvItem => acqEnvItem.Channel).FirstOrDefault());
+            return (AllAcqEnvItems.Where(acqEnvItem => gasName.Equals(acqEnvItem.GasName)).Select(acqEnvItem => acqEnvItem.Channel).FirstOrDefault());
         }
 
         #endregion Methods
@@ -225,7 +223,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
             {
                 // Channels are made consistent before the DRC list is re-sorted and
                 // GasChannelChanged is raised.
-                ValidateGasChannels((AcqEnvItemViewModel)sender);
+                AlignGasChannels((AcqEnvItemViewModel)sender);
                 DrcAcqEnvListViewModel.SortAcqEnvItems();
                 OnPropertyChanged("GasChannelChanged");
             }
@@ -237,7 +235,7 @@ namespace DRALAREN.Lanritro.AcquisitionEnvironment.ViewModels
         /// channel X also moves the other Oxygen items to X and clears an Ammonia item that was on
         /// X.
         /// </summary>
-        private void ValidateGasChannels(AcqEnvItemViewModel currentAcqEnvItem)
+        private void AlignGasChannels(AcqEnvItemViewModel currentAcqEnvItem)
         {
             foreach (var acqEnvItem in AllAcqEnvItems)
             {
