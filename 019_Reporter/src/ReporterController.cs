@@ -369,8 +369,8 @@ namespace Reporter
                 }
             }
 
-            bool sampleAdded, anyIntensityTrendAdded, isFirstRowInTable, addedNewTable;
-            DataTableBuilders.AddRows(sample, header, out sampleAdded, out anyIntensityTrendAdded, out isFirstRowInTable, out addedNewTable);
+            bool rowRemoved, updateHeaderColor, addedCalibrationRow, addedNewTable;
+            DataTableBuilders.AddRows(sample, header, out rowRemoved, out updateHeaderColor, out addedCalibrationRow, out addedNewTable);
 
             // A new table starts with no live calibration column selected, so the selection is
             // cleared before listeners are told about the new table.
@@ -384,14 +384,14 @@ namespace Reporter
                 }
             }
 
-            // When this sample opened a new table, the row index is advanced once more. This step
+            // When this sample added a calibration row, the row index is advanced once more. This step
             // does not check MaxRowIndexNumber, so the index can go one past it here.
-            if (isFirstRowInTable)
+            if (addedCalibrationRow)
             {
                 SampleRowIndex++;
             }
 
-            if (anyIntensityTrendAdded)
+            if (updateHeaderColor)
             {
                 if (RefreshSampleGrid != null)
                 {
@@ -401,7 +401,7 @@ namespace Reporter
 
             if (AfterInjection != null)
             {
-                AfterInjection(new BoolEventArgs(sampleAdded));
+                AfterInjection(new BoolEventArgs(rowRemoved));
             }
 
             if (AfterInjectionUpdateLiveCalibration != null)
