@@ -596,10 +596,10 @@ namespace Reporter
             reporterController.FullSizeCalibrationPanelEvent += MakeCalibrationPanelFullsize;
 
             _reporterSingleCalibrationViewModel = new ReporterCalibrationViewModel();
-	        bool showFparExp;
-	        // The single view model has to attach first, since it yields showFparExp, which the
+	        bool parentViewAttached;
+	        // The single view model has to attach first, since it yields parentViewAttached, which the
 	        // table view model needs.
-	        _reporterSingleCalibrationViewModel.AttachController(reporterController, out showFparExp);
+	        _reporterSingleCalibrationViewModel.AttachController(reporterController, out parentViewAttached);
 			// Panel index 0 puts the calibration panel in its blank state before the summary view
 			// is shown.
 			_reporterController.SetEventDisplayCalibrationPanel(0); // Set initial blank state
@@ -607,7 +607,7 @@ namespace Reporter
             _reporterCalibrationView.DataContext = _reporterSingleCalibrationViewModel;
 
 			_calibrationDataTableViewModel = new CalibrationDataTableViewModel();
-            _calibrationDataTableViewModel.AttachController(reporterController, showFparExp);
+            _calibrationDataTableViewModel.AttachController(reporterController, parentViewAttached);
 			_reporterCalibrationView.SingleCalibView.SetCalibTableModelView(_calibrationDataTableViewModel);
 
             _reporterCalibrationView.AttachController(reporterController);
