@@ -184,8 +184,8 @@ namespace Reporter
 			// Detection limit = 3 × blank SD / slope. For example, SD 0.02 and slope 0.5 give
 			// 0.12. A zero slope gives infinity, which is returned as NaN.
 			if (double.IsNaN(analyteSlope)) return double.NaN;
-			const int illamNumber = 3;
-			var retValue = (illamNumber*currentBlankSd)/analyteSlope;
+			const int detectionLimitSdMultiplier = 3;
+			var retValue = (detectionLimitSdMultiplier*currentBlankSd)/analyteSlope;
 			return !double.IsInfinity(retValue) ? retValue : double.NaN;
 		}
 
