@@ -144,9 +144,9 @@ namespace Reporter
         public void SetActiveTable(SampleReporterTableType tableType)
         {
             SelectedTableType = tableType;
-            var fieldName = string.Format("{0}TableRelationsBuilder", tableType);
-            var fieldInfo = typeof (DataTableBuilders).GetProperty(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
-            var relationsBuilder = fieldInfo.GetValue(this, null);
+            var propertyName = string.Format("{0}TableRelationsBuilder", tableType);
+            var propertyInfo = typeof (DataTableBuilders).GetProperty(propertyName, BindingFlags.NonPublic | BindingFlags.Instance);
+            var relationsBuilder = propertyInfo.GetValue(this, null);
             ActiveTableRelationsBuilder = (SampleTableRelationsBuilder) relationsBuilder;
             // Rewires DataSource relations so that only the newly active builder's tables hang off
             // the root.
@@ -882,7 +882,7 @@ namespace Reporter
         /// </summary>
         private DataRow GetSampleQCDataRow(int sampleParentRowIndex)
         {
-            DataRow foundQcDataror = null;
+            DataRow foundQcDataRow = null;
             var tableName = GrabQcTableName(sampleParentRowIndex);
 
             if (!string.IsNullOrEmpty(tableName))
@@ -896,11 +896,11 @@ namespace Reporter
                     var childTable = relation.ChildTable;
                     
                     var qcRows = childTable.Rows.Cast<DataRow>().ToList();
-                    foundQcDataror = qcRows.FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
+                    foundQcDataRow = qcRows.FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
                 }
             }
 
-            return foundQcDataror;
+            return foundQcDataRow;
         }
 
         /// <summary>
