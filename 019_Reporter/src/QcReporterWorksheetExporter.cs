@@ -218,8 +218,8 @@ namespace Reporter
 
             // Sample type cells of RSD bands are exported blank; elsewhere the sample type text is
             // trimmed.
-            var isBlankBand = ReporterBandHelper.IsQcRsdBand(e.GridColumn.Band.Key);
-            if (isBlankBand)
+            var isQcRsdBand = ReporterBandHelper.IsQcRsdBand(e.GridColumn.Band.Key);
+            if (isQcRsdBand)
             {
                 if (e.GridColumn.Index == SampleTableDefinitions.RsdSampleTypeColumn)
                 {
