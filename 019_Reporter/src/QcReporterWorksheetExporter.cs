@@ -56,16 +56,16 @@ namespace Reporter
                     case BandType.QcCalibration:
                     case BandType.QcPercentDifferenceData:
                         {
-                            UnhideColumn(band, QcTableDefinitions.SampleTypeColumn, 2);
-                            UnhideColumn(band, QcTableDefinitions.AcquisitionTimeColumn, 3);
+                            UnhideColumn(band, QcTableDefinitions.SampleTypeColumn, QcColumnWidths.ReprocessColumnIndex);
+                            UnhideColumn(band, QcTableDefinitions.AcquisitionTimeColumn, QcColumnWidths.AcquisitionDataTimeColumnIndex);
 
                             if (_esEnabled)
                             {
-                                UnhideColumn(band, QcTableDefinitions.SignedByColumn, 4);
+                                UnhideColumn(band, QcTableDefinitions.SignedByColumn, QcColumnWidths.SignedByColumnIndex);
                                 // The last argument is the QcColumnWidths index, not the grid
                                 // position, so the index order need not follow call order.
-                                UnhideColumn(band, QcTableDefinitions.ApprovalStatusColumn, 6);
-                                UnhideColumn(band, QcTableDefinitions.QCReviewedByColumn, 5);
+                                UnhideColumn(band, QcTableDefinitions.ApprovalStatusColumn, QcColumnWidths.ApprovalStatusColumnIndex);
+                                UnhideColumn(band, QcTableDefinitions.QCReviewedByColumn, QcColumnWidths.ReviewedByColumnIndex);
                             }
 
                             break;
@@ -74,14 +74,14 @@ namespace Reporter
                         {
                             // RSD bands use their own column ids from SampleTableDefinitions
                             // rather than QcTableDefinitions.
-                            UnhideColumn(band, SampleTableDefinitions.RsdSampleTypeColumn, 2);
-                            UnhideColumn(band, SampleTableDefinitions.RsdAcquisitionTimeColumn, 3);
+                            UnhideColumn(band, SampleTableDefinitions.RsdSampleTypeColumn, QcColumnWidths.ReprocessColumnIndex);
+                            UnhideColumn(band, SampleTableDefinitions.RsdAcquisitionTimeColumn, QcColumnWidths.AcquisitionDataTimeColumnIndex);
 
                             if (_esEnabled)
                             {
-                                UnhideColumn(band, SampleTableDefinitions.RsdSignedByColumn, 4);
-                                UnhideColumn(band, SampleTableDefinitions.RsdApprovalStatusByColumn, 6);
-                                UnhideColumn(band, SampleTableDefinitions.RsdReviewedByColumn, 5);
+                                UnhideColumn(band, SampleTableDefinitions.RsdSignedByColumn, QcColumnWidths.SignedByColumnIndex);
+                                UnhideColumn(band, SampleTableDefinitions.RsdApprovalStatusByColumn, QcColumnWidths.ApprovalStatusColumnIndex);
+                                UnhideColumn(band, SampleTableDefinitions.RsdReviewedByColumn, QcColumnWidths.ReviewedByColumnIndex);
                             }
 
                             break;
