@@ -97,8 +97,8 @@ namespace Reporter
         {
             // Only the text from the last newline on is dropped. "Area\n(mV)" becomes "Area", and
             // a caption with no newline stays as it is.
-            var caption = headerCaption.LastIndexOf('\n');
-            return caption != -1 ? headerCaption.Remove(caption) : headerCaption;
+            var lastNewlineIndex = headerCaption.LastIndexOf('\n');
+            return lastNewlineIndex != -1 ? headerCaption.Remove(lastNewlineIndex) : headerCaption;
         }
 
         protected override void ExporterHeaderCellExporting(object sender, HeaderCellExportingEventArgs e)
