@@ -151,7 +151,7 @@ namespace Reporter
         {
             if (GetColumnIndex(columnHeader) == SampleTableDefinitions.SampleTypeColumn)
             {
-                columnHeader.Column.Width = 20;
+                columnHeader.Column.Width = ColumnWidths.SampleTypeColumnWidth;
                 return true;
             }
             return false;

@@ -419,7 +419,7 @@ namespace Reporter
             {
                 var visibleColumnIndex = GrabVisibleIndex(column);
                 column.Width = QcColumnWidths.ContainsVisibleIndex(visibleColumnIndex) ? 
-                    QcColumnWidths.GetWidth(visibleColumnIndex) : 75;
+                    QcColumnWidths.GetWidth(visibleColumnIndex) : ColumnWidths.DefaultColumnWidth;
             }
         }
 

@@ -30,13 +30,13 @@ namespace Reporter
             // AddWidth.
             VisibleColumnWidths = new List<int>
                                 {
-                                    40,
-                                    150,
-                                    20,
-                                    150,
-                                    150,
-                                    150,
-                                    150
+                                    ColumnWidths.RowIndexNumberColumnWidth,
+                                    ColumnWidths.SampleIdColumnWidth,
+                                    ColumnWidths.SampleTypeColumnWidth,
+                                    ColumnWidths.AcquisitionDateTimeColumnWidth,
+                                    ColumnWidths.SignedByColumnWidth,
+                                    ColumnWidths.ReviewedByColumnWidth,
+                                    ColumnWidths.ApprovalStatusColumnWidth
                                 };
         }
 
