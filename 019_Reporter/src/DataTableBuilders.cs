@@ -888,7 +888,6 @@ namespace Reporter
             if (!string.IsNullOrEmpty(tableName))
             {
                 var relation = _qcRowIndexNumberMap[sampleParentRowIndex].DataRelations
-                    .Cast<DataRelation>()
                     .FirstOrDefault(x => x.ChildTable.TableName == tableName);
 
                 if (relation != null)

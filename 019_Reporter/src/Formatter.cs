@@ -150,7 +150,7 @@ namespace Reporter
 
         public int GetCharacterCount()
         {
-            return (int)CommonControls.MathHelper.GetSignCount(_number)
+            return CommonControls.MathHelper.GetSignCount(_number)
                 + CommonControls.MathHelper.GetIntegerDigitCount(_number)
                 + ".".Length // account for decimal point
                 + _decimals;

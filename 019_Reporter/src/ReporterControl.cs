@@ -535,7 +535,7 @@ namespace Reporter
                     }
                 }
                 else if (!GetIsInternalStandard((int)cell.Row.Cells[SampleTableDefinitions.RowIndexNumberColumn].Value,
-                    ((UltraGridColumn)cell.Column).Header.Caption, ((UltraGridBand)cell.Band).Key) 
+                    cell.Column.Header.Caption, cell.Band.Key) 
                         && SampleGridControl.IsCellInCalibrationRow(cell))
                 {
                     Cursor = Cursors.Hand;
@@ -1006,7 +1006,7 @@ namespace Reporter
                 SignedBy = row.Cells[SampleTableDefinitions.SignedByColumn].Value.ToString(),
                 ReviewedBy = ((row.Cells[SampleTableDefinitions.ReviewedByColumn].Value.ToString()) == "") ? "" : row.Cells[SampleTableDefinitions.ReviewedByColumn].Value.ToString(),
                 ApprovalStatus = row.Cells[SampleTableDefinitions.ApprovalStatusColumn].Value.ToString(),
-                DataTableName = ((UltraGridBand)row.Band).Key,
+                DataTableName = row.Band.Key,
                 SampleIndex = (short)row.Index,
                 QCParentIndex = row.Cells[SampleTableDefinitions.RowIndexNumberColumn].Value.ToString()
             };            
