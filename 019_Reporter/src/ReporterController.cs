@@ -87,7 +87,7 @@ namespace Reporter
 
         public event AfterInjectionDelegate AfterInjection;
 
-        public delegate void AfterInjectionUpdateLiveCalibrationDelegate(IntEventArgs lastcolumnCaption);
+        public delegate void AfterInjectionUpdateLiveCalibrationDelegate(IntEventArgs lastColumnIndex);
 
         public event AfterInjectionUpdateLiveCalibrationDelegate AfterInjectionUpdateLiveCalibration;
 
@@ -103,7 +103,7 @@ namespace Reporter
 
         public event RemovingTableDelegate AddingOrRemovingTable;
 
-        public delegate void SelectCalibrationCellDelegate(IntEventArgs lastcolumnCaption);
+        public delegate void SelectCalibrationCellDelegate(IntEventArgs lastColumnIndex);
 
         public event SelectCalibrationCellDelegate SelectCalibrationCell;
 
@@ -190,13 +190,13 @@ namespace Reporter
 
             // Relays the builders' table-change notice. ClearReporter must move this subscription
             // to each replacement builder.
-            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrRemovingTable;
         }
 
         /// <summary>
         /// Relays the notification that a table is being added or removed
         /// </summary>
-        private void DataTableBuildersAddingOrAddingOrRemovingTable()
+        private void DataTableBuildersAddingOrRemovingTable()
         {
             if (AddingOrRemovingTable != null)
             {
@@ -495,9 +495,9 @@ namespace Reporter
             var selectedTableType = SelectedTableType;
             // The handler is unhooked from the old builders so that instance no longer raises this
             // controller's AddingOrRemovingTable event, then hooked onto the new one.
-            DataTableBuilders.AddingOrRemovingTable -= DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable -= DataTableBuildersAddingOrRemovingTable;
             DataTableBuilders = new DataTableBuilders();
-            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrRemovingTable;
 
             SelectTableType(selectedTableType);
 
