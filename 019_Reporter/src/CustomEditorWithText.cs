@@ -25,7 +25,7 @@ namespace Reporter
 
         /// <summary>
         /// This overload starts without a grid formatter; one is chosen per row from its QC type in
-        /// GetDecimalFormat.
+        /// SelectGridFormatter.
         /// </summary>
         public CustomEditorWithText(DefaultEditorOwner defaultEditorOwner, UltraGridFormatter ultraGridFormatter, ReporterPersistenceType reporterPersistenceType, string intensitiesUnits)
             : base(defaultEditorOwner)
@@ -54,7 +54,7 @@ namespace Reporter
                         // The formatter is chosen again for each cell from its row's QC type.
                         if (null != _reporterPersistenceType)
                         {
-                            GetDecimalFormat(cell.Cell.Row.Cells[_ultraGridFormatter.QcTypeColumn].Value);
+                            SelectGridFormatter(cell.Cell.Row.Cells[_ultraGridFormatter.QcTypeColumn].Value);
                         }
                         if (null != _gridFormatter)
                         {
@@ -86,11 +86,11 @@ namespace Reporter
         /// SD decimals, Standard uses RSD decimals, anything else uses concentration decimals. Text
         /// that does not parse also uses concentration decimals.
         /// </summary>
-        private void GetDecimalFormat(object cellValue)
+        private void SelectGridFormatter(object qcTypeValue)
         {
             var decimals = _reporterPersistenceType.ConcentrationDecimalPlaces;
             QcType qcType;
-            if ((cellValue is string) && (Enum.TryParse(cellValue.ToString(), true, out qcType)))
+            if ((qcTypeValue is string) && (Enum.TryParse(qcTypeValue.ToString(), true, out qcType)))
             {
                 switch (qcType)
                 {
