@@ -19,16 +19,16 @@ namespace Reporter
             // after each row, so single spikes never add to it.
             if (sample.QcData.QcType == QcType.DuplicateSpike)
             {
-                EnableOnlyQcSampleChildren(true);
+                EnablePercentDifferenceChild(true);
             }
 
             base.AddRow(sample);
 
-            EnableOnlyQcSampleChildren(false);
+            EnablePercentDifferenceChild(false);
         }
 
 
-        private void EnableOnlyQcSampleChildren(bool enable)
+        private void EnablePercentDifferenceChild(bool enable)
         {
             foreach (TableRelationsBuilderWithoutHeader child in ChildrenTables)
             {
