@@ -65,21 +65,21 @@ namespace Reporter
             // Only the flags listed here are copied, so any other bit in failureType is dropped.
             // Existing bits are never cleared, so repeated calls build up the union of all causes
             // seen.
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.QcStdConcRsd);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.QcStdPercentRecovery);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SampleIntStdPercentRecovery);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SampleConcentration);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SampleConcentrationRsd);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SampleConcentrationSd);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SpikePercentRecovery);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.Duplicate);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.Dilution);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.BlankSd);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.StandardRsd);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.Slope);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.Intercept);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.CorrelationCoefficient);
-            QcFailureType |= IsFailureBitSet(failureType, QcFailureType.SpikePercentDifference);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.QcStdConcRsd);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.QcStdPercentRecovery);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SampleIntStdPercentRecovery);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SampleConcentration);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SampleConcentrationRsd);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SampleConcentrationSd);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SpikePercentRecovery);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.Duplicate);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.Dilution);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.BlankSd);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.StandardRsd);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.Slope);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.Intercept);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.CorrelationCoefficient);
+            QcFailureType |= MaskIfAllBitsSet(failureType, QcFailureType.SpikePercentDifference);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace Reporter
             // The return value is the mask only when every bit of it was set. The next line still
             // clears whichever of its bits were set. For example, with only Slope set and mask
             // Slope|Intercept, this returns None but Slope is still removed.
-            QcFailureType failureType = IsFailureBitSet(QcFailureType, mask);
+            QcFailureType failureType = MaskIfAllBitsSet(QcFailureType, mask);
             // This clears the mask's bits and leaves all other causes untouched. A mask of None
             // changes nothing.
             QcFailureType &= ~mask;
@@ -106,7 +106,7 @@ namespace Reporter
         /// <param name="failureType">QcFailure</param>
         /// <param name="mask">Mask to test for.</param>
         /// <returns></returns>
-        private static QcFailureType IsFailureBitSet(QcFailureType failureType, QcFailureType mask)
+        private static QcFailureType MaskIfAllBitsSet(QcFailureType failureType, QcFailureType mask)
         {
             // Every bit of mask must be present, not just one, for a multi-bit mask to count as
             // set. An empty mask always passes and yields None.
