@@ -1102,13 +1102,13 @@ namespace Reporter
             // The non-short-circuit & still evaluates All when nothing is selected. The Count test
             // is what matters, because All is true for an empty list. Review needs at least one
             // selected QC row, and every such row must be signed.
-            var oneIsSigned = qcRows.Count > 0 & qcRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy) );
-            var oneIsReviewed = oneIsSigned && qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
+            var allSigned = qcRows.Count > 0 & qcRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy) );
+            var allReviewed = allSigned && qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
 
-            // With no rows, the approve and reject value falls back to oneIsSigned, which is then
+            // With no rows, the approve and reject value falls back to allSigned, which is then
             // false. Otherwise approve and reject need every row to have both a review and a QC
             // review; signing is not checked for them here.
-            SetESButtons(oneIsSigned, qcRows.Count == 0  ? oneIsSigned : qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy) && !string.IsNullOrEmpty(sample.QCReviewedBy)) ? true : false);
+            SetESButtons(allSigned, qcRows.Count == 0  ? allSigned : qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy) && !string.IsNullOrEmpty(sample.QCReviewedBy)) ? true : false);
         }
 
         private void SampleGridRowSelected()
@@ -1120,16 +1120,16 @@ namespace Reporter
             // Review is allowed only when at least one row is selected, no calibration row is
             // selected, and every selected row is signed. RSD rows were already dropped by
             // GetSelectedRows.
-            var oneIsSigned = sampleRows.Count > 0 && _sampleGrid.IsCalibRowSelected == false && sampleRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy));
-            var oneIsReviewed = oneIsSigned && sampleRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
+            var allSigned = sampleRows.Count > 0 && _sampleGrid.IsCalibRowSelected == false && sampleRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy));
+            var allReviewed = allSigned && sampleRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
             // Only when the selection includes samples with QC data must each of those also carry
             // a QC sign-off before approve and reject are enabled. The query is deferred, so the
             // controller is asked again each time it is enumerated.
             if (qcRowsInSample.Count() > 0)
             { 
-                oneIsReviewed = oneIsReviewed && qcRowsInSample.All(sample => !string.IsNullOrEmpty(sample.QCReviewedBy));
+                allReviewed = allReviewed && qcRowsInSample.All(sample => !string.IsNullOrEmpty(sample.QCReviewedBy));
             }
-            SetESButtons(oneIsSigned, oneIsReviewed);
+            SetESButtons(allSigned, allReviewed);
         }
 
         void SampleGridMouseUp(object sender, MouseEventArgs e)
