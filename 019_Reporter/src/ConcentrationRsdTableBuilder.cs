@@ -55,15 +55,15 @@ namespace Reporter
         // --#--------------------------
         protected override void AddAnalyteColumns( DataTable table, Header header )
         {
-            foreach ( HeaderData j in header.HeaderData )
+            foreach ( HeaderData headerData in header.HeaderData )
             {
                 // A new Guid name keeps column names unique because DataTable rejects duplicate
                 // names. The HeaderData identifies the analyte.
-                ReporterDataColumn c = new ReporterDataColumn( Guid.NewGuid().ToString(), j );
-                c.DataType = typeof( double );
-                c.IsInternalStandard = j.IsInternalStandard;
+                ReporterDataColumn column = new ReporterDataColumn( Guid.NewGuid().ToString(), headerData );
+                column.DataType = typeof( double );
+                column.IsInternalStandard = headerData.IsInternalStandard;
 
-                table.Columns.Add( c );
+                table.Columns.Add( column );
             }
         }
 

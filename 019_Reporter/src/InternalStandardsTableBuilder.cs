@@ -188,13 +188,13 @@ namespace Reporter
         private ArrayList GetColumnsToRemove()
         {
             var result = new ArrayList();
-            foreach (DataColumn columnHeader in LineSource.Data.Columns)
+            foreach (DataColumn column in LineSource.Data.Columns)
             {
                 var isEmptyColumn = true;
-                foreach (DataRow cellValue in LineSource.Data.Rows)
+                foreach (DataRow row in LineSource.Data.Rows)
                 {
                     // A column counts as empty only when every row holds DBNull.
-                    if (cellValue[columnHeader].GetType() != typeof(System.DBNull))
+                    if (row[column].GetType() != typeof(System.DBNull))
                     {
                         isEmptyColumn = false;
                     }
@@ -202,7 +202,7 @@ namespace Reporter
 
                 if (isEmptyColumn)
                 {
-                    result.Add(columnHeader.ColumnName);
+                    result.Add(column.ColumnName);
                 }
             }
             return result;
