@@ -467,11 +467,11 @@ namespace Reporter
             }
         }
 
-        private static void HideCellText(InitializeRowEventArgs e, int sampleDataTypeGridIndex)
+        private static void HideCellText(InitializeRowEventArgs e, int columnIndex)
         {
             // The value stays in the cell and only its text is drawn transparent, so sorting and
             // lookups still see it.
-            e.Row.Cells[sampleDataTypeGridIndex].Appearance.ForegroundAlpha = Alpha.Transparent;
+            e.Row.Cells[columnIndex].Appearance.ForegroundAlpha = Alpha.Transparent;
         }
 
         private void UpdateRowExpansion(UltraGridRow row)

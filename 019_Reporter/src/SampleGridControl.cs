@@ -45,7 +45,7 @@ namespace Reporter
 		private readonly List<string> _tablesWithCalibRow = new List<string>();
 
 		private int _selectedCellColumnIndex;
-		private bool _selectedCell;
+		private bool _hasSelectedCell;
 		private int _selectedRowIndexValue;
 
 		public SampleGridControl()
@@ -77,9 +77,9 @@ namespace Reporter
 		{
 			get
 			{
-				foreach(UltraGridRow rows in UltraGrid.Selected.Rows)
+				foreach(UltraGridRow row in UltraGrid.Selected.Rows)
 				{
-					 var firstCell = rows.Cells[0];
+					 var firstCell = row.Cells[0];
 					 if(IsRowCalibrationCurve(firstCell)) return true;
 				}
 				return false;
@@ -150,7 +150,7 @@ namespace Reporter
 
 		private void ResetUserSelectedCell()
 		{
-			_selectedCell = false;
+			_hasSelectedCell = false;
 		}
 
 		private void DeSelectFullSizeCalibPanelButton()
@@ -219,7 +219,7 @@ namespace Reporter
 			
 			_selectedRowIndexValue = (int)cellValue;
 			_selectedCellColumnIndex = cell.Column.Index;
-			_selectedCell = true;			
+			_hasSelectedCell = true;			
 		}
 
 		private static bool CellInLastTable(UltraGridCell cell)
@@ -230,8 +230,8 @@ namespace Reporter
 			}
 
 			var siblings = cell.Row.ParentRow.ChildBands;
-			var lastBand = siblings.LastRow;
-			var lastBandKey = lastBand.Band.Key;
+			var lastRow = siblings.LastRow;
+			var lastBandKey = lastRow.Band.Key;
 			var cellBandKey = cell.Band.Key;
 			return cellBandKey == lastBandKey;
 		}
@@ -325,7 +325,7 @@ namespace Reporter
 
 		private UltraGridCell GetUserSelectedCell()
 		{
-			if (!_selectedCell)
+			if (!_hasSelectedCell)
 			{
 				return null;
 			}
@@ -333,13 +333,13 @@ namespace Reporter
 			// Only the children of the first root row are searched; every table band hangs off
 			// that row.
 			var firstRow = UltraGrid.Rows[0];
-			var chd = firstRow.ChildBands;
-			if (chd == null)
+			var childBands = firstRow.ChildBands;
+			if (childBands == null)
 			{
 				return null;
 			}
 			
-			foreach (var band in chd)
+			foreach (var band in childBands)
 			{
 				var rows = band.Rows;
 				if (rows == null)

@@ -22,8 +22,8 @@ namespace Reporter.ReporterCalibration.ViewModels
             }
             // The controller sets the caption through the out argument; success is judged only by
             // whether it returned any points.
-            var cdps = reporterController.GetMostRecentCalibrationPoints(out selectedLiveCalibColumnCaption, reporterController.SelectedTableType.ToString());
-            if (cdps == null || cdps.Count == 0)
+            var calibrationPoints = reporterController.GetMostRecentCalibrationPoints(out selectedLiveCalibColumnCaption, reporterController.SelectedTableType.ToString());
+            if (calibrationPoints == null || calibrationPoints.Count == 0)
             {
                 return false;
             }
