@@ -59,13 +59,13 @@ namespace DRALAREN.PelsaRa.ElanServices.Calibration
         /// </summary>
         public int CompareTo(object obj)
         {
-            TuningDataData cur = obj as TuningDataData;
-            if((this == null && cur == null) || (Rows == null && cur.Rows == null) ||
-               (Rows.Count == 0 && cur.Rows.Count == 0))
+            TuningDataData other = obj as TuningDataData;
+            if((this == null && other == null) || (Rows == null && other.Rows == null) ||
+               (Rows.Count == 0 && other.Rows.Count == 0))
             {
                 return 0;
             }
-            if(Rows.Count != cur.Rows.Count)
+            if(Rows.Count != other.Rows.Count)
             {
                 return -1;
             }
@@ -73,14 +73,14 @@ namespace DRALAREN.PelsaRa.ElanServices.Calibration
             // Both lists are sorted by Analyte before the pairwise loop, so two equal sets of rows
             // stored in different orders still compare as 0.
             IList<TuningRowData> rows = Rows.OrderBy(x => x.Analyte).ToList();
-            IList<TuningRowData> curRows = cur.Rows.OrderBy(x => x.Analyte).ToList();
+            IList<TuningRowData> curRows = other.Rows.OrderBy(x => x.Analyte).ToList();
             for (int i = 0; i < rows.Count; i++)
             {
-                TuningRowData t1 = rows[i];
-                TuningRowData t2 = curRows[i];
-                if(t1.Analyte != t2.Analyte ||
-                    t1.MassCalDacValue != t2.MassCalDacValue ||
-                    t1.MassCalDacValuePrev != t2.MassCalDacValuePrev)
+                TuningRowData row = rows[i];
+                TuningRowData otherRow = curRows[i];
+                if(row.Analyte != otherRow.Analyte ||
+                    row.MassCalDacValue != otherRow.MassCalDacValue ||
+                    row.MassCalDacValuePrev != otherRow.MassCalDacValuePrev)
                 {
                     return -1;
                 }
