@@ -146,8 +146,7 @@ namespace Reporter
             SelectedTableType = tableType;
             var propertyName = string.Format("{0}TableRelationsBuilder", tableType);
             var propertyInfo = typeof (DataTableBuilders).GetProperty(propertyName, BindingFlags.NonPublic | BindingFlags.Instance);
-            var relationsBuilder = propertyInfo.GetValue(this, null);
-            ActiveTableRelationsBuilder = (SampleTableRelationsBuilder) relationsBuilder;
+            ActiveTableRelationsBuilder = (SampleTableRelationsBuilder) propertyInfo.GetValue(this, null);
             // Rewires DataSource relations so that only the newly active builder's tables hang off
             // the root.
             ActiveTableRelationsBuilder.SetRelations();
@@ -892,10 +891,7 @@ namespace Reporter
 
                 if (relation != null)
                 {
-                    var childTable = relation.ChildTable;
-                    
-                    var qcRows = childTable.Rows.Cast<DataRow>().ToList();
-                    foundQcDataRow = qcRows.FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
+                    foundQcDataRow = relation.ChildTable.Rows.Cast<DataRow>().ToList().FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
                 }
             }
 

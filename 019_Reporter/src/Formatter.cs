@@ -92,8 +92,7 @@ namespace Reporter
         {
             get
             {
-                var manager = Factory(_formatType, _decimals, _number);
-                return manager.FormatString;
+                return Factory(_formatType, _decimals, _number).FormatString;
             }
         }
     }

@@ -140,8 +140,7 @@ namespace Reporter
 
             const double percentage = 100;
             // Recovery is the percentage of the blank reference: 50000 against 40000 gives 125.
-            var recovery = (intensity / normalizationFactor) * percentage;
-            return recovery;
+            return (intensity / normalizationFactor) * percentage;
         }
 
         private static bool IntensityIsUndefined(double? intensity)

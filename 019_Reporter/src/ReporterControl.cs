@@ -998,7 +998,7 @@ namespace Reporter
         {
             // QCParentIndex holds the row index number as text; SampleGridRowSelected converts it
             // back with Convert.ToInt32.
-            var sample = new SampleDataModel
+            return new SampleDataModel
             {
                 SampleId = row.Cells[SampleTableDefinitions.SampleIdColumn].Value.ToString(),
                 DatasetFileName = row.Cells[SampleTableDefinitions.DatasetFileNameColumn].Value.ToString(),
@@ -1010,7 +1010,6 @@ namespace Reporter
                 SampleIndex = (short)row.Index,
                 QCParentIndex = row.Cells[SampleTableDefinitions.RowIndexNumberColumn].Value.ToString()
             };            
-            return sample;
         }
 
         private List<SampleDataModel> GetSelectedRows()
@@ -1024,8 +1023,7 @@ namespace Reporter
                 {
                     continue;
                 }
-                var sample = GetSampleFromRow(row,"");
-                sampleRows.Add(sample); 
+                sampleRows.Add(GetSampleFromRow(row,""));
             }
             return sampleRows;
         }
