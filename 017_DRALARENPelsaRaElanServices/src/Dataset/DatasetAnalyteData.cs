@@ -51,14 +51,13 @@ namespace DRALAREN.PelsaRa.ElanServices.Dataset
             {
                 return null;
             }
-            DatasetAnalyteData retVal = new DatasetAnalyteData() { 
+            return new DatasetAnalyteData() { 
                 Name = newdata.Name, 
                 Concentration = newdata.Concentration, 
                 Mass = newdata.Mass, 
                 AcqEnvProfileName = newdata.AcqEnvProfileName, 
                 SampleUnit = newdata.SampleUnit
             };
-            return retVal;
 
         }
     }
