@@ -125,10 +125,10 @@ namespace Reporter
 
         public HeaderData(double mass, string analyteName, string measurementUnit, string sampleUnit,
             string acqEnvNameOrder, string icpRfPowerOrder, string acqEnvName, string gasName, float[] gasFlowsData,
-            Dictionary<string, float> basicGasFlowsIfGasDataIfMixed, ModeType mode, int originalOrder)
+            Dictionary<string, float> gasDataIfMixed, ModeType mode, int originalOrder)
             : base(
                 mass, analyteName, acqEnvNameOrder, icpRfPowerOrder, acqEnvName, gasName, gasFlowsData,
-                basicGasFlowsIfGasDataIfMixed, mode, originalOrder)
+                gasDataIfMixed, mode, originalOrder)
         {
             _measurementUnit = measurementUnit;
             _sampleUnit = sampleUnit;

@@ -33,7 +33,7 @@ namespace Reporter
 
         }
 
-        public SortData(double mass, string analyteName, string acqEnvNameOrder, string icpRfPowerOrder, String acqEnvName, string gasName, float[] gasFlowsData, Dictionary<string, float> basicGasFlowsIfGasDataIfMixed,
+        public SortData(double mass, string analyteName, string acqEnvNameOrder, string icpRfPowerOrder, String acqEnvName, string gasName, float[] gasFlowsData, Dictionary<string, float> gasDataIfMixed,
             ModeType mode, int originalOrder)
         {
             _mass = mass;
@@ -45,13 +45,13 @@ namespace Reporter
             _gasFlowsData = gasFlowsData;
             _acqEnvName = acqEnvName;
             _gasName = gasName;
-            _gasDataIfMixed = basicGasFlowsIfGasDataIfMixed;
+            _gasDataIfMixed = gasDataIfMixed;
 
             // Empty defaults make MixedGasesEnabled false when no mixed gases are given.
             _basicGasFlowsIfMixed = new float[0];
             _basicGasNamesIfMixed = "";
 
-            ExtractMixedGases(basicGasFlowsIfGasDataIfMixed);
+            ExtractMixedGases(gasDataIfMixed);
 
         }
 
