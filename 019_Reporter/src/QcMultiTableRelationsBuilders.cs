@@ -87,9 +87,9 @@ namespace Reporter
         {
             // A fresh id per row, stored on the shared static field, links this row to its
             // percent-difference child rows.
-            QcSpikePercentDifferenceTableBuilder.PercentRecoveryId = Guid.NewGuid();
+            QcSpikePercentDifferenceTableBuilder.PercentDifferenceId = Guid.NewGuid();
             row.AddRange(ListRowData(sample).Cast<object>().ToList());
-            row.Insert(0, QcSpikePercentDifferenceTableBuilder.PercentRecoveryId);
+            row.Insert(0, QcSpikePercentDifferenceTableBuilder.PercentDifferenceId);
             row.Insert(0, sample.QcData.QcType);
             row.Insert(0, _rowCount++);
             row.Insert(0, sample.ApprovalStatus);

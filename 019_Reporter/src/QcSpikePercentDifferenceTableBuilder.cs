@@ -10,7 +10,7 @@ namespace Reporter
 		/// <summary>
 		/// QcBlankStdSample.AddRow does not renew this id, unlike the other QC ids it resets.
 		/// </summary>
-		public static Guid PercentRecoveryId = Guid.NewGuid();
+		public static Guid PercentDifferenceId = Guid.NewGuid();
 
 		public QcSpikePercentDifferenceTableBuilder(SampleReporterDataSource dataSource, TableBuilder parentTable) : base(dataSource, parentTable)
 		{
@@ -51,7 +51,7 @@ namespace Reporter
 			var qcStatus = sample.QcData.QcFailureType & QcFailureType.SpikePercentDifference;
 			row.Insert(0, qcStatus == QcFailureType.SpikePercentDifference ? Strings.QcStatusFailed : Strings.QcStatusPassed);
 			row.Insert(0, sample.SampleRowIndex);
-			row.Insert(0, PercentRecoveryId);
+			row.Insert(0, PercentDifferenceId);
 			UpdateAnalyteQcStatus(sample, QcSpikePercentDifferenceTableDefinitions.AnalyteDataColumn);
 		}
 
