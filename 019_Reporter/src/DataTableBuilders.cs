@@ -144,10 +144,9 @@ namespace Reporter
         public void SetActiveTable(SampleReporterTableType tableType)
         {
             SelectedTableType = tableType;
-            var fieldName = string.Format("{0}TableRelationsBuilder", tableType);
-            var fieldInfo = typeof (DataTableBuilders).GetProperty(fieldName, BindingFlags.NonPublic | BindingFlags.Instance);
-            var relationsBuilder = fieldInfo.GetValue(this, null);
-            ActiveTableRelationsBuilder = (SampleTableRelationsBuilder) relationsBuilder;
+            var propertyName = string.Format("{0}TableRelationsBuilder", tableType);
+            var propertyInfo = typeof (DataTableBuilders).GetProperty(propertyName, BindingFlags.NonPublic | BindingFlags.Instance);
+            ActiveTableRelationsBuilder = (SampleTableRelationsBuilder) propertyInfo.GetValue(this, null);
             // Rewires DataSource relations so that only the newly active builder's tables hang off
             // the root.
             ActiveTableRelationsBuilder.SetRelations();
@@ -882,25 +881,21 @@ namespace Reporter
         /// </summary>
         private DataRow GetSampleQCDataRow(int sampleParentRowIndex)
         {
-            DataRow foundQcDataror = null;
+            DataRow foundQcDataRow = null;
             var tableName = GrabQcTableName(sampleParentRowIndex);
 
             if (!string.IsNullOrEmpty(tableName))
             {
                 var relation = _qcRowIndexNumberMap[sampleParentRowIndex].DataRelations
-                    .Cast<DataRelation>()
                     .FirstOrDefault(x => x.ChildTable.TableName == tableName);
 
                 if (relation != null)
                 {
-                    var childTable = relation.ChildTable;
-                    
-                    var qcRows = childTable.Rows.Cast<DataRow>().ToList();
-                    foundQcDataror = qcRows.FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
+                    foundQcDataRow = relation.ChildTable.Rows.Cast<DataRow>().ToList().FirstOrDefault(row => Convert.ToInt32(row[QcTableDefinitions.DataRelationParent]) == sampleParentRowIndex);
                 }
             }
 
-            return foundQcDataror;
+            return foundQcDataRow;
         }
 
         /// <summary>

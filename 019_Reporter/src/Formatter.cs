@@ -92,8 +92,7 @@ namespace Reporter
         {
             get
             {
-                var manager = Factory(_formatType, _decimals, _number);
-                return manager.FormatString;
+                return Factory(_formatType, _decimals, _number).FormatString;
             }
         }
     }
@@ -150,7 +149,7 @@ namespace Reporter
 
         public int GetCharacterCount()
         {
-            return (int)CommonControls.MathHelper.GetSignCount(_number)
+            return CommonControls.MathHelper.GetSignCount(_number)
                 + CommonControls.MathHelper.GetIntegerDigitCount(_number)
                 + ".".Length // account for decimal point
                 + _decimals;

@@ -535,7 +535,7 @@ namespace Reporter
                     }
                 }
                 else if (!GetIsInternalStandard((int)cell.Row.Cells[SampleTableDefinitions.RowIndexNumberColumn].Value,
-                    ((UltraGridColumn)cell.Column).Header.Caption, ((UltraGridBand)cell.Band).Key) 
+                    cell.Column.Header.Caption, cell.Band.Key) 
                         && SampleGridControl.IsCellInCalibrationRow(cell))
                 {
                     Cursor = Cursors.Hand;
@@ -596,10 +596,10 @@ namespace Reporter
             reporterController.FullSizeCalibrationPanelEvent += MakeCalibrationPanelFullsize;
 
             _reporterSingleCalibrationViewModel = new ReporterCalibrationViewModel();
-	        bool showFparExp;
-	        // The single view model has to attach first, since it yields showFparExp, which the
+	        bool parentViewAttached;
+	        // The single view model has to attach first, since it yields parentViewAttached, which the
 	        // table view model needs.
-	        _reporterSingleCalibrationViewModel.AttachController(reporterController, out showFparExp);
+	        _reporterSingleCalibrationViewModel.AttachController(reporterController, out parentViewAttached);
 			// Panel index 0 puts the calibration panel in its blank state before the summary view
 			// is shown.
 			_reporterController.SetEventDisplayCalibrationPanel(0); // Set initial blank state
@@ -607,7 +607,7 @@ namespace Reporter
             _reporterCalibrationView.DataContext = _reporterSingleCalibrationViewModel;
 
 			_calibrationDataTableViewModel = new CalibrationDataTableViewModel();
-            _calibrationDataTableViewModel.AttachController(reporterController, showFparExp);
+            _calibrationDataTableViewModel.AttachController(reporterController, parentViewAttached);
 			_reporterCalibrationView.SingleCalibView.SetCalibTableModelView(_calibrationDataTableViewModel);
 
             _reporterCalibrationView.AttachController(reporterController);
@@ -998,7 +998,7 @@ namespace Reporter
         {
             // QCParentIndex holds the row index number as text; SampleGridRowSelected converts it
             // back with Convert.ToInt32.
-            var sample = new SampleDataModel
+            return new SampleDataModel
             {
                 SampleId = row.Cells[SampleTableDefinitions.SampleIdColumn].Value.ToString(),
                 DatasetFileName = row.Cells[SampleTableDefinitions.DatasetFileNameColumn].Value.ToString(),
@@ -1006,11 +1006,10 @@ namespace Reporter
                 SignedBy = row.Cells[SampleTableDefinitions.SignedByColumn].Value.ToString(),
                 ReviewedBy = ((row.Cells[SampleTableDefinitions.ReviewedByColumn].Value.ToString()) == "") ? "" : row.Cells[SampleTableDefinitions.ReviewedByColumn].Value.ToString(),
                 ApprovalStatus = row.Cells[SampleTableDefinitions.ApprovalStatusColumn].Value.ToString(),
-                DataTableName = ((UltraGridBand)row.Band).Key,
+                DataTableName = row.Band.Key,
                 SampleIndex = (short)row.Index,
                 QCParentIndex = row.Cells[SampleTableDefinitions.RowIndexNumberColumn].Value.ToString()
             };            
-            return sample;
         }
 
         private List<SampleDataModel> GetSelectedRows()
@@ -1024,8 +1023,7 @@ namespace Reporter
                 {
                     continue;
                 }
-                var sample = GetSampleFromRow(row,"");
-                sampleRows.Add(sample); 
+                sampleRows.Add(GetSampleFromRow(row,""));
             }
             return sampleRows;
         }
@@ -1102,13 +1100,13 @@ namespace Reporter
             // The non-short-circuit & still evaluates All when nothing is selected. The Count test
             // is what matters, because All is true for an empty list. Review needs at least one
             // selected QC row, and every such row must be signed.
-            var oneIsSigned = qcRows.Count > 0 & qcRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy) );
-            var oneIsReviewed = oneIsSigned && qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
+            var allSigned = qcRows.Count > 0 & qcRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy) );
+            var allReviewed = allSigned && qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
 
-            // With no rows, the approve and reject value falls back to oneIsSigned, which is then
+            // With no rows, the approve and reject value falls back to allSigned, which is then
             // false. Otherwise approve and reject need every row to have both a review and a QC
             // review; signing is not checked for them here.
-            SetESButtons(oneIsSigned, qcRows.Count == 0  ? oneIsSigned : qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy) && !string.IsNullOrEmpty(sample.QCReviewedBy)) ? true : false);
+            SetESButtons(allSigned, qcRows.Count == 0  ? allSigned : qcRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy) && !string.IsNullOrEmpty(sample.QCReviewedBy)) ? true : false);
         }
 
         private void SampleGridRowSelected()
@@ -1120,16 +1118,16 @@ namespace Reporter
             // Review is allowed only when at least one row is selected, no calibration row is
             // selected, and every selected row is signed. RSD rows were already dropped by
             // GetSelectedRows.
-            var oneIsSigned = sampleRows.Count > 0 && _sampleGrid.IsCalibRowSelected == false && sampleRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy));
-            var oneIsReviewed = oneIsSigned && sampleRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
+            var allSigned = sampleRows.Count > 0 && _sampleGrid.IsCalibRowSelected == false && sampleRows.All(sample => !string.IsNullOrEmpty(sample.SignedBy));
+            var allReviewed = allSigned && sampleRows.All(sample => !string.IsNullOrEmpty(sample.ReviewedBy));
             // Only when the selection includes samples with QC data must each of those also carry
             // a QC sign-off before approve and reject are enabled. The query is deferred, so the
             // controller is asked again each time it is enumerated.
             if (qcRowsInSample.Count() > 0)
             { 
-                oneIsReviewed = oneIsReviewed && qcRowsInSample.All(sample => !string.IsNullOrEmpty(sample.QCReviewedBy));
+                allReviewed = allReviewed && qcRowsInSample.All(sample => !string.IsNullOrEmpty(sample.QCReviewedBy));
             }
-            SetESButtons(oneIsSigned, oneIsReviewed);
+            SetESButtons(allSigned, allReviewed);
         }
 
         void SampleGridMouseUp(object sender, MouseEventArgs e)

@@ -87,7 +87,7 @@ namespace Reporter
 
         public event AfterInjectionDelegate AfterInjection;
 
-        public delegate void AfterInjectionUpdateLiveCalibrationDelegate(IntEventArgs lastcolumnCaption);
+        public delegate void AfterInjectionUpdateLiveCalibrationDelegate(IntEventArgs lastColumnIndex);
 
         public event AfterInjectionUpdateLiveCalibrationDelegate AfterInjectionUpdateLiveCalibration;
 
@@ -103,7 +103,7 @@ namespace Reporter
 
         public event RemovingTableDelegate AddingOrRemovingTable;
 
-        public delegate void SelectCalibrationCellDelegate(IntEventArgs lastcolumnCaption);
+        public delegate void SelectCalibrationCellDelegate(IntEventArgs lastColumnIndex);
 
         public event SelectCalibrationCellDelegate SelectCalibrationCell;
 
@@ -190,13 +190,13 @@ namespace Reporter
 
             // Relays the builders' table-change notice. ClearReporter must move this subscription
             // to each replacement builder.
-            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrRemovingTable;
         }
 
         /// <summary>
         /// Relays the notification that a table is being added or removed
         /// </summary>
-        private void DataTableBuildersAddingOrAddingOrRemovingTable()
+        private void DataTableBuildersAddingOrRemovingTable()
         {
             if (AddingOrRemovingTable != null)
             {
@@ -369,8 +369,8 @@ namespace Reporter
                 }
             }
 
-            bool sampleAdded, anyIntensityTrendAdded, isFirstRowInTable, addedNewTable;
-            DataTableBuilders.AddRows(sample, header, out sampleAdded, out anyIntensityTrendAdded, out isFirstRowInTable, out addedNewTable);
+            bool rowRemoved, updateHeaderColor, addedCalibrationRow, addedNewTable;
+            DataTableBuilders.AddRows(sample, header, out rowRemoved, out updateHeaderColor, out addedCalibrationRow, out addedNewTable);
 
             // A new table starts with no live calibration column selected, so the selection is
             // cleared before listeners are told about the new table.
@@ -384,14 +384,14 @@ namespace Reporter
                 }
             }
 
-            // When this sample opened a new table, the row index is advanced once more. This step
+            // When this sample added a calibration row, the row index is advanced once more. This step
             // does not check MaxRowIndexNumber, so the index can go one past it here.
-            if (isFirstRowInTable)
+            if (addedCalibrationRow)
             {
                 SampleRowIndex++;
             }
 
-            if (anyIntensityTrendAdded)
+            if (updateHeaderColor)
             {
                 if (RefreshSampleGrid != null)
                 {
@@ -401,7 +401,7 @@ namespace Reporter
 
             if (AfterInjection != null)
             {
-                AfterInjection(new BoolEventArgs(sampleAdded));
+                AfterInjection(new BoolEventArgs(rowRemoved));
             }
 
             if (AfterInjectionUpdateLiveCalibration != null)
@@ -495,9 +495,9 @@ namespace Reporter
             var selectedTableType = SelectedTableType;
             // The handler is unhooked from the old builders so that instance no longer raises this
             // controller's AddingOrRemovingTable event, then hooked onto the new one.
-            DataTableBuilders.AddingOrRemovingTable -= DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable -= DataTableBuildersAddingOrRemovingTable;
             DataTableBuilders = new DataTableBuilders();
-            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrAddingOrRemovingTable;
+            DataTableBuilders.AddingOrRemovingTable += DataTableBuildersAddingOrRemovingTable;
 
             SelectTableType(selectedTableType);
 
