@@ -77,8 +77,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				this._currentRealTime.Analytes.Add(null);
 			}
-			bool flag = this._currentRealTime.Analytes[numericDataSummary.AnalyteIdx] == null;
-			if (flag)
+			if (this._currentRealTime.Analytes[numericDataSummary.AnalyteIdx] == null)
 			{
 				// The analyte name and mass are taken only from the first data for an index; later
 				// differing names are ignored.
@@ -89,8 +88,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			}
 			// Mode must be a valid index into Detectors.
 			RealTimeDetectorResult realTimeDetectorResult = this._currentRealTime.Detectors[numericDataSummary.Mode];
-			bool flag2 = realTimeDetectorResult.AnalyteAverageIntensity == null;
-			if (flag2)
+			if (realTimeDetectorResult.AnalyteAverageIntensity == null)
 			{
 				realTimeDetectorResult.AnalyteAverageIntensity = new List<double>();
 			}
@@ -99,8 +97,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 				realTimeDetectorResult.AnalyteAverageIntensity.Add(0.0);
 			}
 			realTimeDetectorResult.AnalyteAverageIntensity[numericDataSummary.AnalyteIdx] = numericDataSummary.Average;
-			bool flag3 = realTimeDetectorResult.AnalyteStdDev == null;
-			if (flag3)
+			if (realTimeDetectorResult.AnalyteStdDev == null)
 			{
 				realTimeDetectorResult.AnalyteStdDev = new List<double>();
 			}
@@ -109,8 +106,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 				realTimeDetectorResult.AnalyteStdDev.Add(0.0);
 			}
 			realTimeDetectorResult.AnalyteStdDev[numericDataSummary.AnalyteIdx] = numericDataSummary.Sd;
-			bool flag4 = realTimeDetectorResult.AnalyteRSD == null;
-			if (flag4)
+			if (realTimeDetectorResult.AnalyteRSD == null)
 			{
 				realTimeDetectorResult.AnalyteRSD = new List<double>();
 			}
@@ -125,8 +121,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		{
 			// A negative reading is clamped to 0 before use, so the reading count is never below
 			// 1.
-			bool flag = numericData.Reading < 0;
-			if (flag)
+			if (numericData.Reading < 0)
 			{
 				numericData.Reading = 0;
 			}
@@ -138,8 +133,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				this._currentRealTime.Analytes.Add(null);
 			}
-			bool flag2 = this._currentRealTime.Analytes[numericData.AnalyteIdx] == null;
-			if (flag2)
+			if (this._currentRealTime.Analytes[numericData.AnalyteIdx] == null)
 			{
 				Analyte analyte = new Analyte();
 				analyte.DisplayName = numericData.AnalyteName.Trim();
@@ -147,8 +141,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 				this._currentRealTime.Analytes[numericData.AnalyteIdx] = analyte;
 			}
 			RealTimeDetectorResult realTimeDetectorResult = this._currentRealTime.Detectors[numericData.Mode];
-			bool flag3 = realTimeDetectorResult.Times == null;
-			if (flag3)
+			if (realTimeDetectorResult.Times == null)
 			{
 				realTimeDetectorResult.Times = new List<double>();
 			}
@@ -158,8 +151,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			}
 			// Holds one time per replicate, shared by all analytes, and the last write wins.
 			realTimeDetectorResult.Times[numericData.Replicate] = numericData.XTime;
-			bool flag4 = realTimeDetectorResult.TableValues == null;
-			if (flag4)
+			if (realTimeDetectorResult.TableValues == null)
 			{
 				realTimeDetectorResult.TableValues = new List<IList<double>>();
 			}
@@ -167,8 +159,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				realTimeDetectorResult.TableValues.Add(null);
 			}
-			bool flag5 = realTimeDetectorResult.TableValues[numericData.AnalyteIdx] == null;
-			if (flag5)
+			if (realTimeDetectorResult.TableValues[numericData.AnalyteIdx] == null)
 			{
 				realTimeDetectorResult.TableValues[numericData.AnalyteIdx] = new List<double>();
 			}
@@ -184,8 +175,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		{
 			this._currentRealTime.ReplicateCount = spectralData.Replicate + 1;
 			RealTimeDetectorResult realTimeDetectorResult = this._currentRealTime.Detectors[spectralData.Mode];
-			bool flag = realTimeDetectorResult.SpectralValues == null;
-			if (flag)
+			if (realTimeDetectorResult.SpectralValues == null)
 			{
 				realTimeDetectorResult.SpectralValues = new List<IDictionary<double, double>>();
 			}
@@ -193,8 +183,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				realTimeDetectorResult.SpectralValues.Add(null);
 			}
-			bool flag2 = realTimeDetectorResult.SpectralValues[spectralData.Replicate] == null;
-			if (flag2)
+			if (realTimeDetectorResult.SpectralValues[spectralData.Replicate] == null)
 			{
 				realTimeDetectorResult.SpectralValues[spectralData.Replicate] = new Dictionary<double, double>();
 			}
@@ -203,8 +192,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 
 		public void InjectDataImpl(SignalData signalData)
 		{
-			bool flag = signalData.Reading < 0;
-			if (flag)
+			if (signalData.Reading < 0)
 			{
 				signalData.Reading = 0;
 			}
@@ -214,8 +202,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				this._currentRealTime.Analytes.Add(null);
 			}
-			bool flag2 = this._currentRealTime.Analytes[signalData.AnalyteIdx] == null;
-			if (flag2)
+			if (this._currentRealTime.Analytes[signalData.AnalyteIdx] == null)
 			{
 				Analyte analyte = new Analyte();
 				analyte.DisplayName = signalData.AnalyteName.Trim();
@@ -223,8 +210,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 				this._currentRealTime.Analytes[signalData.AnalyteIdx] = analyte;
 			}
 			RealTimeDetectorResult realTimeDetectorResult = this._currentRealTime.Detectors[signalData.Mode];
-			bool flag3 = realTimeDetectorResult.SignalValues == null;
-			if (flag3)
+			if (realTimeDetectorResult.SignalValues == null)
 			{
 				realTimeDetectorResult.SignalValues = new List<double[,]>();
 			}
@@ -232,8 +218,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			{
 				realTimeDetectorResult.SignalValues.Add(null);
 			}
-			bool flag4 = realTimeDetectorResult.SignalValues[signalData.AnalyteIdx] == null;
-			if (flag4)
+			if (realTimeDetectorResult.SignalValues[signalData.AnalyteIdx] == null)
 			{
 				// The grid is sized from the first point for this analyte; a later point with
 				// larger indices throws IndexOutOfRangeException.
@@ -267,8 +252,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void OnStarted()
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.OnStartedImpl();
 			}
@@ -277,8 +261,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void OnChanged()
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.OnChangedImpl();
 			}
@@ -287,8 +270,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void OnStopped()
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.OnStoppedImpl();
 			}
@@ -297,8 +279,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void InjectData(NumericDataSummary numericDataSummary)
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.InjectDataImpl(numericDataSummary);
 			}
@@ -307,8 +288,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void InjectData(NumericData numericData)
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.InjectDataImpl(numericData);
 			}
@@ -317,8 +297,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void InjectData(SpectralData spectralData)
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.InjectDataImpl(spectralData);
 			}
@@ -327,8 +306,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		public static void InjectData(SignalData signalData)
 		{
 			ElanRealTimeService elanRealTimeService = (ElanRealTimeService)ServiceLocator.RealTimeService;
-			bool flag = elanRealTimeService != null;
-			if (flag)
+			if (elanRealTimeService != null)
 			{
 				elanRealTimeService.InjectDataImpl(signalData);
 			}

@@ -9,11 +9,9 @@ namespace DRALAREN.PelsaRa.ElanServices
 			// Only acts if the sample batch pane has a control with that id; otherwise the request
 			// is ignored.
 			HWND__* dlgItem = Module1.GetDlgItem(Module1.hwndSampleBatchPane, 51041);
-			bool flag = dlgItem != null;
-			if (flag)
+			if (dlgItem != null)
 			{
-				int num = useManualSampling ? 1 : 0;
-				Module1.SendMessage(dlgItem, 241U, (uint)num, 0);
+				Module1.SendMessage(dlgItem, 241U, (uint)(useManualSampling ? 1 : 0), 0);
 			}
 		}
 
