@@ -22,17 +22,17 @@ namespace DRALAREN.PelsaRa.ElanServices
 
 		public virtual void IsToDataSet([MarshalAs(UnmanagedType.U1)] bool isChecked)
 		{
-			int num;
+			int checkState;
 			if (isChecked)
 			{
-				num = 1;
+				checkState = 1;
 			}
 			else
 			{
-				num = 0;
+				checkState = 0;
 			}
 			// Keeps the checkbox and the global write flag in step, so set both together.
-			Module1.CheckDlgButton(Module1.hwndSampleManualPane, 180, (uint)num);
+			Module1.CheckDlgButton(Module1.hwndSampleManualPane, 180, (uint)checkState);
 			Module1.bSampleWriteToDataset = (isChecked ? 1 : 0);
 		}
 
