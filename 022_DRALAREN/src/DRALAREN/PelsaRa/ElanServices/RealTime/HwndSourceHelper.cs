@@ -13,13 +13,11 @@ namespace DRALAREN.PelsaRa.ElanServices.RealTime
 			if (msg == 135)
 			{
 				handled = true;
-				IntPtr intPtr = new IntPtr(128);
-				result = intPtr;
+				result = new IntPtr(128);
 			}
 			else
 			{
-				IntPtr intPtr = new IntPtr(0);
-				result = intPtr;
+				result = new IntPtr(0);
 			}
 			return result;
 		}
