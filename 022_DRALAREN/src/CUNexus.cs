@@ -19,10 +19,10 @@ internal partial class CUNexus : IDisposable
         this.m_pMNexus.CleanUp();
         // Detaching stops the hub from calling ElanCommand or holding this object after release.
         this.m_pMNexus.DoCommand -= new DoElanCommand(this.ElanCommand);
-        IDisposable disposable1 = this.m_pMNexus as IDisposable;
-        if (disposable1 != null)
+        IDisposable disposable = this.m_pMNexus as IDisposable;
+        if (disposable != null)
         {
-            disposable1.Dispose();
+            disposable.Dispose();
         }
     }
 
