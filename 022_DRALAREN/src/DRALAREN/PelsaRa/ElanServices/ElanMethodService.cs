@@ -32,7 +32,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 		/// </summary>
 		public virtual event EventHandler<EventArgs> UseFiasChanged;
 
-		protected virtual void raise_UseFiasChanged(object sender, EventArgs e)
+		protected virtual void OnUseFiasChanged(object sender, EventArgs e)
 		{
 			EventHandler<EventArgs> handler = this.UseFiasChanged;
 			if (handler != null)
@@ -60,7 +60,7 @@ namespace DRALAREN.PelsaRa.ElanServices
 			// Throws InvalidCastException if the located method service is not an
 			// ElanMethodService.
 			ElanMethodService elanMethodService = (ElanMethodService)ServiceLocator.MethodService;
-			elanMethodService.raise_UseFiasChanged(ServiceLocator.MethodService, EventArgs.Empty);
+			elanMethodService.OnUseFiasChanged(ServiceLocator.MethodService, EventArgs.Empty);
 		}
 	}
 }
