@@ -85,8 +85,8 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Diagnostics
 
 				if (record != null)
 				{
-					var diagnosticDetailsViewModel = new DiagnosticDetailsView(record.DataItem as InstrumentDiagnosticsItemViewModel);
-					diagnosticDetailsViewModel.ShowDialog();
+					var diagnosticDetailsView = new DiagnosticDetailsView(record.DataItem as InstrumentDiagnosticsItemViewModel);
+					diagnosticDetailsView.ShowDialog();
 					return;
 				}
 
