@@ -34,11 +34,8 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
 
             // Both views start hidden and only one is shown after the controller reports
             // initialization. Landscape trays get the zoom view and the others get the text view.
-            Visibility textView = Visibility.Hidden;
-            Visibility imageView = Visibility.Hidden;
-
-            this.TextViewVisibility = textView;
-            this.ZoomViewBoxVisibility = imageView;
+            this.TextViewVisibility = Visibility.Hidden;
+            this.ZoomViewBoxVisibility = Visibility.Hidden;
 
             GoToRinseCommand = new DelegateCommand(GoToRinse, CanMove);
             GoToStandbyCommand = new DelegateCommand(GoToStandby, CanMove);
