@@ -224,19 +224,19 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
                     // of the spacing.
                     for (int i = 0; i < tubes.Count - 1; i++)
                     {
-                        Tube t = tubes[i];
-                        if ((t.Number == -1) || (t.Number == -2)) continue;
+                        Tube tube = tubes[i];
+                        if ((tube.Number == -1) || (tube.Number == -2)) continue;
                         for (int j = i + 1; j < tubes.Count; j++)
                         {
-                            Tube t1 = tubes[j];
-                            if ((t1.Number == -1) || (t1.Number == -2)) continue;
-                            double dx = t1.X - t.X;
-                            double dy = t1.Y - t.Y;
+                            Tube otherTube = tubes[j];
+                            if ((otherTube.Number == -1) || (otherTube.Number == -2)) continue;
+                            double dx = otherTube.X - tube.X;
+                            double dy = otherTube.Y - tube.Y;
                             // Squared distances are compared so the square root is taken only
                             // once, after the loop. For example, neighbours at (0,0) and (10,0)
                             // give 100, then 10, then a radius of 4.5.
-                            double d = dx * dx + dy * dy;
-                            distance = Math.Min(distance, d);
+                            double squaredDistance = dx * dx + dy * dy;
+                            distance = Math.Min(distance, squaredDistance);
                         }
                     }
                     // If fewer than two usable tubes are found, distance stays double.MaxValue,
