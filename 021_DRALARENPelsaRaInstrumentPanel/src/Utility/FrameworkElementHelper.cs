@@ -22,7 +22,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
             while (element.Parent is FrameworkElement)
                 element = (FrameworkElement)element.Parent;
 
-            return element as FrameworkElement;
+            return element;
         }
     }
 }
