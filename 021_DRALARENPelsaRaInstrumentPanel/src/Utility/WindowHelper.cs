@@ -20,14 +20,14 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.Utility
             {
                 // Null when the owner visual is not yet shown in an HwndSource window; the window
                 // then gets no owner.
-                var ownerHandle = PresentationSource.FromVisual(ownerElement) as HwndSource;
+                var ownerSource = PresentationSource.FromVisual(ownerElement) as HwndSource;
                 var helper = new WindowInteropHelper(window);
 
                 // Setting the Win32 owner keeps the window above the owner and lets it minimise
                 // with it, even across WPF and Win32 boundaries.
-                if (ownerHandle != null)
+                if (ownerSource != null)
                 {
-                    helper.Owner = ownerHandle.Handle;
+                    helper.Owner = ownerSource.Handle;
                 }
             }
         }
