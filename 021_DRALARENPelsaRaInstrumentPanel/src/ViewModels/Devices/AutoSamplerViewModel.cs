@@ -328,8 +328,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
             // Find External UI Extension plugin (if any!), otherwise return null.
             IDeviceUiExtension uiPlugin = FindDeviceUiExtension(autosamplerType);
 
-            DisplayUiComponent displayComponent = new DisplayUiComponent(uiPlugin);
-            DisplayUiComponentRequest.Raise(displayComponent);
+            DisplayUiComponentRequest.Raise(new DisplayUiComponent(uiPlugin));
         }
 
 
