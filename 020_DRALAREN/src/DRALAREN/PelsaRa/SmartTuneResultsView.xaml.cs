@@ -222,8 +222,7 @@ namespace DRALAREN.PelsaRa
         {
           var optimizationResultView = new OptimizationResultView();
           optimizationResultView.SetDataContext(optimizationResult);
-          var section = new EmbeddedVisualReportSection(optimizationResultView);
-          report.Sections.Add(section);
+          report.Sections.Add(new EmbeddedVisualReportSection(optimizationResultView));
         }
       }
       report.ReportSettings.HorizontalPaginationMode = HorizontalPaginationMode.Mosaic;

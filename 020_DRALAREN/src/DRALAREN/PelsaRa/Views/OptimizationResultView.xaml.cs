@@ -38,8 +38,7 @@ namespace DRALAREN.PelsaRa.Views
     {
       if (string.IsNullOrEmpty(datasetFileTimestamp.Text)) return; // Prevent printing before results are calculated
       var report = new Report();
-      var section = new EmbeddedVisualReportSection(this);
-      report.Sections.Add(section);
+      report.Sections.Add(new EmbeddedVisualReportSection(this));
       report.ReportSettings.HorizontalPaginationMode = HorizontalPaginationMode.Mosaic;
       report.Print();
     }
