@@ -50,7 +50,7 @@ namespace SmartTuneResults
         Dictionary<OptimizationNames, OptimizationResult> dictionary = new Dictionary<OptimizationNames, OptimizationResult>();
 
         // The first result for each Id wins; later results with the same Id are dropped.
-        foreach ( OptimizationResult optimizationResult in from OptimizationResult optimizationResult in Results where !dictionary.ContainsKey( optimizationResult.Optimization.Id ) select optimizationResult )
+        foreach ( OptimizationResult optimizationResult in from optimizationResult in Results where !dictionary.ContainsKey( optimizationResult.Optimization.Id ) select optimizationResult )
           dictionary.Add( optimizationResult.Optimization.Id, optimizationResult );
 
         return dictionary;
@@ -61,7 +61,7 @@ namespace SmartTuneResults
     {
       // Only the first matching result is removed; returning at once also stops the enumeration
       // after the list has changed.
-      foreach ( OptimizationResult optimizationResult in from OptimizationResult optimizationResult in Results where Equals( optimization, optimizationResult.Optimization ) select optimizationResult )
+      foreach ( OptimizationResult optimizationResult in from optimizationResult in Results where Equals( optimization, optimizationResult.Optimization ) select optimizationResult )
       {
         Results.Remove( optimizationResult );
         return;
@@ -71,7 +71,7 @@ namespace SmartTuneResults
     public string GetStatus( Optimization optimization )
     {
       // Gives the first match's text, or an empty string when nothing matches.
-      foreach ( OptimizationResult optimizationResult in from OptimizationResult optimizationResult in Results where Equals( optimization, optimizationResult.Optimization ) select optimizationResult )
+      foreach ( OptimizationResult optimizationResult in from optimizationResult in Results where Equals( optimization, optimizationResult.Optimization ) select optimizationResult )
       {
         return optimizationResult.ResultText;
       }
