@@ -70,10 +70,10 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
         {
             set
             {
-                short temp;
-                if (short.TryParse(value, out temp))
+                short location;
+                if (short.TryParse(value, out location))
                 {
-                    _controller.RefASLocation = temp;
+                    _controller.RefASLocation = location;
                 }
                 else
                 {
