@@ -63,12 +63,12 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.SystemStatus
                             .Select(x => createItem(x, Properties.Resources.CustomRemindingMaintenance)));
 
             //combine items
-            var enumerable = DeviceManager.Instance.SystemStatusController.Items.Concat(maintenanceItems);
+            var allItems = DeviceManager.Instance.SystemStatusController.Items.Concat(maintenanceItems);
 
             // Overwriting slots by index instead of clearing keeps the bound collection instance
             // and avoids a full reset; any leftover tail is then trimmed from the end.
             int i = 0;
-            foreach (var item in enumerable)
+            foreach (var item in allItems)
             {
                 if (Items.Count > i)
                     Items[i] = item;
