@@ -46,7 +46,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
             this.StartOrStopCommand = new DelegateCommand(this.StartOrStop);
             this.ResetPlotCommand = new DelegateCommand(this.Reset);
             this.SetSetpointTemperatureCommand = new DelegateCommand(this.SetSetpointTemperature);
-            this._timer.Tick += (sender, e) =>  this.GetDatas();
+            this._timer.Tick += (sender, e) =>  this.AddTemperaturePoint();
             this.LoadSettings();
             DeviceManager.Instance.PlasmaController.StatusChanged += this.PlasmaController_StatusChanged;
         }
@@ -187,7 +187,7 @@ namespace DRALAREN.PelsaRa.InstrumentPanel.ViewModels.Devices
         /// <summary>
         /// Gets the PC3 Temperature data.
         /// </summary>
-        private void GetDatas()
+        private void AddTemperaturePoint()
         {
             if (this.TemperaturePointCollection.Count < Max)
             {
