@@ -108,9 +108,9 @@ namespace DRALAREN.PelsaRa.ViewModels
         /// Never returns null. A null or unknown optimization gets an empty result, and that
         /// result's curves are not propagated.
         /// </summary>
-        public OptimizationResult GetResult(OptimizationWithName own)
+        public OptimizationResult GetResult(OptimizationWithName optimization)
         {
-            if (own == null)
+            if (optimization == null)
             {
                 return new OptimizationResult();
             }
@@ -118,7 +118,7 @@ namespace DRALAREN.PelsaRa.ViewModels
             OptimizationResult result;
             // The lookup relies on Optimization's Equals and GetHashCode. A missing key leaves
             // result null.
-            _optimizationResultsData.ToDictionary.TryGetValue(own, out result);
+            _optimizationResultsData.ToDictionary.TryGetValue(optimization, out result);
             if (result == null)
             {
                 return new OptimizationResult();
