@@ -62,28 +62,28 @@ namespace ElanHost
                 case "changed": ElanRealTimeService.OnChanged(); break;
                 case "stopped": ElanRealTimeService.OnStopped(); break;
                 case "signal":
-                    ElanRealTimeService.InjectData(new SignalData(I(f[1]), D(f[2]), D(f[3]), I(f[4]), I(f[5]), I(f[6]), I(f[7]), I(f[8]), f[9], D(f[10])));
+                    ElanRealTimeService.InjectData(new SignalData(Int(f[1]), Number(f[2]), Number(f[3]), Int(f[4]), Int(f[5]), Int(f[6]), Int(f[7]), Int(f[8]), f[9], Number(f[10])));
                     break;
                 case "numeric":
-                    ElanRealTimeService.InjectData(new NumericData(I(f[1]), D(f[2]), D(f[3]), I(f[4]), I(f[5]), I(f[6]), I(f[7]), I(f[8]), f[9], D(f[10])));
+                    ElanRealTimeService.InjectData(new NumericData(Int(f[1]), Number(f[2]), Number(f[3]), Int(f[4]), Int(f[5]), Int(f[6]), Int(f[7]), Int(f[8]), f[9], Number(f[10])));
                     break;
                 case "summary":
-                    ElanRealTimeService.InjectData(new NumericDataSummary(I(f[1]), I(f[2]), D(f[3]), f[4], D(f[5]), D(f[6]), D(f[7])));
+                    ElanRealTimeService.InjectData(new NumericDataSummary(Int(f[1]), Int(f[2]), Number(f[3]), f[4], Number(f[5]), Number(f[6]), Number(f[7])));
                     break;
                 case "spectral":
-                    ElanRealTimeService.InjectData(new SpectralData(I(f[1]), D(f[2]), D(f[3]), I(f[4]), I(f[5]), I(f[6])));
+                    ElanRealTimeService.InjectData(new SpectralData(Int(f[1]), Number(f[2]), Number(f[3]), Int(f[4]), Int(f[5]), Int(f[6])));
                     break;
                 default:
                     throw new FormatException("unknown call: " + line);
             }
         }
 
-        private static int I(string s)
+        private static int Int(string s)
         {
             return int.Parse(s, CultureInfo.InvariantCulture);
         }
 
-        private static double D(string s)
+        private static double Number(string s)
         {
             return double.Parse(s, CultureInfo.InvariantCulture);
         }
