@@ -1,10 +1,10 @@
 /*
  * Stand-in for the native UtilLibraryu.dll that 019 (Reporter) imports, worked out from its callers.
  *
- * Bracketed numbers: a value shown in brackets ("[12.3]") travels as the value moved up by
- * BRACKET_DECADES decades, far beyond any intensity or concentration and below double's maximum
- * (which the reporter shows as "S"). IsOffsetForBracketting tells such a value; RestoreBracketedValue
- * gives the value back (other values come back unchanged).
+ * Bracketed numbers: a value shown in brackets ("[12.3]") travels as the value times BRACKET_SCALE,
+ * far beyond any intensity or concentration and below double's maximum (which the reporter shows as
+ * "S"). IsOffsetForBracketting tells such a value (magnitude at least BRACKET_FLOOR);
+ * RestoreBracketedValue gives the value back (other values come back unchanged).
  *
  * Mode comparers: the order of the reporter's "sort by mode". Analytes are ordered by their acquisition
  * environment's place in icpRfPowerOrder, then in acqEnvNameOrder (lists of acquisition environment names
