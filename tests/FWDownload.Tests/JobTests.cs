@@ -215,7 +215,7 @@ namespace FWDownload.Tests
             {
                 var fwDownload = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "FWDownload.exe");
                 // RunFirmwareUtility passes /silent and five arguments, and answers the program's exit code.
-                Assert.Equal(0, install.Run("FirmwareUtilityHelper.exe", "RunFirmwareUtility", fwDownload, "/simulation", install.Simulation, "-", "-", "-"));
+                Assert.Equal(Success, install.Run("FirmwareUtilityHelper.exe", "RunFirmwareUtility", fwDownload, "/simulation", install.Simulation, "-", "-", "-"));
                 Assert.Equal("0", install.Read("ReturnCode.txt").Trim());
             }
         }
