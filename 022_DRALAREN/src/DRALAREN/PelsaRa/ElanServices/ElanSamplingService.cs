@@ -9,11 +9,9 @@ namespace DRALAREN.PelsaRa.ElanServices
 			// Only acts if the sample batch pane has a control with that id; otherwise the request
 			// is ignored.
 			HWND__* dlgItem = Module1.GetDlgItem(Module1.hwndSampleBatchPane, 51041);
-			bool flag = dlgItem != null;
-			if (flag)
+			if (dlgItem != null)
 			{
-				int num = useManualSampling ? 1 : 0;
-				Module1.SendMessage(dlgItem, 241U, (uint)num, 0);
+				Module1.SendMessage(dlgItem, 241U, (uint)(useManualSampling ? 1 : 0), 0);
 			}
 		}
 
@@ -24,17 +22,17 @@ namespace DRALAREN.PelsaRa.ElanServices
 
 		public virtual void IsToDataSet([MarshalAs(UnmanagedType.U1)] bool isChecked)
 		{
-			int num;
+			int checkState;
 			if (isChecked)
 			{
-				num = 1;
+				checkState = 1;
 			}
 			else
 			{
-				num = 0;
+				checkState = 0;
 			}
 			// Keeps the checkbox and the global write flag in step, so set both together.
-			Module1.CheckDlgButton(Module1.hwndSampleManualPane, 180, (uint)num);
+			Module1.CheckDlgButton(Module1.hwndSampleManualPane, 180, (uint)checkState);
 			Module1.bSampleWriteToDataset = (isChecked ? 1 : 0);
 		}
 
