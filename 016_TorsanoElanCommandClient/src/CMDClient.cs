@@ -202,8 +202,8 @@ namespace Torsano.Elan.CommandClient
                 if (string.IsNullOrEmpty(cmd.SendBuffer))
                     UseNewlineForEmptyBuffer(cmd);            
 
-                // The count 20 + length matches the array from CreateEthernetPacket only while
-                // each character encodes to one ASCII byte.
+                // The count HeaderLength + length matches the array from CreateEthernetPacket only
+                // while each character encodes to one ASCII byte.
                 _networkStream.Write(EthernetHelper.CreateEthernetPacket(cmd.SendBuffer), 0, EthernetConstants.HeaderLength + cmd.SendBuffer.Length);
                 _networkStream.Flush();
                 _semaphor.Release();

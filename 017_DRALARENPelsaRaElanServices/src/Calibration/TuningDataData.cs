@@ -73,11 +73,11 @@ namespace DRALAREN.PelsaRa.ElanServices.Calibration
             // Both lists are sorted by Analyte before the pairwise loop, so two equal sets of rows
             // stored in different orders still compare as 0.
             IList<TuningRowData> rows = Rows.OrderBy(x => x.Analyte).ToList();
-            IList<TuningRowData> curRows = other.Rows.OrderBy(x => x.Analyte).ToList();
+            IList<TuningRowData> otherRows = other.Rows.OrderBy(x => x.Analyte).ToList();
             for (int i = 0; i < rows.Count; i++)
             {
                 TuningRowData row = rows[i];
-                TuningRowData otherRow = curRows[i];
+                TuningRowData otherRow = otherRows[i];
                 if(row.Analyte != otherRow.Analyte ||
                     row.MassCalDacValue != otherRow.MassCalDacValue ||
                     row.MassCalDacValuePrev != otherRow.MassCalDacValuePrev)
