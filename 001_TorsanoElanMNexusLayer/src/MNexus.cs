@@ -275,7 +275,8 @@ namespace Torsano.Elan.MNexusLayer
 				{
                     try
                     {
-
+                        // Reset before draining, so a response queued after the last check sets the event again.
+                        responseEvent.Reset();
                         while (xmlSynchResponseQueue.Count != 0)
                         {
                             string x = (string)xmlSynchResponseQueue.Dequeue();
@@ -285,7 +286,6 @@ namespace Torsano.Elan.MNexusLayer
                             if (nexusToTerrapin != null)
                                 nexusToTerrapin.SendData(x);
                         }
-                        responseEvent.Reset();
                     }
                     catch(WebException e)
                     {
@@ -346,6 +346,8 @@ namespace Torsano.Elan.MNexusLayer
                 }
                 else
                 {
+                    // Reset before draining, so a command queued after the last check sets the event again.
+                    commandEvent.Reset();
                     if (DoCommand != null)
                     {
                         while (xmlSynchCommandQueue.Count != 0)
@@ -354,7 +356,6 @@ namespace Torsano.Elan.MNexusLayer
                             DoCommand(x);
                         }
                     }
-                    commandEvent.Reset();
                 }
 
             }
