@@ -137,7 +137,7 @@ namespace Torsano.Elan.INexusLayer
 		/// <returns>0</returns>
 		public int GetError(string err)
 		{
-			if (err != null)
+			if (err != null && error != null)
 			{
 				err = error.Message;
 			}
