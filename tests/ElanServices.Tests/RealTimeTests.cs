@@ -93,7 +93,7 @@ namespace ElanServices.Tests
                 RealTime realTime = new RealTime { ReplicateCount = 1, ReadingCount = 2 };
                 realTime.Analytes.Add(new Analyte { DisplayName = "Pb", Mass = 207.5 });
                 realTime.Pulse.SignalValues = new List<double[,]> { new double[,] { { 1.5, 2.25 } } };
-                realTime.Pulse.SpectralValues = new List<IDictionary<double, double>> { new Dictionary<double, double> { { 207.5, 0.75 } } };
+                realTime.Pulse.SpectralValues = new List<IDictionary<double, double>> { new Dictionary<double, double> { { 207.5, 0.75 } }, new Dictionary<double, double>() };
                 realTime.Pulse.Times = new List<double> { 0.125 };
 
                 RealTime back = RealTimeSerializer.Deserialize(RealTimeSerializer.Serialize(List(realTime))).Single();
@@ -101,6 +101,7 @@ namespace ElanServices.Tests
                 Assert.Equal(207.5, back.Analytes[0].Mass);
                 Assert.Equal(new[] { 1.5, 2.25 }, back.Pulse.GetAnalyteReadings(0));
                 Assert.Equal(0.75, back.Pulse.SpectralValues[0][207.5]);
+                Assert.Empty(back.Pulse.SpectralValues[1]);
                 Assert.Equal(0.125, back.Pulse.Times[0]);
             }
             finally

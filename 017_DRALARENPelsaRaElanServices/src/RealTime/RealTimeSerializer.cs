@@ -131,7 +131,7 @@ namespace DRALAREN.PelsaRa.ElanServices.RealTime
                 if (xSignalValues != null) result.SignalValues = ((string)xSignalValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x => x.Length == 0 ? null : ConvertBack<double>(x, "|", realtime.ReplicateCount, realtime.ReadingCount)).ToList();
                 var xSpectralValues = xResult.Element("SpectralValues");
                 if (xSpectralValues != null) result.SpectralValues = ((string)xSpectralValues).Split(new[] { "||" }, StringSplitOptions.None).Select(x =>
-                    (IDictionary<double, double>)x.Split(new[] { "|" }, StringSplitOptions.None).Select(y =>
+                    (IDictionary<double, double>)x.Split(new[] { "|" }, StringSplitOptions.RemoveEmptyEntries).Select(y =>
                     {
                         var kv = y.Split(new[] { ">" }, StringSplitOptions.None);
                         return new KeyValuePair<double, double>(double.Parse(kv[0]), double.Parse(kv[1]));
