@@ -73,7 +73,7 @@ namespace Reporter
             }
 
             RemoveFailedQcIndexEntry(rowIndexNumberRemoved);
-            currentTable.Rows[0].Delete();
+            currentTable.Rows.RemoveAt(0);
         }
 
         /// <summary>

@@ -231,7 +231,7 @@ namespace Reporter
 		protected virtual void RemoveFirstRow(DataTable currentTable, int rowIndexNumberRemoved)
 		{
 			RemoveFailedQcIndexEntry(rowIndexNumberRemoved);
-			currentTable.Rows[0].Delete();
+			currentTable.Rows.RemoveAt(0);
 		}
 
 		private void RemoveTables(DataTable currentTable)

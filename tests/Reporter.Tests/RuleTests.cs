@@ -35,11 +35,13 @@ namespace Reporter.Tests
                 var first = Unknown(1);
                 first.QcData.QcType = QcType.Duplicate;
                 host.Controller.InjectData(first);
+                var table = host.Controller.GridDataSource.Tables["Reporter.IntensitiesTableRelationsBuilder1"];
+                // A signed-off row goes as well, with its QC row.
+                host.Controller.UpdateSampleData(new SampleDataModel { DataTableName = table.TableName, SampleIndex = 0, QCParentIndex = "1", ReviewedBy = "Alice", ApprovalStatus = "Approved" });
                 for (int i = 2; i <= 1001; i++)
                 {
                     host.Controller.InjectData(Unknown(i));
                 }
-                var table = host.Controller.GridDataSource.Tables["Reporter.IntensitiesTableRelationsBuilder1"];
                 Assert.Equal(1000, table.Rows.Count);
                 Assert.Equal(2, table.Rows[0][SampleTableDefinitions.RowIndexNumberColumn]);
                 Assert.Null(host.Controller.QcDataSource.Tables["Reporter.QcDuplicate1"]);
